@@ -1,0 +1,16 @@
+using CyvaLor.Controls.View;
+
+namespace CyvaLor.Controls.View {
+	using Windows.UI.Xaml;
+
+	public sealed partial class SubPodView
+	{
+		/// <summary>
+		/// The provider unboxes this as bool.
+		/// </summary>
+		public bool ShowImageMap {
+			get { return (bool)GetValue( ShowImageMapProperty ); }
+			set { SetValue( ShowImageMapProperty, value ); }
+		}
+	}
+}
