@@ -1,8 +1,15 @@
 #!/usr/bin/env bash
-# Starts the stand-in web service on 127.0.0.1 if it is not running.
+# Starts the stand-in web service on 127.0.0.1 (port WELVILIA_PORT, default 5123) if it is not running,
+# with the app credentials it checks (WELVILIA_APPID / WELVILIA_SECRET, local defaults).
 set -u
 cd "$(dirname "$0")"
-PORT=${WELVILIA_PORT:-5123}
-if ! (exec 3<>/dev/tcp/127.0.0.1/$PORT) 2>/dev/null; then
-  dotnet run --project stubs/ApiServer -- --urls "http://127.0.0.1:$PORT" >/dev/null 2>&1 &
+export WELVILIA_PORT=${WELVILIA_PORT:-5123}
+export WELVILIA_APPID=${WELVILIA_APPID:-local-appid}
+export WELVILIA_SECRET=${WELVILIA_SECRET:-local-secret}
+answers() { curl -sf "http://127.0.0.1:$WELVILIA_PORT/api/v2/ping.jsp" >/dev/null 2>&1; }
+if ! answers; then
+  mkdir -p stubs/ApiServer/bin
+  nohup dotnet run --project stubs/ApiServer -- --urls "http://127.0.0.1:$WELVILIA_PORT" >stubs/ApiServer/bin/apiserver.log 2>&1 &
+  for _ in $(seq 1 120); do answers && break; sleep 0.5; done
+  answers || { echo "the stand-in server did not start, see stubs/ApiServer/bin/apiserver.log" >&2; exit 1; }
 fi
