@@ -80,10 +80,10 @@ namespace ApiServer
             pods = Filter(a, pods);
             bool recalc = r.Understood && a.Quick && Filter(a, new List<XElement> { ExtraPod(a, r) }).Count > 0;
             return new XElement("queryresult", A("success", r.Understood), A("error", false), A("numpods", pods.Count),
-                A("datatypes", r.Arithmetic ? "Math" : r.Place != null ? "Weather" : "Word"), A("timedout", ""), A("timedoutpods", ""),
+                A("datatypes", r.Arithmetic ? "Math" : r.Place != null ? "Weather" : "Word"), A("timedout", recalc ? "Simple" : ""), A("timedoutpods", ""),
                 A("timing", clock.Elapsed.TotalSeconds), A("parsetiming", parse), A("parsetimedout", false),
-                A("scannerstimedout", recalc ? "Simple" : ""), A("recalculate", recalc ? a.Base + "/v2/recalculate?" + a.Raw : ""),
-                A("id", "Q" + (a.Input.Aggregate(17, (h, c) => h * 31 + c) & 0xffffff).ToString("X")), A("version", "2.6"), A("inputstring", a.Input),
+                A("recalculate", recalc ? a.Base + "/v2/recalculate?" + a.Raw : ""),
+                A("id", "Q" + (a.Input.Aggregate(17, (h, c) => h * 31 + c) & 0xffffff).ToString("X")), A("version", "2.6"), A("input", a.Input),
                 A("related", r.Understood ? a.Base + "/v2/related?" + a.Raw : ""),
                 pods,
                 r.Word == null ? null : new XElement("assumptions", A("count", 1), Clash(r)),
