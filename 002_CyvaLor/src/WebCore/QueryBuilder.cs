@@ -14,9 +14,9 @@ using Windows.Security.Cryptography.Core;
 using Windows.Storage.Streams;
 using Windows.UI.Popups;
 using CyvaLor.Components.Pods.States;
-using CyvaLor.Core.Utilities;
+using static CyvaLor.Core.Utilities;
 using CyvaLor.Platform;
-using CyvaLor.ViewModels.ViewModelFactory;
+using static CyvaLor.ViewModels.ViewModelFactory;
 using SettingsConstants = CyvaLor.Core.SettingsConstants;
 
 namespace CyvaLor.WebCore {

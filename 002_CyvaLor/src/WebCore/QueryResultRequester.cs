@@ -117,7 +117,7 @@ namespace CyvaLor.WebCore {
                             result = adapter.Process(deserializedResult);
 
                             // In case there was no true error, we will consider the server as unable to understand the input.
-                            if (!result.Success && result.ExamplePage == null && result.FutureTopic == null && result.Warnings == null && result.LanguageMessage == null && result.DidYouMeans == null) {
+                            if (!result.Success && result.ExamplePage == null && result.FutureTopic == null && result.Warnings.Count == 0 && result.LanguageMessage == null && result.DidYouMeans == null) {
                                 result.ErrorCode = QueryResult.ErrorReasons.ServerCouldNotInterpret;
                             }
 

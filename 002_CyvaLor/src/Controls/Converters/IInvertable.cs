@@ -1,0 +1,10 @@
+namespace CyvaLor.Controls.Converters
+{
+    /// <summary>
+    /// Converters whose result can be inverted.
+    /// </summary>
+    public interface IInvertable
+    {
+        bool Invert { get; set; }
+    }
+}

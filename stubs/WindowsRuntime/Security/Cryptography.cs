@@ -1,0 +1,54 @@
+// Stand-in for Windows.Security.Cryptography(.Core): buffers, hex/Base64 and hashing over System.Security.Cryptography.
+using System;
+using System.Text;
+using Windows.Storage.Streams;
+
+namespace Windows.Security.Cryptography
+{
+    public enum BinaryStringEncoding { Utf8 = 0, Utf16LE = 1, Utf16BE = 2 }
+
+    public static class CryptographicBuffer
+    {
+        public static IBuffer ConvertStringToBinary(string value, BinaryStringEncoding encoding)
+        {
+            Encoding enc = encoding == BinaryStringEncoding.Utf8 ? Encoding.UTF8 :
+                encoding == BinaryStringEncoding.Utf16LE ? (Encoding)Encoding.Unicode : Encoding.BigEndianUnicode;
+            return new Windows.Storage.Streams.Buffer(enc.GetBytes(value));
+        }
+
+        public static string EncodeToHexString(IBuffer buffer) =>
+            Convert.ToHexString(((Windows.Storage.Streams.Buffer)buffer).ToArray()).ToLowerInvariant();
+
+        public static string EncodeToBase64String(IBuffer buffer) =>
+            Convert.ToBase64String(((Windows.Storage.Streams.Buffer)buffer).ToArray());
+    }
+}
+
+namespace Windows.Security.Cryptography.Core
+{
+    public static class HashAlgorithmNames
+    {
+        public static string Md5 => "MD5";
+        public static string Sha1 => "SHA1";
+    }
+
+    public sealed class HashAlgorithmProvider
+    {
+        private readonly Func<byte[], byte[]> _hash;
+
+        private HashAlgorithmProvider(Func<byte[], byte[]> hash) { _hash = hash; }
+
+        public static HashAlgorithmProvider OpenAlgorithm(string algorithm)
+        {
+            switch (algorithm.ToUpperInvariant())
+            {
+                case "MD5": return new HashAlgorithmProvider(global::System.Security.Cryptography.MD5.HashData);
+                case "SHA1": return new HashAlgorithmProvider(global::System.Security.Cryptography.SHA1.HashData);
+                default: throw new ArgumentException("Value does not fall within the expected range.", nameof(algorithm));
+            }
+        }
+
+        public IBuffer HashData(IBuffer data) =>
+            new Windows.Storage.Streams.Buffer(_hash(((Windows.Storage.Streams.Buffer)data).ToArray()));
+    }
+}
