@@ -81,10 +81,10 @@ namespace WelviLia
                     case "WACompute":
                         if (voiceArgs.Result.SemanticInterpretation.Properties.ContainsKey("naturallanguage"))
                             // Try handle the query
-                            protocolUri = WebUtility.BuildAppLink(WebUtility.AppLinkStyle.QueryKeywords, voiceArgs.Result.SemanticInterpretation.Properties["naturallanguage"][0]);
+                            protocolUri = WebUtility.BuildAppLink(WebUtility.AppLinkStyle.Input, voiceArgs.Result.SemanticInterpretation.Properties["naturallanguage"][0]);
                         else
                             // Tell the app to process a random query
-                            protocolUri = WebUtility.BuildAppLink(WebUtility.AppLinkStyle.RandomQuery, "random");
+                            protocolUri = WebUtility.BuildAppLink(WebUtility.AppLinkStyle.Random, "random");
                         break;
                 }
             }

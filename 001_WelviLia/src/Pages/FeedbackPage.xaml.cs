@@ -131,8 +131,8 @@ namespace WelviLia.Pages
 
         void ViewModel_FeedbackSubmissionStateChanged(object sender, FeedbackPageViewModel.FeedbackSubmissionState state)
         {
-            // Every state other than Sending hides the progress bar and the status bar indicator.
-            if (state == FeedbackPageViewModel.FeedbackSubmissionState.Sending)
+            // Every state other than Pending hides the progress bar and the status bar indicator.
+            if (state == FeedbackPageViewModel.FeedbackSubmissionState.Pending)
             {
                 this.sendProgress.Visibility = Visibility.Visible;
                 Windows.UI.ViewManagement.StatusBar.GetForCurrentView().ProgressIndicator.Text = "submitting feedback...";

@@ -413,10 +413,10 @@ namespace WelviLia.ViewModels
 
                 pos_month = 0;
 
-                foreach (var day in monthVM.DailyItems)
+                foreach (var dayItem in monthVM.DailyItems)
                 {
                     // Days within a month are kept newest first.
-                    if (dayVM.Day > day.Day)
+                    if (dayVM.Day > dayItem.Day)
                     {
                         break;
                     }

@@ -20,7 +20,7 @@ using WelviLia;
 using CyvaLor;
 using CyvaLor.Core;
 using CyvaLor.Core.Converters;
-using CyvaLor.Core.Events.StringParameterEvent;
+using static CyvaLor.Core.Events.StringParameterEvent;
 using CyvaLor.Common;
 using CyvaLor.WebCore;
 using CyvaLor.History;
@@ -1201,7 +1201,7 @@ namespace WelviLia.ViewModels
             // Links and text are built from the query builder input, not from the result view
             // model, so they follow what the builder holds at share time.
             Uri sourceUri = WebUtility.BuildWebLink(QueryBuilder.Instance.Input);
-            Uri shareUri = WebUtility.BuildAppLink(WebUtility.AppLinkStyle.ExternalMobileStyle, QueryBuilder.Instance.Input);
+            Uri shareUri = WebUtility.BuildAppLink(WebUtility.AppLinkStyle.Input, QueryBuilder.Instance.Input);
 
             // Share the link to the results we display
             DataRequest request = e.Request;

@@ -33,7 +33,7 @@ namespace CyvaLor.Platform
         /// </summary>
         /// <param name="element">The element to get the sizes of</param>
         /// <returns>The rectangle representing the size and place of the object</returns>
-        public static Windows.Foundation.Rect GetElementRect(FrameworkElement element)
+        public static Windows.Foundation.Rect GetElementRect(this FrameworkElement element)
         {
             if (element == null)
             {

@@ -1,5 +1,6 @@
 namespace WelviLia.Controls.Keyboards
 {
+    using System.Linq;
     using CyvaLor.Core;
 
     /// <summary>
@@ -19,7 +20,7 @@ namespace WelviLia.Controls.Keyboards
 
         /// <summary>
         /// Each name encodes row then a two-digit column, so KeyboardItem000 is row 0, column 0 and
-        /// KeyboardItem211 is row 2, column 11; the XAML binds to these names one by one.
+        /// KeyboardItem211 is row 2, column 11; the keyboard XAML binds Keys instead.
         /// </summary>
         public string KeyboardItem000
         {
@@ -176,6 +177,14 @@ namespace WelviLia.Controls.Keyboards
         public string KeyboardItem211
         {
             get { return characters_[2, 11]; }
+        }
+
+        /// <summary>
+        /// The characters row by row, as the keyboard template binds them (Keys[0] to Keys[29]).
+        /// </summary>
+        public string[] Keys
+        {
+            get { return characters_.Cast<string>().ToArray(); }
         }
 
         #endregion
