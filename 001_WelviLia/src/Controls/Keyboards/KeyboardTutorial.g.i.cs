@@ -4,7 +4,6 @@ namespace WelviLia.Controls.Keyboards
     partial class KeyboardTutorial : global::Windows.UI.Xaml.Controls.UserControl
     {
         private global::WelviLia.Controls.Keyboards.KeyboardTutorial ControlRoot;
-        private global::Windows.UI.Xaml.Media.Animation.Storyboard TutorialAnimation;
         private global::Windows.UI.Xaml.Controls.Grid TutorialPanel;
         private global::Windows.UI.Xaml.Controls.TextBlock TutorialText;
         private bool _contentLoaded;

@@ -14,12 +14,11 @@ namespace WelviLia.Controls.Keyboards
         }
 
         /// <summary>
-        /// Shows the hint and fades it in.
+        /// Shows the hint.
         /// </summary>
         public void Begin()
         {
             this.Visibility = Visibility.Visible;
-            this.TutorialAnimation.Begin();
         }
     }
 }
