@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using CyvaLor.Common;
 using CyvaLor.Core;
 using System.Threading;
-using CyvaLor.Core.Events.StringParameterEvent;
+using static CyvaLor.Core.Events.StringParameterEvent;
 
 namespace WelviLia.ViewModels
 {

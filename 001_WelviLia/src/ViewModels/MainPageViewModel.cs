@@ -20,7 +20,7 @@ using WelviLia;
 using CyvaLor;
 using CyvaLor.Core;
 using CyvaLor.Core.Converters;
-using CyvaLor.Core.Events.StringParameterEvent;
+using static CyvaLor.Core.Events.StringParameterEvent;
 using CyvaLor.Common;
 using CyvaLor.WebCore;
 using CyvaLor.History;

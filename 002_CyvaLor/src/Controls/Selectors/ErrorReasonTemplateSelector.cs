@@ -1,6 +1,6 @@
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
-using CyvaLor.Components.QueryResult;
+using static CyvaLor.Components.QueryResult;
 
 namespace CyvaLor.Controls.Selectors
 {

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.Xml.Serialization;
 using CyvaLor.Common;
 using CyvaLor.Core;
-using CyvaLor.Core.Events.StringParameterEvent;
+using static CyvaLor.Core.Events.StringParameterEvent;
 
 namespace CyvaLor.ViewModels.Examples
 {
