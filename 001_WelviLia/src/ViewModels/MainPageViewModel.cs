@@ -19,7 +19,6 @@ using System.Xml.Serialization;
 using WelviLia;
 using CyvaLor;
 using CyvaLor.Core;
-using CyvaLor.Core.Converters;
 using static CyvaLor.Core.Events.StringParameterEvent;
 using CyvaLor.Common;
 using CyvaLor.WebCore;

@@ -1,5 +1,4 @@
 using CyvaLor.Components.Pods.Banners;
-using CyvaLor.Components.Pods.Data;
 using CyvaLor.Components.Pods.States;
 using CyvaLor.Core;
 using CyvaLor.Core.Events;

@@ -13,7 +13,6 @@ using CyvaLor.Components.Assumptions;
 using CyvaLor.Core;
 using CyvaLor.Core.Events;
 using CyvaLor.WebCore;
-using CyvaLor.WebCore.QueryBuilderComponents;
 
 namespace CyvaLor.ViewModels.Assumptions
 {
