@@ -369,15 +369,17 @@ namespace CyvaLor.WebCore {
         }
 
         /// <summary>
-        /// Builds a follow-up query from a generalization address. Input and banners are left out
-        /// while the request is built and then restored. Returns null when the address carries no
-        /// id parameter.
+        /// Builds a follow-up query from a generalization address. Input and banners are left out,
+        /// and the address's id and s are used, only while the request is built; all four are then
+        /// restored. Returns null when the address carries no id parameter.
         /// </summary>
         public Uri BuildGeneralizationQuery(string genUrl) {
             Uri uri = null;
 
             string originalInput = Input;
             bool? originalBanners = Banners;
+            string originalGeneralizationID = GeneralizationID;
+            int? originalServer = Server;
             Input = null;
             Banners = null;
 
@@ -407,6 +409,8 @@ namespace CyvaLor.WebCore {
 
             Input = originalInput;
             Banners = originalBanners;
+            GeneralizationID = originalGeneralizationID;
+            Server = originalServer;
 
             return uri;
         }
