@@ -33,15 +33,14 @@ namespace Windows.ApplicationModel.Email
     {
         public static IAsyncAction ShowComposeNewEmailAsync(EmailMessage message)
         {
-            Console.WriteLine("email to: " + string.Join(", ", message.To.Select(r => r.Address)));
-            Console.WriteLine("email subject: " + message.Subject);
+            Console.WriteLine("[email] to: " + string.Join(", ", message.To.Select(r => r.Address)));
+            Console.WriteLine("[email] subject: " + message.Subject);
             foreach (var attachment in message.Attachments)
             {
                 var file = attachment.Data as IStorageItem;
-                Console.WriteLine("email attachment: " + attachment.FileName + (file != null ? " (" + file.Path + ")" : ""));
+                Console.WriteLine("[email] attachment: " + attachment.FileName + (file != null ? " (" + file.Path + ")" : ""));
             }
-            Console.WriteLine("email body:");
-            Console.WriteLine(message.Body);
+            Console.WriteLine("[email] body: " + (message.Body ?? "").Replace("\n", "\n[email]   "));
             return AsyncInfo.Completed();
         }
     }

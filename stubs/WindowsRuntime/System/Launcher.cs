@@ -4,7 +4,7 @@ using Windows.Foundation;
 
 namespace Windows.System
 {
-    public enum VirtualKey { None = 0, Enter = 13 }
+    public enum VirtualKey { None = 0, Back = 8, Tab = 9, Enter = 13, Escape = 27, Space = 32 }
 
     public sealed class LauncherOptions
     {
@@ -22,7 +22,7 @@ namespace Windows.System
             {
                 throw new ArgumentNullException(nameof(uri));
             }
-            Console.WriteLine("launch: " + uri.OriginalString);
+            Console.WriteLine("[launcher] " + uri.OriginalString);
             return AsyncInfo.FromResult(true);
         }
     }
