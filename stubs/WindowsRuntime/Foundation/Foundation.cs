@@ -81,8 +81,8 @@ namespace Windows.Foundation
             new TaskAsync<object, object>(async ct => { await start(ct); return null; });
         public static IAsyncOperation<T> Run<T>(Func<CancellationToken, Task<T>> start) => new TaskAsync<T, object>(start);
         public static IAsyncOperationWithProgress<T, P> RunWithProgress<T, P>(Func<CancellationToken, Task<T>> start) => new TaskAsync<T, P>(start);
-        public static IAsyncAction Completed() => Run(ct => System.Threading.Tasks.Task.CompletedTask);
-        public static IAsyncOperation<T> FromResult<T>(T value) => Run(ct => System.Threading.Tasks.Task.FromResult(value));
+        public static IAsyncAction Completed() => Run(ct => global::System.Threading.Tasks.Task.CompletedTask);
+        public static IAsyncOperation<T> FromResult<T>(T value) => Run(ct => global::System.Threading.Tasks.Task.FromResult(value));
     }
 
     public struct Point
@@ -143,7 +143,7 @@ namespace Windows.Foundation
 
 namespace Windows.Foundation.Collections
 {
-    public interface IPropertySet : System.Collections.Generic.IDictionary<string, object> { }
+    public interface IPropertySet : global::System.Collections.Generic.IDictionary<string, object> { }
 }
 
 namespace System

@@ -1,0 +1,192 @@
+// Stand-in for Windows.UI.Xaml page navigation: Frame (pages, back stack, page cache, navigation state) and Page.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.Json;
+using Windows.UI.Xaml.Navigation;
+
+namespace Windows.UI.Xaml.Navigation
+{
+    public enum NavigationMode { New = 0, Back = 1, Forward = 2, Refresh = 3 }
+    public enum NavigationCacheMode { Disabled = 0, Required = 1, Enabled = 2 }
+
+    public delegate void NavigatedEventHandler(object sender, NavigationEventArgs e);
+
+    public sealed class NavigationEventArgs
+    {
+        internal NavigationEventArgs(object content, NavigationMode mode, object parameter, Type sourcePageType)
+        {
+            Content = content; NavigationMode = mode; Parameter = parameter; SourcePageType = sourcePageType;
+        }
+        public object Content { get; }
+        public NavigationMode NavigationMode { get; }
+        public object Parameter { get; }
+        public Type SourcePageType { get; }
+    }
+
+    public sealed class NavigatingCancelEventArgs
+    {
+        internal NavigatingCancelEventArgs(NavigationMode mode, Type sourcePageType) { NavigationMode = mode; SourcePageType = sourcePageType; }
+        public bool Cancel { get; set; }
+        public NavigationMode NavigationMode { get; }
+        public Type SourcePageType { get; }
+    }
+
+    public sealed class PageStackEntry
+    {
+        public PageStackEntry(Type sourcePageType, object parameter, Windows.UI.Xaml.Media.Animation.NavigationTransitionInfo navigationTransitionInfo)
+        {
+            SourcePageType = sourcePageType; Parameter = parameter;
+        }
+        public Type SourcePageType { get; }
+        public object Parameter { get; }
+    }
+}
+
+namespace Windows.UI.Xaml.Controls
+{
+    public class Page : UserControl
+    {
+        private AppBar _bottomAppBar;
+
+        public Frame Frame { get; internal set; }
+        public NavigationCacheMode NavigationCacheMode { get; set; }
+
+        public AppBar BottomAppBar
+        {
+            get => _bottomAppBar;
+            set
+            {
+                Detach(_bottomAppBar);
+                _bottomAppBar = value;
+                Attach(value, this);
+            }
+        }
+
+        internal override IEnumerable<UIElement> ChildElements =>
+            _bottomAppBar == null ? base.ChildElements : base.ChildElements.Concat(new[] { _bottomAppBar });
+
+        protected virtual void OnNavigatedTo(NavigationEventArgs e) { }
+        protected virtual void OnNavigatedFrom(NavigationEventArgs e) { }
+        protected virtual void OnNavigatingFrom(NavigatingCancelEventArgs e) { }
+
+        internal void CallOnNavigatedTo(NavigationEventArgs e) => OnNavigatedTo(e);
+        internal void CallOnNavigatedFrom(NavigationEventArgs e) => OnNavigatedFrom(e);
+        internal void CallOnNavigatingFrom(NavigatingCancelEventArgs e) => OnNavigatingFrom(e);
+    }
+
+    /// <summary>Shows one page at a time; pages are created by type, kept by their cache mode, and stacked for going back.</summary>
+    public class Frame : ContentControl
+    {
+        private readonly Dictionary<Type, Page> _cache = new Dictionary<Type, Page>();
+        private PageStackEntry _current;
+
+        public IList<PageStackEntry> BackStack { get; } = new List<PageStackEntry>();
+        public IList<PageStackEntry> ForwardStack { get; } = new List<PageStackEntry>();
+        public int BackStackDepth => BackStack.Count;
+        public bool CanGoBack => BackStack.Count > 0;
+        public bool CanGoForward => ForwardStack.Count > 0;
+        public Type CurrentSourcePageType => _current?.SourcePageType;
+
+        public event NavigatedEventHandler Navigated;
+
+        public bool Navigate(Type sourcePageType) => Navigate(sourcePageType, null);
+
+        public bool Navigate(Type sourcePageType, object parameter) =>
+            NavigateTo(new PageStackEntry(sourcePageType, parameter, null), NavigationMode.New);
+
+        public void GoBack()
+        {
+            if (!CanGoBack) throw new InvalidOperationException("The frame has no page to go back to.");
+            NavigateTo(BackStack[BackStack.Count - 1], NavigationMode.Back);
+        }
+
+        public void GoForward()
+        {
+            if (!CanGoForward) throw new InvalidOperationException("The frame has no page to go forward to.");
+            NavigateTo(ForwardStack[ForwardStack.Count - 1], NavigationMode.Forward);
+        }
+
+        private bool NavigateTo(PageStackEntry entry, NavigationMode mode)
+        {
+            var old = Content as Page;
+            if (old != null && mode != NavigationMode.Refresh)
+            {
+                var cancel = new NavigatingCancelEventArgs(mode, entry.SourcePageType);
+                old.CallOnNavigatingFrom(cancel);
+                if (cancel.Cancel) return false;
+            }
+            var page = GetPage(entry.SourcePageType);
+            switch (mode)
+            {
+                case NavigationMode.New:
+                    if (_current != null) BackStack.Add(_current);
+                    ForwardStack.Clear();
+                    break;
+                case NavigationMode.Back:
+                    BackStack.RemoveAt(BackStack.Count - 1);
+                    if (_current != null) ForwardStack.Add(_current);
+                    break;
+                case NavigationMode.Forward:
+                    ForwardStack.RemoveAt(ForwardStack.Count - 1);
+                    if (_current != null) BackStack.Add(_current);
+                    break;
+            }
+            _current = entry;
+            var args = new NavigationEventArgs(page, mode, entry.Parameter, entry.SourcePageType);
+            if (old != null && mode != NavigationMode.Refresh) old.CallOnNavigatedFrom(args);
+            page.Frame = this;
+            Content = page;
+            Navigated?.Invoke(this, args);
+            page.CallOnNavigatedTo(args);
+            return true;
+        }
+
+        private Page GetPage(Type type)
+        {
+            if (_cache.TryGetValue(type, out var cached)) return cached;
+            var page = (Page)Activator.CreateInstance(type);
+            if (page.NavigationCacheMode != NavigationCacheMode.Disabled) _cache[type] = page;
+            return page;
+        }
+
+        /// <summary>The pages and their parameters as a string; only parameters of basic types can be kept.</summary>
+        public string GetNavigationState()
+        {
+            var state = new List<List<string>>
+            {
+                BackStack.Select(Save).ToList(), _current == null ? new List<string>() : new List<string> { Save(_current) }, ForwardStack.Select(Save).ToList()
+            };
+            return JsonSerializer.Serialize(state);
+        }
+
+        public void SetNavigationState(string navigationState)
+        {
+            var state = JsonSerializer.Deserialize<List<List<string>>>(navigationState);
+            BackStack.Clear();
+            ForwardStack.Clear();
+            foreach (var e in state[0]) BackStack.Add(Load(e));
+            foreach (var e in state[2]) ForwardStack.Add(Load(e));
+            if (state[1].Count > 0) NavigateTo(Load(state[1][0]), NavigationMode.Refresh);
+        }
+
+        private static string Save(PageStackEntry entry)
+        {
+            var p = entry.Parameter;
+            if (p != null && !(p is string) && !(p is Guid) && !p.GetType().IsPrimitive)
+                throw new InvalidOperationException("GetNavigationState doesn't support serialization of a parameter type which was passed to Frame.Navigate.");
+            var text = p == null ? "" : p is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : p.ToString();
+            return JsonSerializer.Serialize(new[] { entry.SourcePageType.AssemblyQualifiedName, p?.GetType().FullName ?? "", text });
+        }
+
+        private static PageStackEntry Load(string saved)
+        {
+            var parts = JsonSerializer.Deserialize<string[]>(saved);
+            object parameter = null;
+            if (parts[1] == typeof(Guid).FullName) parameter = Guid.Parse(parts[2]);
+            else if (parts[1] != "") parameter = Convert.ChangeType(parts[2], Type.GetType(parts[1]), CultureInfo.InvariantCulture);
+            return new PageStackEntry(Type.GetType(parts[0], true), parameter, null);
+        }
+    }
+}
