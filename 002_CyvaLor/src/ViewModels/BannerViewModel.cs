@@ -24,9 +24,10 @@ namespace CyvaLor.ViewModels
         ObservableObject, IDisposable, IEventBinder, IMediaContentObject
     {
         /// <summary>
-        /// Left out of XML serialization because it is runtime state, not banner data.
+        /// Left out of XML serialization and of copies because it is runtime state, not banner data.
         /// </summary>
         [XmlIgnore]
+        [ViewModelFactory.IgnoreCopy]
         public bool IsBound
         {
             get;

@@ -55,7 +55,7 @@ namespace CyvaLor.ViewModels
         /// Each warning element is deserialized into the subclass named by its tag, such as
         /// "spellcheck" into Spellcheck, so a new Warning type needs its own XmlArrayItem entry.
         /// </summary>
-        [XmlArray("warnings"), XmlArrayItem("spellcheck", typeof(Spellcheck)), XmlArrayItem("reinterpret", typeof(Reinterpret)), XmlArrayItem("delimiters", typeof(Delimiters)), XmlArrayItem("translation", typeof(Translation))]
+        [XmlArray("warnings"), XmlArrayItem("spellcheck", typeof(Spellcheck)), XmlArrayItem("reinterpret", typeof(Reinterpret)), XmlArrayItem("delimiters", typeof(Delimiters)), XmlArrayItem("translation", typeof(Translation)), XmlArrayItem("languagemessage", typeof(LanguageMessage))]
         public ObservableCollection<Warning> Warnings
         {
             get { return _warnings; }

@@ -1,5 +1,4 @@
 using CyvaLor.Components.Pods.Banners;
-using CyvaLor.Components.Pods.Data;
 using CyvaLor.Components.Pods.States;
 using CyvaLor.Core;
 using CyvaLor.Core.Events;
@@ -151,6 +150,8 @@ namespace CyvaLor.ViewModels
                         // The new view model is merged into this instance by reflection rather
                         // than replacing it, so existing bindings keep pointing here.
                         ViewModelFactory.CopyPropertiesUsingReflection(viewModel, this);
+                        // The copied image is a new one, not yet downloaded.
+                        Download();
                     }
 
                     DownloadComplete = true;

@@ -13,7 +13,6 @@ using CyvaLor.Components.Assumptions;
 using CyvaLor.Core;
 using CyvaLor.Core.Events;
 using CyvaLor.WebCore;
-using CyvaLor.WebCore.QueryBuilderComponents;
 
 namespace CyvaLor.ViewModels.Assumptions
 {
@@ -174,12 +173,13 @@ namespace CyvaLor.ViewModels.Assumptions
 		}
 
 		/// <summary>
-		/// A null Diagram counts as loaded, and so does a non-null one whose content has loaded.
+		/// A null Diagram, or one without an image, counts as loaded, and so does one whose content
+		/// has loaded.
 		/// </summary>
 		public override bool HasCompletedLoadingContent()
 		{
 			//Check the diagram
-			if (Diagram != null && !Diagram.HasCompletedLoadingContent())
+			if (Diagram != null && Diagram.Image != null && !Diagram.HasCompletedLoadingContent())
 			{
 				return false;
 			}

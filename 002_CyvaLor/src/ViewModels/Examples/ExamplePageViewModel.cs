@@ -95,6 +95,8 @@ namespace CyvaLor.ViewModels.Examples
         [XmlArrayItemAttribute("section", typeof(SectionViewModel))]
         [XmlArrayItemAttribute("sectionlink", typeof(SectionLinkViewModel))]
         [XmlArrayItemAttribute("rootsection", typeof(RootSectionLinkViewModel))]
+        [XmlArrayItemAttribute("input", typeof(InputViewModel))]
+        [XmlArrayItemAttribute("caption", typeof(CaptionViewModel))]
         public ObservableCollection<TextExampleViewModel> Nodes
         {
             get { return _nodes; }
@@ -186,10 +188,12 @@ namespace CyvaLor.ViewModels.Examples
             }
             else if (vm is SectionViewModel)
             {
-                // Only SectionLink and Section nodes get handlers here; Unbind also checks
-                // InputViewModel, but removing a handler that was never added changes nothing.
                 var svm = vm as SectionViewModel;
                 svm.InputSelected += InputSelectedHandler;
+            }
+            else if (vm is InputViewModel)
+            {
+                (vm as InputViewModel).InputSelected += InputSelectedHandler;
             }
 
             if (vm is IEventBinder)

@@ -1,5 +1,5 @@
 using CyvaLor.Common;
-using CyvaLor.Core.Events.StringParameterEvent;
+using static CyvaLor.Core.Events.StringParameterEvent;
 
 namespace CyvaLor.ViewModels.Examples
 {

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.Xml.Serialization;
 using CyvaLor.Common;
 using CyvaLor.Core;
-using CyvaLor.Core.Events.StringParameterEvent;
+using static CyvaLor.Core.Events.StringParameterEvent;
 
 namespace CyvaLor.ViewModels.Examples
 {
@@ -29,6 +29,7 @@ namespace CyvaLor.ViewModels.Examples
 		[XmlArrayItem("input", typeof(InputViewModel))]
 		[XmlArrayItem("caption", typeof(CaptionViewModel))]
 		[XmlArrayItem("section", typeof(SectionViewModel))]
+		[XmlArrayItem("rootsection", typeof(RootSectionLinkViewModel))]
 		public ObservableCollection<TextExampleViewModel> Nodes
 		{
 			get { return _nodes; }
