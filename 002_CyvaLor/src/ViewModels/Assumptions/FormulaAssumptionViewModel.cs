@@ -173,12 +173,13 @@ namespace CyvaLor.ViewModels.Assumptions
 		}
 
 		/// <summary>
-		/// A null Diagram counts as loaded, and so does a non-null one whose content has loaded.
+		/// A null Diagram, or one without an image, counts as loaded, and so does one whose content
+		/// has loaded.
 		/// </summary>
 		public override bool HasCompletedLoadingContent()
 		{
 			//Check the diagram
-			if (Diagram != null && !Diagram.HasCompletedLoadingContent())
+			if (Diagram != null && Diagram.Image != null && !Diagram.HasCompletedLoadingContent())
 			{
 				return false;
 			}

@@ -29,6 +29,7 @@ namespace CyvaLor.ViewModels.Examples
 		[XmlArrayItem("input", typeof(InputViewModel))]
 		[XmlArrayItem("caption", typeof(CaptionViewModel))]
 		[XmlArrayItem("section", typeof(SectionViewModel))]
+		[XmlArrayItem("rootsection", typeof(RootSectionLinkViewModel))]
 		public ObservableCollection<TextExampleViewModel> Nodes
 		{
 			get { return _nodes; }
