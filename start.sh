@@ -13,8 +13,6 @@ if ! answers; then
   for _ in $(seq 1 120); do answers && break; sleep 0.5; done
   answers || { echo "the stand-in server did not start, see stubs/ApiServer/bin/apiserver.log" >&2; exit 1; }
 fi
-# The query's country and language codes come from the culture, which needs a region.
-case "${LC_ALL:-${LANG:-}}" in *_*) ;; *) export LC_ALL=en_US.UTF-8 ;; esac
 # Then runs the app (built first when missing or older than its sources), with the query server's
 # address and the credentials; HTTP_PROXY sends the app's fixed http:// addresses to the stand-in.
 export WELVILIA_SERVER="http://127.0.0.1:$WELVILIA_PORT/v2/query"

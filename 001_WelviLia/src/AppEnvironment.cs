@@ -236,7 +236,7 @@ namespace WelviLia
 
         public static void RateApplication()
         {
-            WebUtility.NavigateToExternalUrl("ms-windows-store:reviewapp?appid=" + Package.Current.Id.Name);
+            WebUtility.NavigateToExternalUrl("ms-windows-store:reviewapp");
         }
 
         public static void ShowOtherApps()

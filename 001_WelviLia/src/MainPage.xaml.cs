@@ -13,14 +13,10 @@ using Windows.UI.Xaml.Media.Imaging;
 using Windows.UI.Xaml.Navigation;
 using Windows.UI.Xaml.Input;
 using Windows.Storage;
-using WelviLia.Common;
 using WelviLia.Controls;
 using WelviLia.ViewModels;
-using WelviLia.ViewModels.Examples;
-using WelviLia.Controls.Examples;
 using CyvaLor.ViewModels.Examples;
 using CyvaLor.ViewModels;
-using CyvaLor.Query;
 using WelviLia.Controls.Keyboards;
 
 using CyvaLor.Platform;

@@ -17,7 +17,9 @@ namespace WelviLia.Pages
         public ExtendedSplashScreen(SplashScreen splashScreen, bool loadState, string arguments)
         {
             Window.Current.Activate();
-            Start(loadState, arguments);
+            // Started once the splash is shown, since the caller puts it in the window after this
+            // constructor returns.
+            this.Loaded += (sender, e) => Start(loadState, arguments);
         }
 
         private async void Start(bool loadState, string arguments)

@@ -8,8 +8,6 @@ using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Navigation;
 using WelviLia.ViewModels;
-using CyvaLor.Observables;
-using CyvaLor.Utils;
 using CyvaLor.WebCore;
 
 namespace WelviLia.Pages

@@ -27,7 +27,6 @@ using CyvaLor.Examples;
 using CyvaLor.ViewModels;
 using CyvaLor.ViewModels.Examples;
 using CyvaLor.Platform;
-using CyvaLor.Services;
 
 namespace WelviLia.ViewModels
 {

@@ -1,4 +1,3 @@
-using WelviLia.Controls.Keyboards.ButtonViewModels;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -11,7 +10,6 @@ using Windows.UI.Notifications;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Input;
 using Windows.Graphics.Display;
-using WelviLia.Controls.Base.HighlightedTextBlock;
 
 namespace WelviLia.Controls.Keyboards
 {
