@@ -1,6 +1,4 @@
-using System.Windows.Input;
 using System.Xml.Serialization;
-using CyvaLor.Common;
 using CyvaLor.Core;
 using CyvaLor.History;
 using CyvaLor.ViewModels.Examples;
@@ -20,8 +18,6 @@ namespace WelviLia.ViewModels
         private double? _historyScrollOffset;
         private double? _favoritesScrollOffset;
         private double? _examplesScrollOffset;
-        private RelayCommand _moreHistoryCommand;
-        private RelayCommand _moreFavoritesCommand;
 
         /// <summary>
         /// For deserialization only.
@@ -72,24 +68,6 @@ namespace WelviLia.ViewModels
         {
             get { return _examplesScrollOffset; }
             set { SetBackingFieldAndNotify(ref _examplesScrollOffset, value); }
-        }
-
-        [XmlIgnore]
-        public ICommand MoreHistoryCommand
-        {
-            get { return _moreHistoryCommand ?? (_moreHistoryCommand = new RelayCommand(() => RaisePageChange(HistoryPage))); }
-        }
-
-        [XmlIgnore]
-        public ICommand MoreFavoritesCommand
-        {
-            get { return _moreFavoritesCommand ?? (_moreFavoritesCommand = new RelayCommand(() => RaisePageChange(FavoritesPage))); }
-        }
-
-        private void RaisePageChange(ObservableObject page)
-        {
-            if (PageChange != null)
-                PageChange(this, page);
         }
 
         /// <summary>
