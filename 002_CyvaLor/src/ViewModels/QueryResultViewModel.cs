@@ -532,12 +532,7 @@ namespace CyvaLor.ViewModels
         private void Generalization_Selected(object sender, EventArgs e)
         {
             var generalization = sender as GeneralizationViewModel;
-            QueryBuilder qb = QueryBuilder.Instance;
-            Uri uri = qb.BuildGeneralizationQuery(generalization.Url);
-            // The builder keeps the generalization's id and server after building; they are
-            // cleared so the next query of this input is not sent to the generalization.
-            qb.GeneralizationID = null;
-            qb.Server = null;
+            Uri uri = QueryBuilder.Instance.BuildGeneralizationQuery(generalization.Url);
             if (uri == null)
             {
                 return;
