@@ -175,6 +175,22 @@ namespace WelviLia.Tests
             Assert.Equal(QueryResultViewModel.RequestStates.Cached, shown.RequestState);
         });
 
+        [Fact]
+        public Task UnreachableServerGivesServerNotFound() => Dispatcher.Run(async () =>
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            QueryBuilder.Instance = new QueryBuilder { BaseUrl = "http://127.0.0.1:" + port + "/v2/query" };
+            shown = new QueryResultViewModel();
+            await shown.PerformQuery("3+3");
+
+            Assert.True(shown.Error);
+            Assert.Equal(QueryResult.ErrorReasons.ServerNotFound, shown.ErrorCode);
+            Assert.Equal("3+3", shown.Input);
+        });
+
         /// <summary>
         /// One thread that runs the posted work in turn, as the app's dispatcher does, so the view
         /// models' continuations never run side by side.

@@ -330,6 +330,7 @@ namespace CyvaLor.ViewModels
 
             UnbindEvents();
             ViewModelFactory.CopyPropertiesUsingReflection(ViewModelFactory.CreateViewModel(result), this);
+            // The page keeps the input as it was asked, whatever the answer echoes.
             Input = input;
             BindEvents();
             DownloadContent();
