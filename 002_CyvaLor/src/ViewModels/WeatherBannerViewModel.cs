@@ -150,6 +150,8 @@ namespace CyvaLor.ViewModels
                         // The new view model is merged into this instance by reflection rather
                         // than replacing it, so existing bindings keep pointing here.
                         ViewModelFactory.CopyPropertiesUsingReflection(viewModel, this);
+                        // The copied image is a new one, not yet downloaded.
+                        Download();
                     }
 
                     DownloadComplete = true;
