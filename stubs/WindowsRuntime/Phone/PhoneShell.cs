@@ -55,6 +55,11 @@ namespace Windows.Phone
             var previous = File.Exists(TerminatedMarker) ? ApplicationExecutionState.Terminated : ApplicationExecutionState.NotRunning;
             if (previous == ApplicationExecutionState.Terminated) File.Delete(TerminatedMarker);
             var args = Environment.GetCommandLineArgs().Skip(1).ToArray();
+            if (args.Length > 0 && args[0] != "--tile" && !Uri.IsWellFormedUriString(args[0], UriKind.Absolute))
+            {
+                Console.Error.WriteLine("usage: [URI | --tile ARGUMENTS]");
+                Environment.Exit(2);
+            }
             dispatcher.Post(() =>
             {
                 callback(new ApplicationInitializationCallbackParams());
@@ -100,7 +105,8 @@ namespace Windows.Phone
             Application.Current.CallOnLaunched(new LaunchActivatedEventArgs(previous, arguments, tileId));
         }
 
-        /// <summary>Runs the UI thread until no work has been queued for a moment and no web request is open (at most 15 s).</summary>
+        /// <summary>Runs the UI thread until no work has been queued for a moment, no web request is open and no async handler
+        /// is still running, unless it waits for a dialog's answer (at most 15 s).</summary>
         private static void Settle()
         {
             var dispatcher = CoreDispatcher.Main;
@@ -108,7 +114,8 @@ namespace Windows.Phone
             while (DateTime.UtcNow < until && !_exit)
             {
                 dispatcher.RunUntilEmpty();
-                if (Volatile.Read(ref _httpInFlight) == 0 && dispatcher.IsEmpty && DateTime.UtcNow - dispatcher.LastActivity >= Quiet) return;
+                bool handlersDone = Volatile.Read(ref dispatcher.PendingOperations) == 0 || MessageDialog.Open.Count > 0;
+                if (Volatile.Read(ref _httpInFlight) == 0 && handlersDone && dispatcher.IsEmpty && DateTime.UtcNow - dispatcher.LastActivity >= Quiet) return;
                 dispatcher.WaitForWork(20);
             }
         }
@@ -301,6 +308,12 @@ namespace Windows.Phone
         private static void Tap(string rest)
         {
             var element = Target(rest, out var item);
+            // A finger on a composite element without its own tap handler lands on the one button inside it.
+            if (item == null && !(element is ButtonBase || element is ToggleSwitch) && !element.HasTappedHandler)
+            {
+                var buttons = Screen.Inside(element).Where(e => e is ButtonBase || e is ToggleSwitch).ToList();
+                if (buttons.Count == 1) element = buttons[0];
+            }
             if (item is (ItemsControl list, int index))
             {
                 if (list is ListViewBase lv && lv.IsItemClickEnabled) lv.RaiseItemClick(list.Items[index]);

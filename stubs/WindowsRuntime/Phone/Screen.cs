@@ -51,6 +51,22 @@ namespace Windows.Phone
             return named.Count > 0 ? named : all.Where(e => Label(e) == name).ToList();
         }
 
+        /// <summary>The shown elements inside one, in screen order.</summary>
+        internal static List<UIElement> Inside(UIElement element)
+        {
+            var all = new List<UIElement>();
+            void Walk(UIElement e)
+            {
+                foreach (var c in Shown(e).Where(c => c.IsHitTestVisible))
+                {
+                    all.Add(c);
+                    Walk(c);
+                }
+            }
+            Walk(element);
+            return all;
+        }
+
         private static string Label(UIElement e) => e switch
         {
             AppBarButton b => b.Label,

@@ -47,6 +47,9 @@ namespace Windows.UI.Core
 
         internal static CoreDispatcher Main { get; } = new CoreDispatcher();
 
+        /// <summary>Async void methods started on the UI thread and not finished yet (for the shell's wait until quiet).</summary>
+        internal int PendingOperations;
+
         /// <summary>When the last piece of work was queued or finished (for the shell's wait until quiet).</summary>
         internal DateTime LastActivity { get; private set; } = DateTime.UtcNow;
 
@@ -137,6 +140,8 @@ namespace Windows.UI.Core
                 else _dispatcher.RunAsync(CoreDispatcherPriority.Normal, () => d(state)).AsTask().Wait();
             }
             public override SynchronizationContext CreateCopy() => this;
+            public override void OperationStarted() => Interlocked.Increment(ref _dispatcher.PendingOperations);
+            public override void OperationCompleted() => Interlocked.Decrement(ref _dispatcher.PendingOperations);
         }
     }
 }

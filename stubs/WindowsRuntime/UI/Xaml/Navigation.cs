@@ -154,16 +154,16 @@ namespace Windows.UI.Xaml.Controls
         /// <summary>The pages and their parameters as a string; only parameters of basic types can be kept.</summary>
         public string GetNavigationState()
         {
-            var state = new List<List<string>>
+            var state = new List<List<string[]>>
             {
-                BackStack.Select(Save).ToList(), _current == null ? new List<string>() : new List<string> { Save(_current) }, ForwardStack.Select(Save).ToList()
+                BackStack.Select(Save).ToList(), _current == null ? new List<string[]>() : new List<string[]> { Save(_current) }, ForwardStack.Select(Save).ToList()
             };
             return JsonSerializer.Serialize(state);
         }
 
         public void SetNavigationState(string navigationState)
         {
-            var state = JsonSerializer.Deserialize<List<List<string>>>(navigationState);
+            var state = JsonSerializer.Deserialize<List<List<string[]>>>(navigationState);
             BackStack.Clear();
             ForwardStack.Clear();
             foreach (var e in state[0]) BackStack.Add(Load(e));
@@ -171,22 +171,21 @@ namespace Windows.UI.Xaml.Controls
             if (state[1].Count > 0) NavigateTo(Load(state[1][0]), NavigationMode.Refresh);
         }
 
-        private static string Save(PageStackEntry entry)
+        private static string[] Save(PageStackEntry entry)
         {
             var p = entry.Parameter;
             if (p != null && !(p is string) && !(p is Guid) && !p.GetType().IsPrimitive)
                 throw new InvalidOperationException("GetNavigationState doesn't support serialization of a parameter type which was passed to Frame.Navigate.");
             var text = p == null ? "" : p is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : p.ToString();
-            return JsonSerializer.Serialize(new[] { entry.SourcePageType.AssemblyQualifiedName, p?.GetType().FullName ?? "", text });
+            return new[] { entry.SourcePageType.AssemblyQualifiedName, p?.GetType().FullName ?? "", text };
         }
 
-        private static PageStackEntry Load(string saved)
+        private static PageStackEntry Load(string[] saved)
         {
-            var parts = JsonSerializer.Deserialize<string[]>(saved);
             object parameter = null;
-            if (parts[1] == typeof(Guid).FullName) parameter = Guid.Parse(parts[2]);
-            else if (parts[1] != "") parameter = Convert.ChangeType(parts[2], Type.GetType(parts[1]), CultureInfo.InvariantCulture);
-            return new PageStackEntry(Type.GetType(parts[0], true), parameter, null);
+            if (saved[1] == typeof(Guid).FullName) parameter = Guid.Parse(saved[2]);
+            else if (saved[1] != "") parameter = Convert.ChangeType(saved[2], Type.GetType(saved[1]), CultureInfo.InvariantCulture);
+            return new PageStackEntry(Type.GetType(saved[0], true), parameter, null);
         }
     }
 }

@@ -78,6 +78,8 @@ namespace Windows.UI.Xaml
         public GeneralTransform TransformToVisual(UIElement visual) => new MatrixTransform();
 
         #region Routed events
+        internal bool HasTappedHandler => Tapped != null;
+
         internal void RaiseTapped(TappedRoutedEventArgs e) => Route(e, el => el.Tapped?.Invoke(el, e), () => e.Handled);
         internal void RaiseHolding(HoldingRoutedEventArgs e) => Route(e, el => el.Holding?.Invoke(el, e), () => e.Handled);
         internal void RaiseKeyDown(KeyRoutedEventArgs e) => Route(e, el => el.KeyDown?.Invoke(el, e), () => e.Handled);
