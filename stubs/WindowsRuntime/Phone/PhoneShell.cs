@@ -314,37 +314,39 @@ namespace Windows.Phone
                 var buttons = Screen.Inside(element).Where(e => e is ButtonBase || e is ToggleSwitch).ToList();
                 if (buttons.Count == 1) element = buttons[0];
             }
-            if (item is (ItemsControl list, int index))
+            // A finger on a button's content presses the button; on an item's content, the item.
+            for (var e = element; e != null && item == null; e = e.VisualParent)
             {
-                if (list is ListViewBase lv && lv.IsItemClickEnabled) lv.RaiseItemClick(list.Items[index]);
-                else if (list is Selector selector) selector.SelectedIndex = index;
-                element.RaiseTapped(new TappedRoutedEventArgs());
-                return;
+                switch (e)
+                {
+                    case ButtonBase button:
+                        if (!button.CanClick) throw new ShellException("'" + rest + "' is disabled");
+                        // App bar buttons sit outside the page and leave the focus where it is.
+                        if (!(button is AppBarButton)) button.Focus(FocusState.Pointer);
+                        button.RaiseClick();
+                        return;
+                    case MenuFlyoutItem menuItem:
+                        foreach (var flyout in FlyoutBase.OpenFlyouts.ToList()) flyout.Hide();
+                        menuItem.RaiseClick();
+                        return;
+                    case ToggleSwitch toggle:
+                        toggle.IsOn = !toggle.IsOn;
+                        return;
+                    case TextBox box:
+                        box.Focus(FocusState.Pointer);
+                        return;
+                }
+                if (e.VisualParent is ItemsControl list && list.ItemElements.Contains(e))
+                    item = (list, list.ItemElements.ToList().IndexOf(e));
             }
-            switch (element)
+            if (item is (ItemsControl itemsControl, int index))
             {
-                case ButtonBase button:
-                    if (!button.CanClick) throw new ShellException("'" + rest + "' is disabled");
-                    // App bar buttons sit outside the page and leave the focus where it is.
-                    if (!(button is AppBarButton)) button.Focus(FocusState.Pointer);
-                    button.RaiseClick();
-                    break;
-                case MenuFlyoutItem menuItem:
-                    foreach (var flyout in FlyoutBase.OpenFlyouts.ToList()) flyout.Hide();
-                    menuItem.RaiseClick();
-                    break;
-                case ToggleSwitch toggle:
-                    toggle.IsOn = !toggle.IsOn;
-                    break;
-                case TextBox box:
-                    box.Focus(FocusState.Pointer);
-                    break;
-                default:
-                    element.RaisePointerPressed(new PointerRoutedEventArgs());
-                    element.RaisePointerReleased(new PointerRoutedEventArgs());
-                    element.RaiseTapped(new TappedRoutedEventArgs());
-                    break;
+                if (itemsControl is ListViewBase lv && lv.IsItemClickEnabled) lv.RaiseItemClick(itemsControl.Items[index]);
+                else if (itemsControl is Selector selector && !(selector is Pivot || selector is FlipView)) selector.SelectedIndex = index;
             }
+            element.RaisePointerPressed(new PointerRoutedEventArgs());
+            element.RaisePointerReleased(new PointerRoutedEventArgs());
+            element.RaiseTapped(new TappedRoutedEventArgs());
         }
 
         private static void Set(UIElement element, string value)

@@ -126,7 +126,7 @@ namespace Windows.UI.Core
         private static void Run(Action action)
         {
             try { action(); }
-            catch (Exception e) { Console.Error.WriteLine("Unhandled exception on the UI thread: " + e); }
+            catch (Exception e) { Windows.UI.Xaml.Application.ReportUnhandled(e); }
         }
 
         private sealed class DispatcherSynchronizationContext : SynchronizationContext

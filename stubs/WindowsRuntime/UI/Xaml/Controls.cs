@@ -464,7 +464,11 @@ namespace Windows.UI.Xaml.Controls
             }
         }
 
-        private void Source_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => Items.Reset(ItemsSource as IEnumerable);
+        private void Source_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (Dispatcher.HasThreadAccess) Items.Reset(ItemsSource as IEnumerable);
+            else Dispatcher.Post(() => Items.Reset(ItemsSource as IEnumerable));
+        }
 
         internal void Regenerate()
         {
