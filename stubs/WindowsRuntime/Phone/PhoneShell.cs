@@ -37,7 +37,11 @@ namespace Windows.Phone
 
         private static string TerminatedMarker => Path.Combine(ShellFolder, "terminated");
 
-        internal static void RequestExit() => _exit = true;
+        internal static void RequestExit()
+        {
+            Console.WriteLine("[phone] the app closed itself");
+            _exit = true;
+        }
 
         internal static void Run(ApplicationInitializationCallback callback)
         {
@@ -95,6 +99,7 @@ namespace Windows.Phone
                 if (string.IsNullOrWhiteSpace(line)) continue;
                 try { Do(line.Trim()); }
                 catch (ShellException e) { Console.WriteLine("[shell] " + e.Message); }
+                catch (Exception e) { Application.ReportUnhandled(e); }
                 Settle();
             }
         }

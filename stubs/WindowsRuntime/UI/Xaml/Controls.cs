@@ -83,11 +83,11 @@ namespace Windows.UI.Xaml.Controls
         {
             base.OnPropertyChanged(dp, oldValue, newValue);
             if (dp == ContentProperty || dp == ContentTemplateProperty || dp == ContentTemplateSelectorProperty)
-                Present();
+                Present(dp == ContentProperty ? oldValue : Content);
         }
 
         /// <summary>Shows the content: an element as itself, data through the template (with the data as its DataContext).</summary>
-        private void Present()
+        private void Present(object oldContent)
         {
             var content = Content;
             var now = content as UIElement;
@@ -100,7 +100,11 @@ namespace Windows.UI.Xaml.Controls
             var old = _presented;
             if (old == now) return;
             _presented = now;
-            if (old != null && old.VisualParent == this) Detach(old);
+            if (old != null && old.VisualParent == this)
+            {
+                if (old == oldContent) Detach(old);
+                else Discard(old);
+            }
             Attach(now, this);
         }
     }
@@ -437,6 +441,7 @@ namespace Windows.UI.Xaml.Controls
         public static readonly DependencyProperty ItemTemplateSelectorProperty = DependencyProperty.Register("ItemTemplateSelector", typeof(DataTemplateSelector), typeof(ItemsControl), new PropertyMetadata(null));
 
         private readonly List<UIElement> _itemElements = new List<UIElement>();
+        private readonly HashSet<UIElement> _generated = new HashSet<UIElement>();
 
         public ItemsControl() { Items = new ItemCollection(this); }
 
@@ -473,8 +478,13 @@ namespace Windows.UI.Xaml.Controls
         internal void Regenerate()
         {
             foreach (var old in _itemElements)
-                if (old.VisualParent == this) Detach(old);
+            {
+                if (old.VisualParent != this) continue;
+                if (_generated.Contains(old)) Discard(old);
+                else Detach(old);
+            }
             _itemElements.Clear();
+            _generated.Clear();
             foreach (var item in Items)
             {
                 var element = item as UIElement;
@@ -483,6 +493,7 @@ namespace Windows.UI.Xaml.Controls
                     var template = ItemTemplate ?? ItemTemplateSelector?.SelectTemplate(item, new ContentControl { DataContext = item, Content = item });
                     element = template?.LoadContent() as UIElement ?? new TextBlock { Text = item?.ToString() ?? "" };
                     ((FrameworkElement)element).DataContext = item;
+                    _generated.Add(element);
                 }
                 _itemElements.Add(element);
                 Attach(element, this);

@@ -83,6 +83,7 @@ namespace Windows.UI.Xaml.Data
             if (target is DependencyObject d)
             {
                 if (dp != null) d.SetBinding(dp, expression);
+                d.AllBindings.Add(expression);
                 d.ValueChanged += expression.Target_ValueChanged;
             }
             if (activate) expression.Activate();

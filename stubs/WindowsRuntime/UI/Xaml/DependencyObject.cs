@@ -155,5 +155,8 @@ namespace Windows.UI.Xaml
 
         internal BindingExpression GetBinding(DependencyProperty dp) =>
             _bindings != null && _bindings.TryGetValue(dp, out var b) ? b : null;
+
+        /// <summary>Every binding targeting this object, plain properties included.</summary>
+        internal List<BindingExpression> AllBindings { get; } = new List<BindingExpression>();
     }
 }

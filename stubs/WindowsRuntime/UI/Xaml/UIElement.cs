@@ -123,6 +123,19 @@ namespace Windows.UI.Xaml
             if (child != null) Attach(child, null);
         }
 
+        /// <summary>Drops a generated tree for good: its bindings stop following their sources.</summary>
+        internal static void Discard(UIElement element)
+        {
+            Detach(element);
+            void Unbind(UIElement e)
+            {
+                foreach (var b in e.AllBindings) b.Detach();
+                e.AllBindings.Clear();
+                foreach (var c in e.ChildElements) Unbind(c);
+            }
+            Unbind(element);
+        }
+
         /// <summary>Marks a tree as shown in (or gone from) the window; Loaded/Unloaded follow on the dispatcher, as on the phone.</summary>
         internal static void SetLive(UIElement element, bool live)
         {
