@@ -179,7 +179,10 @@ namespace Windows.Phone
                     Set(Find<UIElement>(First()), Second());
                     break;
                 case "back":
-                    if (!HardwareButtons.PressBack())
+                    // Back first closes what is open over the page.
+                    if (MessageDialog.Open.Count > 0) MessageDialog.Open.Last().Answer(MessageDialog.Open.Last().CancelCommand);
+                    else if (FlyoutBase.OpenFlyouts.Count > 0) FlyoutBase.OpenFlyouts.Last().Hide();
+                    else if (!HardwareButtons.PressBack())
                     {
                         Console.WriteLine("[phone] back: the app is left");
                         if (!_suspended) Suspend();

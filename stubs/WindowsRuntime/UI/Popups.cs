@@ -48,6 +48,9 @@ namespace Windows.UI.Popups
         /// <summary>The commands offered: a dialog without commands has a single "Close".</summary>
         internal IList<IUICommand> Choices => Commands.Count > 0 ? Commands : new List<IUICommand> { new UICommand("Close") };
 
+        /// <summary>What the back button does to the dialog: the cancel command, or dismissal.</summary>
+        internal IUICommand CancelCommand => CancelCommandIndex < Commands.Count ? Commands[(int)CancelCommandIndex] : null;
+
         internal string Describe() =>
             (string.IsNullOrEmpty(Title) ? "" : Title + ": ") + Content + " [" + string.Join("] [", Choices.Select(c => c.Label)) + "]";
 
@@ -59,11 +62,11 @@ namespace Windows.UI.Popups
             return AsyncInfo.Run(ct => _answer.Task);
         }
 
-        /// <summary>The user picks a command: its handler runs, then ShowAsync completes with it.</summary>
+        /// <summary>The user picks a command (null: dismissed): its handler runs, then ShowAsync completes with it.</summary>
         internal void Answer(IUICommand command)
         {
             Open.Remove(this);
-            command.Invoked?.Invoke(command);
+            command?.Invoked?.Invoke(command);
             _answer.TrySetResult(command);
         }
     }
