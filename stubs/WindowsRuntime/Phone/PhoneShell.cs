@@ -344,8 +344,8 @@ namespace Windows.Phone
                         box.Focus(FocusState.Pointer);
                         return;
                 }
-                if (e.VisualParent is ItemsControl list && list.ItemElements.Contains(e))
-                    item = (list, list.ItemElements.ToList().IndexOf(e));
+                if (e.ItemOwner != null)
+                    item = (e.ItemOwner, e.ItemOwner.ItemElements.ToList().IndexOf(e));
             }
             if (item is (ItemsControl itemsControl, int index))
             {

@@ -99,18 +99,12 @@ namespace Windows.Phone
                 Console.WriteLine(new string(' ', depth * 2) + (index != null ? "[" + index + "]" + (line != null ? " " : "") : "") + (line ?? ""));
                 depth++;
             }
-            var items = (element as ItemsControl)?.ItemElements;
             foreach (var child in Shown(element))
             {
-                int i = items == null ? -1 : IndexOf(items, child);
-                Print(child, depth, i >= 0 && !(element is Pivot || element is FlipView) ? i : (int?)null);
+                var owner = child.ItemOwner;
+                bool listed = owner != null && !(owner is Pivot || owner is FlipView);
+                Print(child, depth, listed ? owner.ItemElements.ToList().IndexOf(child) : (int?)null);
             }
-        }
-
-        private static int IndexOf(IReadOnlyList<UIElement> items, UIElement e)
-        {
-            for (int i = 0; i < items.Count; i++) if (items[i] == e) return i;
-            return -1;
         }
 
         private static string Quote(object text) =>

@@ -450,9 +450,26 @@ namespace Windows.UI.Xaml.Controls
         public DataTemplate ItemTemplate { get => (DataTemplate)GetValue(ItemTemplateProperty); set => SetValue(ItemTemplateProperty, value); }
         public DataTemplateSelector ItemTemplateSelector { get => (DataTemplateSelector)GetValue(ItemTemplateSelectorProperty); set => SetValue(ItemTemplateSelectorProperty, value); }
 
+        /// <summary>The panel the items are laid out in: shown inside an ItemsPresenter, as the template's panel.</summary>
+        public ItemsPanelTemplate ItemsPanel
+        {
+            get => _itemsPanel;
+            set
+            {
+                _itemsPanel = value;
+                Discard(_presenter);
+                _presenter = value == null ? null : new ItemsPresenter(value.LoadContent() as Panel);
+                Attach(_presenter, this);
+                Regenerate();
+            }
+        }
+
+        private ItemsPanelTemplate _itemsPanel;
+        private ItemsPresenter _presenter;
+
         /// <summary>One shown element per item, in item order.</summary>
         internal IReadOnlyList<UIElement> ItemElements => _itemElements;
-        internal override IEnumerable<UIElement> ChildElements => _itemElements;
+        internal override IEnumerable<UIElement> ChildElements => _presenter != null ? new[] { _presenter } : (IEnumerable<UIElement>)_itemElements;
 
         internal override void OnPropertyChanged(DependencyProperty dp, object oldValue, object newValue)
         {
@@ -477,11 +494,13 @@ namespace Windows.UI.Xaml.Controls
 
         internal void Regenerate()
         {
+            var panel = _presenter?.Panel;
             foreach (var old in _itemElements)
             {
-                if (old.VisualParent != this) continue;
+                old.ItemOwner = null;
+                if (panel != null) panel.Children.Remove(old);
+                else if (old.VisualParent == this) Detach(old);
                 if (_generated.Contains(old)) Discard(old);
-                else Detach(old);
             }
             _itemElements.Clear();
             _generated.Clear();
@@ -496,7 +515,9 @@ namespace Windows.UI.Xaml.Controls
                     _generated.Add(element);
                 }
                 _itemElements.Add(element);
-                Attach(element, this);
+                element.ItemOwner = this;
+                if (panel != null) panel.Children.Add(element);
+                else Attach(element, this);
             }
             OnItemsChanged();
         }
@@ -504,7 +525,23 @@ namespace Windows.UI.Xaml.Controls
         internal virtual void OnItemsChanged() { }
     }
 
-    public sealed class ItemsPresenter : FrameworkElement { }
+    public sealed class ItemsPanelTemplate : FrameworkTemplate
+    {
+        internal Panel LoadContent() => Markup == null ? null : XamlLoader.LoadTemplate(this) as Panel;
+    }
+
+    /// <summary>Where an items control shows its items panel.</summary>
+    public sealed class ItemsPresenter : FrameworkElement
+    {
+        internal ItemsPresenter(Panel panel)
+        {
+            Panel = panel;
+            Attach(panel, this);
+        }
+
+        internal Panel Panel { get; }
+        internal override IEnumerable<UIElement> ChildElements => Panel == null ? Enumerable.Empty<UIElement>() : new[] { Panel };
+    }
 
     public class ListViewBase : Selector
     {

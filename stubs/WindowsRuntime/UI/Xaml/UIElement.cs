@@ -52,6 +52,9 @@ namespace Windows.UI.Xaml
         /// <summary>The element this one is shown in (visual parent, or the page of an app bar).</summary>
         internal UIElement VisualParent { get; private set; }
 
+        /// <summary>The items control this element shows an item of (as the item or its template's root).</summary>
+        internal ItemsControl ItemOwner { get; set; }
+
         /// <summary>The elements shown inside this one.</summary>
         internal virtual IEnumerable<UIElement> ChildElements => Enumerable.Empty<UIElement>();
 
@@ -126,6 +129,7 @@ namespace Windows.UI.Xaml
         /// <summary>Drops a generated tree for good: its bindings stop following their sources.</summary>
         internal static void Discard(UIElement element)
         {
+            if (element == null) return;
             Detach(element);
             void Unbind(UIElement e)
             {
