@@ -37,7 +37,11 @@ namespace Windows.Phone
 
         private static string TerminatedMarker => Path.Combine(ShellFolder, "terminated");
 
-        internal static void RequestExit() => _exit = true;
+        internal static void RequestExit()
+        {
+            Console.WriteLine("[phone] the app closed itself");
+            _exit = true;
+        }
 
         internal static void Run(ApplicationInitializationCallback callback)
         {
@@ -55,6 +59,11 @@ namespace Windows.Phone
             var previous = File.Exists(TerminatedMarker) ? ApplicationExecutionState.Terminated : ApplicationExecutionState.NotRunning;
             if (previous == ApplicationExecutionState.Terminated) File.Delete(TerminatedMarker);
             var args = Environment.GetCommandLineArgs().Skip(1).ToArray();
+            if (args.Length > 0 && args[0] != "--tile" && !Uri.IsWellFormedUriString(args[0], UriKind.Absolute))
+            {
+                Console.Error.WriteLine("usage: [URI | --tile ARGUMENTS]");
+                Environment.Exit(2);
+            }
             dispatcher.Post(() =>
             {
                 callback(new ApplicationInitializationCallbackParams());
@@ -90,6 +99,7 @@ namespace Windows.Phone
                 if (string.IsNullOrWhiteSpace(line)) continue;
                 try { Do(line.Trim()); }
                 catch (ShellException e) { Console.WriteLine("[shell] " + e.Message); }
+                catch (Exception e) { Application.ReportUnhandled(e); }
                 Settle();
             }
         }
@@ -100,7 +110,8 @@ namespace Windows.Phone
             Application.Current.CallOnLaunched(new LaunchActivatedEventArgs(previous, arguments, tileId));
         }
 
-        /// <summary>Runs the UI thread until no work has been queued for a moment and no web request is open (at most 15 s).</summary>
+        /// <summary>Runs the UI thread until no work has been queued for a moment, no web request is open and no async handler
+        /// is still running, unless it waits for a dialog's answer (at most 15 s).</summary>
         private static void Settle()
         {
             var dispatcher = CoreDispatcher.Main;
@@ -108,7 +119,8 @@ namespace Windows.Phone
             while (DateTime.UtcNow < until && !_exit)
             {
                 dispatcher.RunUntilEmpty();
-                if (Volatile.Read(ref _httpInFlight) == 0 && dispatcher.IsEmpty && DateTime.UtcNow - dispatcher.LastActivity >= Quiet) return;
+                bool handlersDone = Volatile.Read(ref dispatcher.PendingOperations) == 0 || MessageDialog.Open.Count > 0;
+                if (Volatile.Read(ref _httpInFlight) == 0 && handlersDone && dispatcher.IsEmpty && DateTime.UtcNow - dispatcher.LastActivity >= Quiet) return;
                 dispatcher.WaitForWork(20);
             }
         }
@@ -167,7 +179,10 @@ namespace Windows.Phone
                     Set(Find<UIElement>(First()), Second());
                     break;
                 case "back":
-                    if (!HardwareButtons.PressBack())
+                    // Back first closes what is open over the page.
+                    if (MessageDialog.Open.Count > 0) MessageDialog.Open.Last().Answer(MessageDialog.Open.Last().CancelCommand);
+                    else if (FlyoutBase.OpenFlyouts.Count > 0) FlyoutBase.OpenFlyouts.Last().Hide();
+                    else if (!HardwareButtons.PressBack())
                     {
                         Console.WriteLine("[phone] back: the app is left");
                         if (!_suspended) Suspend();
@@ -301,37 +316,45 @@ namespace Windows.Phone
         private static void Tap(string rest)
         {
             var element = Target(rest, out var item);
-            if (item is (ItemsControl list, int index))
+            // A finger on a composite element without its own tap handler lands on the one button inside it.
+            if (item == null && !(element is ButtonBase || element is ToggleSwitch) && !element.HasTappedHandler)
             {
-                if (list is ListViewBase lv && lv.IsItemClickEnabled) lv.RaiseItemClick(list.Items[index]);
-                else if (list is Selector selector) selector.SelectedIndex = index;
-                element.RaiseTapped(new TappedRoutedEventArgs());
-                return;
+                var buttons = Screen.Inside(element).Where(e => e is ButtonBase || e is ToggleSwitch).ToList();
+                if (buttons.Count == 1) element = buttons[0];
             }
-            switch (element)
+            // A finger on a button's content presses the button; on an item's content, the item.
+            for (var e = element; e != null && item == null; e = e.VisualParent)
             {
-                case ButtonBase button:
-                    if (!button.CanClick) throw new ShellException("'" + rest + "' is disabled");
-                    // App bar buttons sit outside the page and leave the focus where it is.
-                    if (!(button is AppBarButton)) button.Focus(FocusState.Pointer);
-                    button.RaiseClick();
-                    break;
-                case MenuFlyoutItem menuItem:
-                    foreach (var flyout in FlyoutBase.OpenFlyouts.ToList()) flyout.Hide();
-                    menuItem.RaiseClick();
-                    break;
-                case ToggleSwitch toggle:
-                    toggle.IsOn = !toggle.IsOn;
-                    break;
-                case TextBox box:
-                    box.Focus(FocusState.Pointer);
-                    break;
-                default:
-                    element.RaisePointerPressed(new PointerRoutedEventArgs());
-                    element.RaisePointerReleased(new PointerRoutedEventArgs());
-                    element.RaiseTapped(new TappedRoutedEventArgs());
-                    break;
+                switch (e)
+                {
+                    case ButtonBase button:
+                        if (!button.CanClick) throw new ShellException("'" + rest + "' is disabled");
+                        // App bar buttons sit outside the page and leave the focus where it is.
+                        if (!(button is AppBarButton)) button.Focus(FocusState.Pointer);
+                        button.RaiseClick();
+                        return;
+                    case MenuFlyoutItem menuItem:
+                        foreach (var flyout in FlyoutBase.OpenFlyouts.ToList()) flyout.Hide();
+                        menuItem.RaiseClick();
+                        return;
+                    case ToggleSwitch toggle:
+                        toggle.IsOn = !toggle.IsOn;
+                        return;
+                    case TextBox box:
+                        box.Focus(FocusState.Pointer);
+                        return;
+                }
+                if (e.ItemOwner != null)
+                    item = (e.ItemOwner, e.ItemOwner.ItemElements.ToList().IndexOf(e));
             }
+            if (item is (ItemsControl itemsControl, int index))
+            {
+                if (itemsControl is ListViewBase lv && lv.IsItemClickEnabled) lv.RaiseItemClick(itemsControl.Items[index]);
+                else if (itemsControl is Selector selector && !(selector is Pivot || selector is FlipView)) selector.SelectedIndex = index;
+            }
+            element.RaisePointerPressed(new PointerRoutedEventArgs());
+            element.RaisePointerReleased(new PointerRoutedEventArgs());
+            element.RaiseTapped(new TappedRoutedEventArgs());
         }
 
         private static void Set(UIElement element, string value)

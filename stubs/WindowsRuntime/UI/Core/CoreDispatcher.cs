@@ -47,6 +47,9 @@ namespace Windows.UI.Core
 
         internal static CoreDispatcher Main { get; } = new CoreDispatcher();
 
+        /// <summary>Async void methods started on the UI thread and not finished yet (for the shell's wait until quiet).</summary>
+        internal int PendingOperations;
+
         /// <summary>When the last piece of work was queued or finished (for the shell's wait until quiet).</summary>
         internal DateTime LastActivity { get; private set; } = DateTime.UtcNow;
 
@@ -123,7 +126,7 @@ namespace Windows.UI.Core
         private static void Run(Action action)
         {
             try { action(); }
-            catch (Exception e) { Console.Error.WriteLine("Unhandled exception on the UI thread: " + e); }
+            catch (Exception e) { Windows.UI.Xaml.Application.ReportUnhandled(e); }
         }
 
         private sealed class DispatcherSynchronizationContext : SynchronizationContext
@@ -137,6 +140,8 @@ namespace Windows.UI.Core
                 else _dispatcher.RunAsync(CoreDispatcherPriority.Normal, () => d(state)).AsTask().Wait();
             }
             public override SynchronizationContext CreateCopy() => this;
+            public override void OperationStarted() => Interlocked.Increment(ref _dispatcher.PendingOperations);
+            public override void OperationCompleted() => Interlocked.Decrement(ref _dispatcher.PendingOperations);
         }
     }
 }

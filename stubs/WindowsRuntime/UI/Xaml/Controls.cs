@@ -83,11 +83,11 @@ namespace Windows.UI.Xaml.Controls
         {
             base.OnPropertyChanged(dp, oldValue, newValue);
             if (dp == ContentProperty || dp == ContentTemplateProperty || dp == ContentTemplateSelectorProperty)
-                Present();
+                Present(dp == ContentProperty ? oldValue : Content);
         }
 
         /// <summary>Shows the content: an element as itself, data through the template (with the data as its DataContext).</summary>
-        private void Present()
+        private void Present(object oldContent)
         {
             var content = Content;
             var now = content as UIElement;
@@ -100,7 +100,11 @@ namespace Windows.UI.Xaml.Controls
             var old = _presented;
             if (old == now) return;
             _presented = now;
-            if (old != null && old.VisualParent == this) Detach(old);
+            if (old != null && old.VisualParent == this)
+            {
+                if (old == oldContent) Detach(old);
+                else Discard(old);
+            }
             Attach(now, this);
         }
     }
@@ -437,6 +441,7 @@ namespace Windows.UI.Xaml.Controls
         public static readonly DependencyProperty ItemTemplateSelectorProperty = DependencyProperty.Register("ItemTemplateSelector", typeof(DataTemplateSelector), typeof(ItemsControl), new PropertyMetadata(null));
 
         private readonly List<UIElement> _itemElements = new List<UIElement>();
+        private readonly HashSet<UIElement> _generated = new HashSet<UIElement>();
 
         public ItemsControl() { Items = new ItemCollection(this); }
 
@@ -445,9 +450,26 @@ namespace Windows.UI.Xaml.Controls
         public DataTemplate ItemTemplate { get => (DataTemplate)GetValue(ItemTemplateProperty); set => SetValue(ItemTemplateProperty, value); }
         public DataTemplateSelector ItemTemplateSelector { get => (DataTemplateSelector)GetValue(ItemTemplateSelectorProperty); set => SetValue(ItemTemplateSelectorProperty, value); }
 
+        /// <summary>The panel the items are laid out in: shown inside an ItemsPresenter, as the template's panel.</summary>
+        public ItemsPanelTemplate ItemsPanel
+        {
+            get => _itemsPanel;
+            set
+            {
+                _itemsPanel = value;
+                Discard(_presenter);
+                _presenter = value == null ? null : new ItemsPresenter(value.LoadContent() as Panel);
+                Attach(_presenter, this);
+                Regenerate();
+            }
+        }
+
+        private ItemsPanelTemplate _itemsPanel;
+        private ItemsPresenter _presenter;
+
         /// <summary>One shown element per item, in item order.</summary>
         internal IReadOnlyList<UIElement> ItemElements => _itemElements;
-        internal override IEnumerable<UIElement> ChildElements => _itemElements;
+        internal override IEnumerable<UIElement> ChildElements => _presenter != null ? new[] { _presenter } : (IEnumerable<UIElement>)_itemElements;
 
         internal override void OnPropertyChanged(DependencyProperty dp, object oldValue, object newValue)
         {
@@ -464,13 +486,24 @@ namespace Windows.UI.Xaml.Controls
             }
         }
 
-        private void Source_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => Items.Reset(ItemsSource as IEnumerable);
+        private void Source_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (Dispatcher.HasThreadAccess) Items.Reset(ItemsSource as IEnumerable);
+            else Dispatcher.Post(() => Items.Reset(ItemsSource as IEnumerable));
+        }
 
         internal void Regenerate()
         {
+            var panel = _presenter?.Panel;
             foreach (var old in _itemElements)
-                if (old.VisualParent == this) Detach(old);
+            {
+                old.ItemOwner = null;
+                if (panel != null) panel.Children.Remove(old);
+                else if (old.VisualParent == this) Detach(old);
+                if (_generated.Contains(old)) Discard(old);
+            }
             _itemElements.Clear();
+            _generated.Clear();
             foreach (var item in Items)
             {
                 var element = item as UIElement;
@@ -479,9 +512,12 @@ namespace Windows.UI.Xaml.Controls
                     var template = ItemTemplate ?? ItemTemplateSelector?.SelectTemplate(item, new ContentControl { DataContext = item, Content = item });
                     element = template?.LoadContent() as UIElement ?? new TextBlock { Text = item?.ToString() ?? "" };
                     ((FrameworkElement)element).DataContext = item;
+                    _generated.Add(element);
                 }
                 _itemElements.Add(element);
-                Attach(element, this);
+                element.ItemOwner = this;
+                if (panel != null) panel.Children.Add(element);
+                else Attach(element, this);
             }
             OnItemsChanged();
         }
@@ -489,7 +525,23 @@ namespace Windows.UI.Xaml.Controls
         internal virtual void OnItemsChanged() { }
     }
 
-    public sealed class ItemsPresenter : FrameworkElement { }
+    public sealed class ItemsPanelTemplate : FrameworkTemplate
+    {
+        internal Panel LoadContent() => Markup == null ? null : XamlLoader.LoadTemplate(this) as Panel;
+    }
+
+    /// <summary>Where an items control shows its items panel.</summary>
+    public sealed class ItemsPresenter : FrameworkElement
+    {
+        internal ItemsPresenter(Panel panel)
+        {
+            Panel = panel;
+            Attach(panel, this);
+        }
+
+        internal Panel Panel { get; }
+        internal override IEnumerable<UIElement> ChildElements => Panel == null ? Enumerable.Empty<UIElement>() : new[] { Panel };
+    }
 
     public class ListViewBase : Selector
     {
