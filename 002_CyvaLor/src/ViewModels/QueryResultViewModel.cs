@@ -330,6 +330,7 @@ namespace CyvaLor.ViewModels
 
             UnbindEvents();
             ViewModelFactory.CopyPropertiesUsingReflection(ViewModelFactory.CreateViewModel(result), this);
+            // The page keeps the input as it was asked, whatever the answer echoes.
             Input = input;
             BindEvents();
             DownloadContent();
@@ -532,12 +533,7 @@ namespace CyvaLor.ViewModels
         private void Generalization_Selected(object sender, EventArgs e)
         {
             var generalization = sender as GeneralizationViewModel;
-            QueryBuilder qb = QueryBuilder.Instance;
-            Uri uri = qb.BuildGeneralizationQuery(generalization.Url);
-            // The builder keeps the generalization's id and server after building; they are
-            // cleared so the next query of this input is not sent to the generalization.
-            qb.GeneralizationID = null;
-            qb.Server = null;
+            Uri uri = QueryBuilder.Instance.BuildGeneralizationQuery(generalization.Url);
             if (uri == null)
             {
                 return;

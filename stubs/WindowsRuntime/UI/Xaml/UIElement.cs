@@ -52,6 +52,9 @@ namespace Windows.UI.Xaml
         /// <summary>The element this one is shown in (visual parent, or the page of an app bar).</summary>
         internal UIElement VisualParent { get; private set; }
 
+        /// <summary>The items control this element shows an item of (as the item or its template's root).</summary>
+        internal ItemsControl ItemOwner { get; set; }
+
         /// <summary>The elements shown inside this one.</summary>
         internal virtual IEnumerable<UIElement> ChildElements => Enumerable.Empty<UIElement>();
 
@@ -78,6 +81,8 @@ namespace Windows.UI.Xaml
         public GeneralTransform TransformToVisual(UIElement visual) => new MatrixTransform();
 
         #region Routed events
+        internal bool HasTappedHandler => Tapped != null;
+
         internal void RaiseTapped(TappedRoutedEventArgs e) => Route(e, el => el.Tapped?.Invoke(el, e), () => e.Handled);
         internal void RaiseHolding(HoldingRoutedEventArgs e) => Route(e, el => el.Holding?.Invoke(el, e), () => e.Handled);
         internal void RaiseKeyDown(KeyRoutedEventArgs e) => Route(e, el => el.KeyDown?.Invoke(el, e), () => e.Handled);
@@ -119,6 +124,20 @@ namespace Windows.UI.Xaml
         internal static void Detach(UIElement child)
         {
             if (child != null) Attach(child, null);
+        }
+
+        /// <summary>Drops a generated tree for good: its bindings stop following their sources.</summary>
+        internal static void Discard(UIElement element)
+        {
+            if (element == null) return;
+            Detach(element);
+            void Unbind(UIElement e)
+            {
+                foreach (var b in e.AllBindings) b.Detach();
+                e.AllBindings.Clear();
+                foreach (var c in e.ChildElements) Unbind(c);
+            }
+            Unbind(element);
         }
 
         /// <summary>Marks a tree as shown in (or gone from) the window; Loaded/Unloaded follow on the dispatcher, as on the phone.</summary>
