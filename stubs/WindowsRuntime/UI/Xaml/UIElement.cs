@@ -78,6 +78,8 @@ namespace Windows.UI.Xaml
         public GeneralTransform TransformToVisual(UIElement visual) => new MatrixTransform();
 
         #region Routed events
+        internal bool HasTappedHandler => Tapped != null;
+
         internal void RaiseTapped(TappedRoutedEventArgs e) => Route(e, el => el.Tapped?.Invoke(el, e), () => e.Handled);
         internal void RaiseHolding(HoldingRoutedEventArgs e) => Route(e, el => el.Holding?.Invoke(el, e), () => e.Handled);
         internal void RaiseKeyDown(KeyRoutedEventArgs e) => Route(e, el => el.KeyDown?.Invoke(el, e), () => e.Handled);
@@ -119,6 +121,19 @@ namespace Windows.UI.Xaml
         internal static void Detach(UIElement child)
         {
             if (child != null) Attach(child, null);
+        }
+
+        /// <summary>Drops a generated tree for good: its bindings stop following their sources.</summary>
+        internal static void Discard(UIElement element)
+        {
+            Detach(element);
+            void Unbind(UIElement e)
+            {
+                foreach (var b in e.AllBindings) b.Detach();
+                e.AllBindings.Clear();
+                foreach (var c in e.ChildElements) Unbind(c);
+            }
+            Unbind(element);
         }
 
         /// <summary>Marks a tree as shown in (or gone from) the window; Loaded/Unloaded follow on the dispatcher, as on the phone.</summary>
