@@ -8,10 +8,6 @@ namespace CyvaLor.Controls
 {
     public sealed partial class MorePanelControl : UserControl
     {
-        /// <summary>
-        /// The property is registered as "Header" with type UIElement while this accessor casts to
-        /// string, so the getter and setter must agree with whatever value is stored there.
-        /// </summary>
         public string HeaderText 
         {
             get { return (string)GetValue(HeaderProperty); }
@@ -19,7 +15,7 @@ namespace CyvaLor.Controls
         }
 
         static DependencyProperty HeaderProperty =
-            DependencyProperty.Register("Header", typeof(UIElement), typeof(MorePanelControl), new PropertyMetadata(null));
+            DependencyProperty.Register("HeaderText", typeof(string), typeof(MorePanelControl), new PropertyMetadata(null));
 
         public IEnumerable ItemsSource
         {

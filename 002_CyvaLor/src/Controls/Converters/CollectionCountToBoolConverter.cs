@@ -1,19 +1,25 @@
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Data;
-using CyvaLor.Animations;
 
 namespace CyvaLor.Controls.Converters {
-	using Windows.UI.Xaml.Data;
+	using System.Collections;
 
 	public sealed partial class CollectionCountToBoolConverter : IValueConverter
 	{
 		/// <summary>
 		/// The provider unboxes this as bool. Each converter instance keeps its own value.
 		/// </summary>
-		public bool Invert
+		public bool Invert { get; set; }
+
+		public object Convert(object value, System.Type targetType, object parameter, string language)
 		{
-			get { return (bool)GetValue(InvertProperty); }
-			set { SetValue(InvertProperty, value); }
+			var list = value as ICollection;
+			return ( ( list != null ) && ( list.Count > 0 ) ) ^ Invert;
+		}
+
+		public object ConvertBack(object value, System.Type targetType, object parameter, string language)
+		{
+			throw new System.NotImplementedException();
 		}
 	}
 }

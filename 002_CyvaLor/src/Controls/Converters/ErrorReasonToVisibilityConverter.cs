@@ -1,10 +1,9 @@
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Data;
-using CyvaLor.Animations;
 
 namespace CyvaLor.Controls.Converters
 {
-    using Client;
+    using static CyvaLor.Components.QueryResult;
     using Windows.UI.Xaml.Data;
 
 	public sealed partial class ErrorReasonToVisibilityConverter : IValueConverter
@@ -12,10 +11,20 @@ namespace CyvaLor.Controls.Converters
 		/// <summary>
 		/// The provider unboxes this as bool. Each converter instance keeps its own value.
 		/// </summary>
-		public bool Invert
+		public bool Invert { get; set; }
+
+		/// <summary>
+		/// Any error other than None is shown.
+		/// </summary>
+		public object Convert(object value, System.Type targetType, object parameter, string language)
 		{
-			get { return (bool)GetValue(InvertProperty); }
-			set { SetValue(InvertProperty, value); }
+			var error = ( value is ErrorReasons ) && ( (ErrorReasons)value != ErrorReasons.None );
+			return error ^ Invert ? Visibility.Visible : Visibility.Collapsed;
+		}
+
+		public object ConvertBack(object value, System.Type targetType, object parameter, string language)
+		{
+			throw new System.NotImplementedException();
 		}
 	}
 }

@@ -8,10 +8,16 @@ namespace CyvaLor.Controls.Converters
 		/// <summary>
 		/// The provider unboxes this as bool. Each converter instance holds its own setting.
 		/// </summary>
-		public bool Invert
+		public bool Invert { get; set; }
+
+		public object Convert(object value, System.Type targetType, object parameter, string language)
 		{
-			get { return (bool)GetValue(InvertProperty); }
-			set { SetValue(InvertProperty, value); }
+			return !string.IsNullOrEmpty(value as string) ^ Invert ? Visibility.Visible : Visibility.Collapsed;
+		}
+
+		public object ConvertBack(object value, System.Type targetType, object parameter, string language)
+		{
+			throw new System.NotImplementedException();
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Windows.Foundation;
 using Windows.UI.Xaml.Media.Animation;
-using CyvaLor.Animations;
 
 namespace CyvaLor.Controls.Layout {
 	using System;

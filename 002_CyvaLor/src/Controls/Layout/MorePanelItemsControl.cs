@@ -40,6 +40,11 @@ namespace CyvaLor.Controls.Layout
         static DependencyProperty PanelProperty =
             DependencyProperty.Register("Panel", typeof(MorePanel), typeof(MorePanelItemsControl), new PropertyMetadata(null));
 
+        public MorePanelItemsControl()
+        {
+            Loaded += MorePanelItemsControl_Loaded;
+        }
+
         /// <summary>
         /// Looks up the realized items panel so bindings can read MorePanel state such as
         /// HasMoreItems; Panel stays null until this runs.

@@ -12,5 +12,12 @@ namespace CyvaLor.Controls.View {
 			get { return (bool)GetValue( ShowImageMapProperty ); }
 			set { SetValue( ShowImageMapProperty, value ); }
 		}
+
+		static DependencyProperty ShowImageMapProperty =
+			DependencyProperty.Register( "ShowImageMap", typeof( bool ), typeof( ImageMapView ), new PropertyMetadata( true ) );
+
+		public ImageMapView() {
+			this.InitializeComponent();
+		}
 	}
 }

@@ -56,5 +56,22 @@ namespace CyvaLor.Controls.View {
 			get { return (Thickness)GetValue(InternalPaddingProperty); }
 			set { SetValue(InternalPaddingProperty, value); }
 		}
+
+		static DependencyProperty FeedbackCommandProperty =
+			DependencyProperty.Register( "FeedbackCommand", typeof( ICommand ), typeof( NextStepsView ), new PropertyMetadata( null ) );
+		static DependencyProperty RateAppCommandProperty =
+			DependencyProperty.Register( "RateAppCommand", typeof( ICommand ), typeof( NextStepsView ), new PropertyMetadata( null ) );
+		static DependencyProperty ShareCommandProperty =
+			DependencyProperty.Register( "ShareCommand", typeof( ICommand ), typeof( NextStepsView ), new PropertyMetadata( null ) );
+		static DependencyProperty ShowNextStepsHeaderProperty =
+			DependencyProperty.Register( "ShowNextStepsHeader", typeof( bool ), typeof( NextStepsView ), new PropertyMetadata( true ) );
+		static DependencyProperty ShowAdditionalCommandsProperty =
+			DependencyProperty.Register( "ShowAdditionalCommands", typeof( bool ), typeof( NextStepsView ), new PropertyMetadata( true ) );
+		static DependencyProperty InternalPaddingProperty =
+			DependencyProperty.Register( "InternalPadding", typeof( Thickness ), typeof( NextStepsView ), new PropertyMetadata( new Thickness( 0 ) ) );
+
+		public NextStepsView() {
+			this.InitializeComponent();
+		}
 	}
 }

@@ -1,4 +1,7 @@
+using System;
 using System.Windows.Input;
+using Windows.System;
+using CyvaLor.Core;
 
 namespace CyvaLor.Controls.View {
 	using Windows.UI.Xaml;
@@ -20,6 +23,17 @@ namespace CyvaLor.Controls.View {
 		public bool ShowImageMap {
 			get { return (bool)GetValue( ShowImageMapProperty ); }
 			set { SetValue( ShowImageMapProperty, value ); }
+		}
+
+		static DependencyProperty UrlCommandProperty =
+			DependencyProperty.Register( "UrlCommand", typeof( ICommand ), typeof( PodView ), new PropertyMetadata( null ) );
+		static DependencyProperty ShowImageMapProperty =
+			DependencyProperty.Register( "ShowImageMap", typeof( bool ), typeof( PodView ), new PropertyMetadata( true ) );
+
+		public PodView() {
+			this.InitializeComponent();
+			// The pod's links open outside the app.
+			UrlCommand = new RelayCommand<string>( url => { var launch = Launcher.LaunchUriAsync( new Uri( url ) ); } );
 		}
 	}
 }

@@ -13,5 +13,13 @@ namespace CyvaLor.Controls.View.Examples {
             get { return (DataTemplate) GetValue( ExampleTemplateProperty ); }
             set { SetValue( ExampleTemplateProperty, value ); }
         }
+
+        static DependencyProperty ExampleTemplateProperty =
+            DependencyProperty.Register( "ExampleTemplate", typeof( DataTemplate ), typeof( ExamplePageView ), new PropertyMetadata( null ) );
+
+        public ExamplePageView()
+        {
+            this.InitializeComponent();
+        }
     }
 }
