@@ -97,10 +97,11 @@ namespace WelviLia.Tests
         private static void AssertResultOf2Plus2(string screen)
         {
             Assert.DoesNotContain("HomePageView", screen);
-            Assert.Contains("TextBlock \"Input\"", screen);
-            Assert.Contains("[0] TextBlock \"2+2\"", screen);
-            Assert.Contains("TextBlock \"Result\"", screen);
-            Assert.Contains("[0] TextBlock \"4\"", screen);
+            Assert.Contains("QueryResultView", screen);
+            Assert.Contains("TextBlock #PodTitle \"Input\"", screen);
+            Assert.Contains("TextBlock #Plaintext \"2+2\"", screen);
+            Assert.Contains("TextBlock #PodTitle \"Result\"", screen);
+            Assert.Contains("TextBlock #Plaintext \"4\"", screen);
         }
 
         [Fact]
@@ -139,7 +140,7 @@ namespace WelviLia.Tests
             listener.Stop();
 
             string screen = Screen(Run(closed, "type QueryBox 2+2\nkey QueryBox Enter\nscreen\n"), 1);
-            Assert.Contains("TextBlock \"ServerNotFound\"", screen);
+            Assert.Contains("TextBlock #ServerNotFound", screen);
             Assert.DoesNotContain("HomePageView", screen);
         }
 
