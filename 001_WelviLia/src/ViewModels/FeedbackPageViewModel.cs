@@ -24,11 +24,7 @@ namespace WelviLia.ViewModels
         private static DependencyProperty InputProperty = DependencyProperty.Register("Input", typeof(string), typeof(FeedbackPageViewModel), new PropertyMetadata(""));
         private static DependencyProperty NameProperty = DependencyProperty.Register("Name", typeof(string), typeof(FeedbackPageViewModel), new PropertyMetadata(""));
         private static DependencyProperty OccupationProperty = DependencyProperty.Register("Occupation", typeof(string), typeof(FeedbackPageViewModel), new PropertyMetadata(""));
-        /// <summary>
-        /// Registered under a name that differs from the Organization property; bindings that use
-        /// the registered name must match this spelling.
-        /// </summary>
-        private static DependencyProperty OrganizationProperty = DependencyProperty.Register("Orgainzation", typeof(string), typeof(FeedbackPageViewModel), new PropertyMetadata(""));
+        private static DependencyProperty OrganizationProperty = DependencyProperty.Register("Organization", typeof(string), typeof(FeedbackPageViewModel), new PropertyMetadata(""));
 
         public enum FeedbackSubmissionState
         {

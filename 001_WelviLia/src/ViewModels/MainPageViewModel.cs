@@ -696,10 +696,9 @@ namespace WelviLia.ViewModels
         public async Task AddRemoveExampleSectionPin(string section, Rect rect, Placement placement)
         {
             // Example sections and single queries are pinned with slightly different tile colours.
-            // Pin state is checked with IsQueryPinned for both.
             Color tileColor = Color.FromArgb(255, 254, 191, 4);
 
-            if (StartScreen.IsQueryPinned(section))
+            if (StartScreen.IsExampleSectionPinned(section))
                 await StartScreen.UnpinExamplesSection(section, rect, placement, tileColor);
             else
                 await StartScreen.PinExamplesSection(section, rect, placement, tileColor);
