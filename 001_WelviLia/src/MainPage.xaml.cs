@@ -169,14 +169,14 @@ namespace WelviLia
 
             AppEnvironment.SetCustomKeyboardBindableSetting();
 
-            if (e.NavigationMode == Windows.UI.Xaml.Navigation.NavigationMode.Back)
+            if (e.NavigationMode != Windows.UI.Xaml.Navigation.NavigationMode.New)
             {
                 // Any entry in the list makes MainPage_Loaded skip switching to the home page, so
-                // coming back keeps the page that was showing.
+                // coming back (or the frame being restored) keeps the page that was showing, and
+                // the launch links in the parameter are not run again.
                 _arguments.Add("appresume:");
             }
-
-            if (e.Parameter is Uri)
+            else if (e.Parameter is Uri)
             {
                 Uri u = e.Parameter as Uri;
                 // URIs with any other scheme are ignored.

@@ -1,6 +1,7 @@
 using CyvaLor.Examples;
 using WelviLia.ViewModels;
 using Windows.ApplicationModel.Activation;
+using Windows.Storage;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 
@@ -33,16 +34,20 @@ namespace WelviLia.Pages
             viewModel.QueryResultSaveFileName = AppEnvironment.GetQueryResultSaveFileName();
             viewModel.Initialize();
 
-            // With the saved page restored, MainPage is told to keep it instead of going home.
-            if (loadState && await viewModel.LoadState(viewModel.SaveFileName, viewModel.QueryBuilderSaveFileName) && viewModel.CurrentPage != null)
-                arguments += " appresume:";
+            bool restored = loadState && await viewModel.LoadState(viewModel.SaveFileName, viewModel.QueryBuilderSaveFileName) && viewModel.CurrentPage != null;
 
             await ExamplesLoader.Instance.Load(AppEnvironment.GetExamplesSaveFileName());
 
             Frame rootFrame = new Frame();
             Window.Current.Content = rootFrame;
             app.AddApplicationTransitions();
-            rootFrame.Navigate(typeof(MainPage), arguments);
+            object navigationState;
+            // With no links to run, the frame's pages come back as they were at suspension;
+            // otherwise MainPage is told (appresume:) to keep the restored page instead of going home.
+            if (restored && arguments.Trim() == "" && ApplicationData.Current.LocalSettings.Values.TryGetValue("navigationState", out navigationState))
+                rootFrame.SetNavigationState((string)navigationState);
+            else
+                rootFrame.Navigate(typeof(MainPage), restored ? arguments + " appresume:" : arguments);
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for Windows.Networking.Connectivity: the phone is online unless the shell's `network off` says otherwise.
+// Stand-in for Windows.Networking.Connectivity: the phone is online unless $WINRT_NETWORK is "off" at start or the shell's `network off` says otherwise.
+using System;
 using System.Collections.Generic;
 using Windows.Foundation;
 
@@ -24,7 +25,7 @@ namespace Windows.Networking.Connectivity
     {
         private static readonly ConnectionProfile Profile = new ConnectionProfile();
 
-        internal static bool IsConnected { get; private set; } = true;
+        internal static bool IsConnected { get; private set; } = Environment.GetEnvironmentVariable("WINRT_NETWORK") != "off";
 
         public static event NetworkStatusChangedEventHandler NetworkStatusChanged;
 

@@ -329,8 +329,8 @@ namespace Windows.Phone
                 {
                     case ButtonBase button:
                         if (!button.CanClick) throw new ShellException("'" + rest + "' is disabled");
-                        // App bar buttons sit outside the page and leave the focus where it is.
-                        if (!(button is AppBarButton)) button.Focus(FocusState.Pointer);
+                        // App bar buttons sit outside the page and, like buttons that are no tab stop, leave the focus where it is.
+                        if (!(button is AppBarButton) && button.IsTabStop) button.Focus(FocusState.Pointer);
                         button.RaiseClick();
                         return;
                     case MenuFlyoutItem menuItem:

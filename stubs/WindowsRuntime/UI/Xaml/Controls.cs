@@ -47,6 +47,8 @@ namespace Windows.UI.Xaml.Controls
         public Brush Foreground { get; set; }
         public double FontSize { get; set; } = 15;
         public FocusState FocusState { get; internal set; }
+        /// <summary>False keeps a tap from taking the focus (the shell leaves it where it is).</summary>
+        public bool IsTabStop { get; set; } = true;
 
         public bool Focus(FocusState value)
         {

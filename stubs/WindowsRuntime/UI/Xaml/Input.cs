@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Windows.Devices.Input;
 using Windows.System;
 using Windows.UI.Core;
+using Windows.UI.ViewManagement;
 using Windows.UI.Xaml.Controls;
 
 namespace Windows.UI.Xaml.Input
@@ -65,6 +66,9 @@ namespace Windows.UI.Xaml.Input
                 control.FocusState = state;
                 control.RaiseGotFocus(new RoutedEventArgs());
             }
+            // The on-screen keyboard comes up for an editable text box and goes when the focus leaves it.
+            if (control is TextBox box && !box.IsReadOnly) InputPane.GetForCurrentView().Show();
+            else InputPane.GetForCurrentView().TryHide();
         }
     }
 
