@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Xunit;
@@ -33,7 +34,13 @@ namespace WelviLia.Tests
         }
 
         /// <summary>Runs the app on its own data folder and gives what it printed.</summary>
-        private static string Run(string serverAddress, string actions, params string[] args)
+        internal static string Run(string serverAddress, string actions, params string[] args)
+        {
+            return RunWith(serverAddress, actions, null, null, args);
+        }
+
+        /// <summary>Runs the app on the given data folder (kept) or its own (deleted), with more environment, and gives what it printed.</summary>
+        internal static string RunWith(string serverAddress, string actions, string dataFolder, IDictionary<string, string> environment, params string[] args)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -50,8 +57,11 @@ namespace WelviLia.Tests
             start.Environment["WELVILIA_APPID"] = ServerFixture.AppId;
             start.Environment["WELVILIA_SECRET"] = ServerFixture.Secret;
             start.Environment["HTTP_PROXY"] = start.Environment["http_proxy"] = serverAddress;
-            string data = Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
+            string data = dataFolder ?? Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
             start.Environment["WINRT_APPDATA"] = data;
+            if (environment != null)
+                foreach (var variable in environment)
+                    start.Environment[variable.Key] = variable.Value;
             try
             {
                 using (Process app = Process.Start(start))
@@ -71,13 +81,13 @@ namespace WelviLia.Tests
             }
             finally
             {
-                if (Directory.Exists(data))
+                if (dataFolder == null && Directory.Exists(data))
                     Directory.Delete(data, true);
             }
         }
 
         /// <summary>The text between the n-th [screen] and its [/screen].</summary>
-        private static string Screen(string output, int n)
+        internal static string Screen(string output, int n)
         {
             int at = -1;
             for (int i = 0; i < n; i++)

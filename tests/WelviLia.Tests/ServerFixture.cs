@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
@@ -20,10 +21,18 @@ namespace WelviLia.Tests
 
         public string Address { get; private set; }
 
+        /// <summary>Every request received: method, path and query string.</summary>
+        public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
+
         public async Task InitializeAsync()
         {
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
             app = ApiServer.Program.Build(new[] { "--urls", "http://127.0.0.1:0", "--WELVILIA_APPID=" + AppId, "--WELVILIA_SECRET=" + Secret });
+            app.Use((context, next) =>
+            {
+                Requests.Enqueue(context.Request.Method + " " + context.Request.Path + context.Request.QueryString);
+                return next(context);
+            });
             await app.StartAsync();
             Address = app.Urls.First();
         }

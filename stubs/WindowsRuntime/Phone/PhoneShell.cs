@@ -28,6 +28,9 @@ namespace Windows.Phone
     internal static class PhoneShell
     {
         private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300), MaxWait = TimeSpan.FromSeconds(15);
+        // A response's body is still read after the request is reported done, so the quiet time after one is longer.
+        private static readonly TimeSpan HttpQuiet = TimeSpan.FromSeconds(1);
+        private static long _lastHttpStop;
         private static bool _exit, _suspended;
         private static int _httpInFlight;
 
@@ -120,7 +123,8 @@ namespace Windows.Phone
             {
                 dispatcher.RunUntilEmpty();
                 bool handlersDone = Volatile.Read(ref dispatcher.PendingOperations) == 0 || MessageDialog.Open.Count > 0;
-                if (Volatile.Read(ref _httpInFlight) == 0 && handlersDone && dispatcher.IsEmpty && DateTime.UtcNow - dispatcher.LastActivity >= Quiet) return;
+                bool httpDone = Volatile.Read(ref _httpInFlight) == 0 && DateTime.UtcNow.Ticks - Interlocked.Read(ref _lastHttpStop) >= HttpQuiet.Ticks;
+                if (httpDone && handlersDone && dispatcher.IsEmpty && DateTime.UtcNow - dispatcher.LastActivity >= Quiet) return;
                 dispatcher.WaitForWork(20);
             }
         }
@@ -390,7 +394,11 @@ namespace Windows.Phone
             public void OnNext(KeyValuePair<string, object> e)
             {
                 if (e.Key == "System.Net.Http.HttpRequestOut.Start") Interlocked.Increment(ref _httpInFlight);
-                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop") Interlocked.Decrement(ref _httpInFlight);
+                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                {
+                    Interlocked.Exchange(ref _lastHttpStop, DateTime.UtcNow.Ticks);
+                    Interlocked.Decrement(ref _httpInFlight);
+                }
             }
 
             public void OnCompleted() { }

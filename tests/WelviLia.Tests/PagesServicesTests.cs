@@ -1,0 +1,250 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace WelviLia.Tests
+{
+    /// <summary>
+    /// Pages, phone services and the app's life cycle, through the phone shell with scripted
+    /// actions; what the app sent is read from the requests the stand-in server received.
+    /// </summary>
+    public class PagesServicesTests : IClassFixture<ServerFixture>
+    {
+        private const string Query2Plus2 = "type QueryBox 2+2\nkey QueryBox Enter\n";
+
+        private readonly ServerFixture server;
+
+        public PagesServicesTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        private string Run(string actions, params string[] args)
+        {
+            return AppStartTests.Run(server.Address, actions, args);
+        }
+
+        /// <summary>Runs the app and gives the requests the server received meanwhile.</summary>
+        private List<string> RequestsOf(Func<string> run, out string output)
+        {
+            int before = server.Requests.Count;
+            output = run();
+            return server.Requests.Skip(before).ToList();
+        }
+
+        private static string NewDataFolder()
+        {
+            return Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
+        }
+
+        private static void AssertResult(string screen, string input, string result)
+        {
+            Assert.Contains("QueryResultView", screen);
+            Assert.Contains("TextBlock #Plaintext \"" + input + "\"", screen);
+            Assert.Contains("TextBlock #Plaintext \"" + result + "\"", screen);
+        }
+
+        [Fact]
+        public void PinningTheQueryPrintsItsTileAndPinningAgainUnpinsIt()
+        {
+            string output = Run(Query2Plus2 + "tap pin\ntap pin\n");
+            Assert.Contains("[tile] pinned \"2+2\" arguments: welvilia:///?i=2%2B2", output);
+            Assert.True(output.IndexOf("[tile] unpinned \"2+2\"") > output.IndexOf("[tile] pinned"));
+        }
+
+        [Fact]
+        public void TileLaunchWhileRunningRunsItsLink()
+        {
+            string output = Run("launch welvilia:///?i=3%2B3\nscreen\nlaunch welvilia:///?e=Mathematics\nscreen\n");
+            AssertResult(AppStartTests.Screen(output, 1), "3+3", "6");
+            Assert.Contains("TextBlock #Category \"Mathematics\"", AppStartTests.Screen(output, 2));
+        }
+
+        [Fact]
+        public void LinksAndVoiceCommandsWhileRunningRunTheirQueries()
+        {
+            string output = Run("open welvilia:///?i=3%2B3\nscreen\nvoice WACompute 5*5\nscreen\nvoice WACompute\nscreen\n");
+            AssertResult(AppStartTests.Screen(output, 1), "3+3", "6");
+            AssertResult(AppStartTests.Screen(output, 2), "5*5", "25");
+            // Without words the voice command runs a random example input.
+            Assert.Contains("QueryResultView", AppStartTests.Screen(output, 3));
+            Assert.DoesNotContain("\"5*5\"", AppStartTests.Screen(output, 3));
+        }
+
+        [Fact]
+        public void ShareGivesTitleTextWebLinkAndAppLinkOfTheResult()
+        {
+            string output = Run("share\n" + Query2Plus2 + "tap share\n");
+            Assert.Contains("[share] nothing to share", output);
+            Assert.Contains("[share] title: WelviLia - 2+2", output);
+            Assert.Contains("[share]   http://www.welvilia.com/input/?i=2%2B2", output);
+            Assert.Contains("href=\"welvilia:///?i=2%2B2\"", output);
+        }
+
+        [Fact]
+        public void FeedbackIsPostedWithProgressAndThanks()
+        {
+            string output;
+            var requests = RequestsOf(() => Run(Query2Plus2 + "tap feedback\ntype CommentsField nice\ntype NameField Ann\ntap send\nscreen\nanswer close\nscreen\n"), out output);
+            Assert.Contains(requests, r => r.StartsWith("POST /input/sendmessage.jsp?i=2%2B2") && r.Contains("Name=Ann") && r.Contains("Message=nice"));
+            Assert.Contains("[status] progress: submitting feedback...", output);
+            Assert.Contains("[dialog] Thanks for sending us a message!", AppStartTests.Screen(output, 1));
+            Assert.Contains("QueryResultView", AppStartTests.Screen(output, 2));
+        }
+
+        [Fact]
+        public void FeedbackWithoutAQueryIsNotSent()
+        {
+            string output;
+            var requests = RequestsOf(() => Run("tap feedback\ntype CommentsField nice\ntap send\n"), out output);
+            Assert.DoesNotContain(requests, r => r.Contains("sendmessage"));
+            Assert.Contains("[dialog] No internet connection", output);
+        }
+
+        [Fact]
+        public void FeedbackFormComesBackAfterTermination()
+        {
+            string data = NewDataFolder();
+            try
+            {
+                AppStartTests.RunWith(server.Address, Query2Plus2 + "tap feedback\ntype CommentsField half written\nterminate\n", data, null);
+                string screen = AppStartTests.Screen(AppStartTests.RunWith(server.Address, "screen\n", data, null), 1);
+                Assert.Contains("FeedbackPage", screen);
+                Assert.Contains("TextBox #CommentsField comments: \"half written\"", screen);
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
+        }
+
+        [Fact]
+        public void SettingsGoIntoTheNextQueryAndAreKept()
+        {
+            string data = NewDataFolder();
+            try
+            {
+                string output;
+                var requests = RequestsOf(() => AppStartTests.RunWith(server.Address,
+                    "tap settings\nselect unitsDropdown 1\nset fontSize 1.5\ntoggle keyboardEnabled\nback\n" + Query2Plus2, data, null), out output);
+                string query = requests.First(r => r.StartsWith("GET /v2/query"));
+                Assert.Contains("units=metric", query);
+                // The magnification times the display's scale factor (1.8 on this phone).
+                Assert.Contains("mag=2.7&", query);
+
+                string screen = AppStartTests.Screen(AppStartTests.RunWith(server.Address, "tap settings\nscreen\n", data, null), 1);
+                Assert.Contains("ComboBox #unitsDropdown Units: \"Metric\"", screen);
+                Assert.Contains("Slider #fontSize Font size: 1.5", screen);
+                Assert.Contains("ToggleSwitch #keyboardEnabled Custom keyboard: Off", screen);
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
+        }
+
+        [Fact]
+        public void AboutShowsTheVersionAndOpensItsLinks()
+        {
+            string output = Run("tap about\nscreen\ntap Privacy Policy\ntap Terms of Use\ntap Rate\n");
+            string screen = AppStartTests.Screen(output, 1);
+            Assert.Contains("AboutPage", screen);
+            Assert.Contains("TextBlock \"1.0.0.0\"", screen);
+            Assert.Contains("[launcher] http://www.welvilia.com/privacy/", output);
+            Assert.Contains("[launcher] http://www.welvilia.com/termsofuse/", output);
+            Assert.Contains("[launcher] ms-windows-store:reviewapp", output);
+        }
+
+        [Fact]
+        public void TipsOpenFromAboutAndFromTheAppBarAndBackLeavesThem()
+        {
+            string output = Run("tap about\ntap Tips\nscreen\nback\nscreen\nback\ntap tips\nscreen\nback\nscreen\n");
+            Assert.Contains("TipsPage", AppStartTests.Screen(output, 1));
+            Assert.Contains("AboutPage", AppStartTests.Screen(output, 2));
+            Assert.Contains("TipsPage", AppStartTests.Screen(output, 3));
+            Assert.Contains("HomePageView", AppStartTests.Screen(output, 4));
+        }
+
+        [Fact]
+        public void DebugQueryOpensTheLogPageWhoseLogIsMailedAndCleared()
+        {
+            const string debug = "type QueryBox com.welvilia.debug\nkey QueryBox Enter\n";
+            string output = Run(debug + "screen\ntoggle LogToggle\nback\n" + Query2Plus2 + debug + "tap EmailLog\ntap ClearLog\ntap EmailLog\n");
+            Assert.Contains("DebugPage", AppStartTests.Screen(output, 1));
+            Assert.Contains("[email] to: support@welvilia.com", output);
+            Assert.Contains("[email] attachment: waappdiag.log", output);
+            Assert.Contains("[dialog] Error creating email.", output);
+        }
+
+        [Fact]
+        public void ExtendedKeyboardShowsWithTheQueryBoxAndInsertsItsKeys()
+        {
+            string output = Run("type QueryBox 2+\nscreen\ntap π\ntap KeyboardTutorial\nscreen\nkey QueryBox Enter\ntype QueryBox x\nscreen\n");
+            string first = AppStartTests.Screen(output, 1);
+            Assert.Contains("ExtendedKeyboard #ExtKeyboardControl", first);
+            Assert.Contains("KeyboardTutorial #KeyboardTutorial", first);
+            string second = AppStartTests.Screen(output, 2);
+            Assert.Contains("TextBox #QueryBox \"2+π\"", second);
+            Assert.DoesNotContain("KeyboardTutorial", second);
+            // The tutorial shows only the first time.
+            Assert.Contains("ExtendedKeyboard #ExtKeyboardControl", AppStartTests.Screen(output, 3));
+            Assert.DoesNotContain("KeyboardTutorial", AppStartTests.Screen(output, 3));
+        }
+
+        [Fact]
+        public void BackWalksThePagesAndLeavesTheAppAtTheStart()
+        {
+            string output = Run("tap Mathematics\ntap 2+2\nback\nscreen\nback\nscreen\nback\n");
+            Assert.Contains("TextBlock #Category \"Mathematics\"", AppStartTests.Screen(output, 1));
+            Assert.Contains("HomePageView", AppStartTests.Screen(output, 2));
+            Assert.Contains("[phone] the app closed itself", output);
+        }
+
+        [Fact]
+        public void SuspendKeepsThePageAndTerminationRestoresItFromTheSavedFiles()
+        {
+            string data = NewDataFolder();
+            try
+            {
+                string output = AppStartTests.RunWith(server.Address, "tap Mathematics\ntap 2+2\nsuspend\nresume\nscreen\nterminate\n", data, null);
+                AssertResult(AppStartTests.Screen(output, 1), "2+2", "4");
+                output = AppStartTests.RunWith(server.Address, "screen\nback\nscreen\n", data, null);
+                AssertResult(AppStartTests.Screen(output, 1), "2+2", "4");
+                Assert.Contains("TextBlock #Category \"Mathematics\"", AppStartTests.Screen(output, 2));
+            }
+            finally
+            {
+                Directory.Delete(data, true);
+            }
+        }
+
+        [Fact]
+        public void OfflineQueriesAreNotSent()
+        {
+            string output;
+            var requests = RequestsOf(() => Run("network off\n" + Query2Plus2 + "screen\nnetwork on\nkey QueryBox Enter\nscreen\n"), out output);
+            File.WriteAllText("/tmp/offline-" + Guid.NewGuid().ToString("N") + ".txt", output + "\n----\n" + string.Join("\n", requests));
+            Assert.Contains("HomePageView", AppStartTests.Screen(output, 1));
+            AssertResult(AppStartTests.Screen(output, 2), "2+2", "4");
+            Assert.Single(requests, r => r.StartsWith("GET /v2/query"));
+
+            // Offline at a first start, a link leaves the home page shown.
+            var offline = new Dictionary<string, string> { { "WINRT_NETWORK", "off" } };
+            output = AppStartTests.RunWith(server.Address, "screen\n", null, offline, "welvilia:///?i=2%2B2");
+            Assert.Contains("HomePageView", AppStartTests.Screen(output, 1));
+        }
+
+        [Fact]
+        public void PositionIsSentWithTheQueryWhenAvailable()
+        {
+            string output;
+            var position = new Dictionary<string, string> { { "WINRT_POSITION", "40.1,-88.2" } };
+            var located = RequestsOf(() => AppStartTests.RunWith(server.Address, Query2Plus2, null, position), out output);
+            Assert.Contains("latlong=40.1%2C-88.2", located.First(r => r.StartsWith("GET /v2/query")));
+            var unlocated = RequestsOf(() => Run(Query2Plus2), out output);
+            Assert.DoesNotContain("latlong", unlocated.First(r => r.StartsWith("GET /v2/query")));
+        }
+    }
+}
