@@ -10,6 +10,7 @@ namespace WelviLia.Tests
     /// environment start.sh gives it and the user's actions on standard input, against the
     /// stand-in server; the assertions read the printed screen.
     /// </summary>
+    [Collection("App")]
     public class AppStartTests : IClassFixture<ServerFixture>
     {
         private readonly ServerFixture server;
@@ -33,7 +34,7 @@ namespace WelviLia.Tests
         }
 
         /// <summary>Runs the app on its own data folder and gives what it printed.</summary>
-        private static string Run(string serverAddress, string actions, params string[] args)
+        internal static string Run(string serverAddress, string actions, params string[] args)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -77,7 +78,7 @@ namespace WelviLia.Tests
         }
 
         /// <summary>The text between the n-th [screen] and its [/screen].</summary>
-        private static string Screen(string output, int n)
+        internal static string Screen(string output, int n)
         {
             int at = -1;
             for (int i = 0; i < n; i++)
