@@ -76,7 +76,7 @@ namespace CyvaLor.Platform
             }
             try
             {
-                return SecondaryTile.Exists(_InputToTileId(input));
+                return SecondaryTile.Exists(_InputToTileId(input.Trim()));
             }
             catch
             {
@@ -97,7 +97,7 @@ namespace CyvaLor.Platform
             }
             try
             {
-                return SecondaryTile.Exists(_ExamplesSectionToTileId(title));
+                return SecondaryTile.Exists(_ExamplesSectionToTileId(title.Trim()));
             }
             catch
             {
