@@ -14,10 +14,10 @@ namespace Windows.Phone
     {
         private static bool IsShown(UIElement e) => e.Visibility == Visibility.Visible && e.Opacity > 0;
 
-        /// <summary>The children the user sees: a pivot or flip view shows its selected item, a closed popup or combo box nothing inside.</summary>
+        /// <summary>The children the user sees: a pivot or flip view shows its selected item, a closed popup nothing inside.</summary>
         private static IEnumerable<UIElement> Shown(UIElement element)
         {
-            if (element is Popup popup && !popup.IsOpen || element is ComboBox) return Enumerable.Empty<UIElement>();
+            if (element is Popup popup && !popup.IsOpen) return Enumerable.Empty<UIElement>();
             if (element is Pivot || element is FlipView)
             {
                 var s = (Selector)element;
@@ -126,7 +126,7 @@ namespace Windows.Phone
                 ToggleSwitch t => Header(t.Header) + (t.IsOn ? "On" : "Off"),
                 ProgressBar p => p.IsIndeterminate ? "(busy)" : Number(p.Value),
                 RangeBase r => Header((r as Slider)?.Header) + Number(r.Value),
-                ComboBox c => Header(c.Header) + (c.SelectedItem is ContentControl item ? Quote(item.Content) : c.SelectedItem != null ? Quote(c.SelectedItem) : "(none)"),
+                ComboBox c => Header(c.Header) + (c.SelectedItem is ContentControl item ? Quote(item.Content) : "(selected " + c.SelectedIndex + " of " + c.Items.Count + ")"),
                 Pivot p => "(item " + p.SelectedIndex + " of " + p.Items.Count + ")",
                 FlipView f => "(item " + f.SelectedIndex + " of " + f.Items.Count + ")",
                 ListViewBase l => "(" + l.Items.Count + " items" + (l.SelectedIndex >= 0 ? ", selected " + l.SelectedIndex : "") + ")",
