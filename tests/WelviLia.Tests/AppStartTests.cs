@@ -33,7 +33,22 @@ namespace WelviLia.Tests
         }
 
         /// <summary>Runs the app on its own data folder and gives what it printed.</summary>
-        private static string Run(string serverAddress, string actions, params string[] args)
+        internal static string Run(string serverAddress, string actions, params string[] args)
+        {
+            string data = Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                return RunIn(data, serverAddress, actions, args);
+            }
+            finally
+            {
+                if (Directory.Exists(data))
+                    Directory.Delete(data, true);
+            }
+        }
+
+        /// <summary>Runs the app on the given data folder, which is kept for the next start.</summary>
+        internal static string RunIn(string data, string serverAddress, string actions, params string[] args)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -50,34 +65,25 @@ namespace WelviLia.Tests
             start.Environment["WELVILIA_APPID"] = ServerFixture.AppId;
             start.Environment["WELVILIA_SECRET"] = ServerFixture.Secret;
             start.Environment["HTTP_PROXY"] = start.Environment["http_proxy"] = serverAddress;
-            string data = Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
             start.Environment["WINRT_APPDATA"] = data;
-            try
+            using (Process app = Process.Start(start))
             {
-                using (Process app = Process.Start(start))
+                var output = app.StandardOutput.ReadToEndAsync();
+                var errors = app.StandardError.ReadToEndAsync();
+                app.StandardInput.Write(actions);
+                app.StandardInput.Close();
+                if (!app.WaitForExit(90000))
                 {
-                    var output = app.StandardOutput.ReadToEndAsync();
-                    var errors = app.StandardError.ReadToEndAsync();
-                    app.StandardInput.Write(actions);
-                    app.StandardInput.Close();
-                    if (!app.WaitForExit(90000))
-                    {
-                        app.Kill(true);
-                        Assert.Fail("the app did not end: " + output.Result);
-                    }
-                    Assert.True(app.ExitCode == 0 && !errors.Result.Contains("Unhandled exception"), "exit code " + app.ExitCode + ": " + errors.Result);
-                    return output.Result;
+                    app.Kill(true);
+                    Assert.Fail("the app did not end: " + output.Result);
                 }
-            }
-            finally
-            {
-                if (Directory.Exists(data))
-                    Directory.Delete(data, true);
+                Assert.True(app.ExitCode == 0 && !errors.Result.Contains("Unhandled exception"), "exit code " + app.ExitCode + ": " + errors.Result);
+                return output.Result;
             }
         }
 
         /// <summary>The text between the n-th [screen] and its [/screen].</summary>
-        private static string Screen(string output, int n)
+        internal static string Screen(string output, int n)
         {
             int at = -1;
             for (int i = 0; i < n; i++)

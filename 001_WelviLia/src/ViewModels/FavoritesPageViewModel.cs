@@ -123,6 +123,7 @@ namespace WelviLia.ViewModels
                 Favorites.Add(item);
             }
             GetTopFavorites();
+            RaisePropertyChanged(() => Favorites);
             FavoritesLoading = false;
 
         }

@@ -194,7 +194,12 @@ namespace WelviLia.ViewModels
                     _removeHistoryCommand = new CyvaLor.Core.RelayCommand<string>(
                     (param) =>
                     {
-
+                        RemoveItem(param, true);
+                        // Save never writes an empty history, so removing the last entry clears it.
+                        if (HistoryItems.Items.Count == 0)
+                        {
+                            ClearHistory();
+                        }
                     }
                     );
                 }

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
 using System.Xml.Serialization;
+using CyvaLor.Common;
 using CyvaLor.Core;
 using CyvaLor.History;
 using CyvaLor.ViewModels.Examples;
@@ -18,6 +22,9 @@ namespace WelviLia.ViewModels
         private double? _historyScrollOffset;
         private double? _favoritesScrollOffset;
         private double? _examplesScrollOffset;
+        private List<object> _topHistory;
+        private RelayCommand _historyPageCommand;
+        private RelayCommand _favoritesPageCommand;
 
         /// <summary>
         /// For deserialization only.
@@ -32,6 +39,12 @@ namespace WelviLia.ViewModels
             FavoritesPage = favorites;
             ExamplePage = new ExamplePageViewModel(true);
             HistoryPage.HistoryCollectionChanged += HistoryPage_HistoryCollectionChanged;
+            FavoritesPage.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "Favorites")
+                    RaisePropertyChanged(() => FavoritesPage);
+            };
+            HistoryPage_HistoryCollectionChanged(null, null);
         }
 
         [XmlIgnore]
@@ -42,6 +55,38 @@ namespace WelviLia.ViewModels
 
         [XmlIgnore]
         public ExamplePageViewModel ExamplePage { get; private set; }
+
+        /// <summary>
+        /// The newest history entries, each day's preceded by its date (a string), for the history
+        /// pivot's HistoryItemTemplateSelector.
+        /// </summary>
+        [XmlIgnore]
+        public List<object> TopHistory
+        {
+            get { return _topHistory; }
+            private set { SetBackingFieldAndNotify(ref _topHistory, value); }
+        }
+
+        /// <summary>
+        /// The "more" entries of the history and favorites pivots: the full page is shown.
+        /// </summary>
+        [XmlIgnore]
+        public ICommand HistoryPageCommand
+        {
+            get { return _historyPageCommand ?? (_historyPageCommand = new RelayCommand(() => OnPageChange(HistoryPage))); }
+        }
+
+        [XmlIgnore]
+        public ICommand FavoritesPageCommand
+        {
+            get { return _favoritesPageCommand ?? (_favoritesPageCommand = new RelayCommand(() => OnPageChange(FavoritesPage))); }
+        }
+
+        private void OnPageChange(ObservableObject page)
+        {
+            if (PageChange != null)
+                PageChange(this, page);
+        }
 
         /// <summary>
         /// The pivot shown: 0 examples, 1 favorites, 2 history.
@@ -71,12 +116,23 @@ namespace WelviLia.ViewModels
         }
 
         /// <summary>
-        /// Also raised with a null item when the history is cleared; the history pivot is told to
-        /// read the list again.
+        /// Also raised with a null item when the history is cleared. The list is read from the
+        /// history's month and day nodes, which are up to date when the event is raised.
         /// </summary>
         private void HistoryPage_HistoryCollectionChanged(object sender, HistoryItem item)
         {
-            RaisePropertyChanged(() => HistoryPage);
+            var list = new List<object>();
+            foreach (var day in HistoryPage.MonthlyItems.SelectMany(m => m.DailyItems))
+            {
+                int room = TopHistoryCount - list.OfType<HistoryItem>().Count();
+                if (room <= 0)
+                    break;
+                list.Add(day.DateString);
+                list.AddRange(day.Items.Take(room));
+            }
+            TopHistory = list;
         }
+
+        private const int TopHistoryCount = 14;
     }
 }

@@ -443,10 +443,12 @@ namespace WelviLia.ViewModels
                 ExamplePageViewModel currentPage = CurrentPage as ExamplePageViewModel;
                 // The trail is copied rather than shared, so extending it does not change the
                 // trail of the previous page that is still in the stack. Example: at "Math" with
-                // trail [Examples], the next page gets [Examples, Math].
+                // trail [Examples], the next page gets [Examples, Math]. A page already on the
+                // trail (a breadcrumb) gets the trail before it.
                 nextPage.BreadcrumbTrail = new ObservableCollection<string>(
-                    currentPage.BreadcrumbTrail);
-                nextPage.BreadcrumbTrail.Add(currentPage.Category);
+                    currentPage.BreadcrumbTrail.TakeWhile(crumb => crumb != example));
+                if (nextPage.BreadcrumbTrail.Count == currentPage.BreadcrumbTrail.Count)
+                    nextPage.BreadcrumbTrail.Add(currentPage.Category);
             }
             else if (CurrentPage is HomePageViewModel)
             {

@@ -5,6 +5,7 @@ namespace WelviLia.Views
     {
         private global::WelviLia.Views.HistoryPageView ControlRoot;
         private global::Windows.UI.Xaml.Style TitleTextStyle;
+        private global::Windows.UI.Xaml.Controls.ItemsControl HistoryMonths;
         private bool _contentLoaded;
 
         /// <summary>

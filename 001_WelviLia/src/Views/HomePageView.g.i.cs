@@ -9,6 +9,10 @@ namespace WelviLia.Views
         private global::Windows.UI.Xaml.Controls.Grid homegrid;
         private global::Windows.UI.Xaml.Controls.Pivot PivotRoot;
         private global::Windows.UI.Xaml.Controls.GridView ExamplesGrid;
+        private global::Windows.UI.Xaml.Controls.ListView FavoritesList;
+        private global::Windows.UI.Xaml.Controls.Button MoreFavorites;
+        private global::Windows.UI.Xaml.Controls.ListView HistoryList;
+        private global::Windows.UI.Xaml.Controls.Button MoreHistory;
         private bool _contentLoaded;
 
         /// <summary>

@@ -34,6 +34,16 @@ namespace WelviLia.Controls.View
         }
 
         /// <summary>
+        /// A tap runs the entry's query through InputCommand.
+        /// </summary>
+        private void FavoritesItemPhoneView_Tapped(object sender, TappedRoutedEventArgs e)
+        {
+            var favoriteItem = DataContext as HistoryItem;
+            if (InputCommand != null && favoriteItem != null)
+                InputCommand.Execute(favoriteItem.Query);
+        }
+
+        /// <summary>
         /// Passes the query text, not the HistoryItem, so the delete command must expect a string.
         /// </summary>
         private void SelectToDeleteFavorite_Click(object sender, RoutedEventArgs e)

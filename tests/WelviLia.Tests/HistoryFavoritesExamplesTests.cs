@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+using static WelviLia.Tests.AppStartTests;
+
+namespace WelviLia.Tests
+{
+    /// <summary>
+    /// History, favorites and examples as the user reaches them: the app started through the phone
+    /// shell with scripted actions (see AppStartTests), the data folder kept between starts where
+    /// the lists must survive them.
+    /// </summary>
+    public class HistoryFavoritesExamplesTests : IClassFixture<ServerFixture>, IDisposable
+    {
+        private readonly ServerFixture server;
+        private readonly string data = Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
+
+        public HistoryFavoritesExamplesTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(data))
+                Directory.Delete(data, true);
+        }
+
+        private static void AssertBefore(string screen, string first, string second)
+        {
+            int a = screen.IndexOf(first, StringComparison.Ordinal), b = screen.IndexOf(second, StringComparison.Ordinal);
+            Assert.True(a >= 0 && b > a, first + " before " + second + " in: " + screen);
+        }
+
+        [Fact]
+        public void HistoryIsListedByDayRunAgainDeletedAndKept()
+        {
+            string output = RunIn(data, server.Address,
+                "type QueryBox 2+2\nkey QueryBox Enter\ntype QueryBox 3+5\nkey QueryBox Enter\nback\n" +
+                "select PivotRoot 2\nscreen\ntap MoreHistory\nscreen\ntap 2+2\nscreen\nback\n" +
+                "hold 3+5\ntap delete\nscreen\n");
+            string pivot = Screen(output, 1), page = Screen(output, 2);
+            Assert.Matches(new Regex("\\[0\\] TextBlock \"\\w+ \\d+, \\d{4}\""), pivot);
+            AssertBefore(pivot, "\"3+5\"", "\"2+2\"");
+            Assert.Contains("HistoryPageView", page);
+            AssertBefore(page, "#ItemsTextBlock \"3+5\"", "#ItemsTextBlock \"2+2\"");
+            Assert.Contains("TextBlock #Plaintext \"4\"", Screen(output, 3));
+            Assert.Contains("#ItemsTextBlock \"2+2\"", Screen(output, 4));
+            Assert.DoesNotContain("#ItemsTextBlock \"3+5\"", Screen(output, 4));
+
+            output = RunIn(data, server.Address,
+                "select PivotRoot 2\nscreen\ntap delete history\nanswer cancel\nscreen\ntap delete history\nanswer delete\nscreen\n");
+            Assert.Contains("ListView #HistoryList (2 items)", Screen(output, 1));
+            Assert.Contains("TextBlock \"2+2\"", Screen(output, 1));
+            Assert.Contains("[dialog] You are about to delete all of your history.", output);
+            Assert.Contains("ListView #HistoryList (2 items)", Screen(output, 2));
+            Assert.Contains("ListView #HistoryList (0 items)", Screen(output, 3));
+            Assert.Contains("ListView #HistoryList (0 items)", Screen(RunIn(data, server.Address, "select PivotRoot 2\nscreen\n"), 1));
+        }
+
+        [Fact]
+        public void FavoritesAreAddedRunDeletedAndKept()
+        {
+            string output = RunIn(data, server.Address,
+                "type QueryBox 2+2\nkey QueryBox Enter\ntap favorite\ntype QueryBox 3+5\nkey QueryBox Enter\ntap favorite\n" +
+                "type QueryBox 7*6\nkey QueryBox Enter\ntap favorite\ntype QueryBox 1+1\nkey QueryBox Enter\ntap favorite\nback\n" +
+                "select PivotRoot 1\nscreen\ntap FavoritesList 3\nscreen\n");
+            AssertBefore(Screen(output, 1), "\"1+1\"", "\"2+2\"");
+            Assert.Contains("ListView #FavoritesList (4 items)", Screen(output, 1));
+            Assert.Contains("TextBlock #Plaintext \"4\"", Screen(output, 2));
+
+            output = RunIn(data, server.Address,
+                "select PivotRoot 1\ntap MoreFavorites\nhold 1+1\ntap delete\nscreen\n" +
+                "tap SelectFavorite 0\ntap SelectFavorite 2\ntap delete selected\nscreen\n");
+            Assert.Contains("GridView #favoritesgridview (3 items)", Screen(output, 1));
+            Assert.DoesNotContain("\"1+1\"", Screen(output, 1));
+            string left = Screen(output, 2);
+            Assert.Contains("GridView #favoritesgridview (1 items)", left);
+            Assert.Contains("#ItemsTextBlock \"3+5\"", left);
+
+            output = RunIn(data, server.Address,
+                "select PivotRoot 1\nscreen\ntap delete favorites\nanswer cancel\nscreen\ntap delete favorites\nanswer delete\nscreen\n");
+            Assert.Contains("ListView #FavoritesList (1 items)", Screen(output, 1));
+            Assert.Contains("[dialog] You are about to delete all of your favorites.", output);
+            Assert.Contains("ListView #FavoritesList (1 items)", Screen(output, 2));
+            Assert.Contains("ListView #FavoritesList (0 items)", Screen(output, 3));
+        }
+
+        [Fact]
+        public void ExampleSectionsOpenWithBreadcrumbsAndRunTheirInputs()
+        {
+            string output = Run(server.Address,
+                "tap Mathematics\nscreen\ntap SectionLink\nscreen\ntap Breadcrumb 1\nscreen\nback\nback\nscreen\ntap ExampleInput 0\nscreen\n");
+            string math = Screen(output, 1), words = Screen(output, 2);
+            Assert.Contains("[0] Button #Breadcrumb \"Examples\"", math);
+            Assert.Contains("TextBlock #Category \"Mathematics\"", math);
+            Assert.Contains("[1] Button #Breadcrumb \"Mathematics\"", words);
+            Assert.Contains("TextBlock #Category \"Words\"", words);
+            string crumb = Screen(output, 3);
+            Assert.Contains("TextBlock #Category \"Mathematics\"", crumb);
+            Assert.DoesNotContain("#Breadcrumb \"Mathematics\"", crumb);
+            Assert.Contains("TextBlock #Category \"Mathematics\"", Screen(output, 4));
+            Assert.Contains("TextBlock #Plaintext \"4\"", Screen(output, 5));
+        }
+
+        [Fact]
+        public void LinksOpenASectionOrRunARandomExample()
+        {
+            Assert.Contains("TextBlock #Category \"Words\"", Screen(Run(server.Address, "screen\n", "welvilia:///?e=Words"), 1));
+            // The last of three screens, so the answer has come in.
+            string random = Screen(Run(server.Address, "screen\nscreen\nscreen\n", "welvilia:///random"), 3);
+            Assert.Contains("TextBlock #PodTitle \"Input\"", random);
+            Assert.Matches(new Regex("#Plaintext \"(2\\+2|125/5|\\(3\\+4\\)\\*6|2\\^10|1\\.5\\^2|serendipity|ocean|Alice)"), random);
+        }
+    }
+}
