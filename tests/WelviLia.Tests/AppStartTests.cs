@@ -10,6 +10,7 @@ namespace WelviLia.Tests
     /// environment start.sh gives it and the user's actions on standard input, against the
     /// stand-in server; the assertions read the printed screen.
     /// </summary>
+    [Collection("App")]
     public class AppStartTests : IClassFixture<ServerFixture>
     {
         private readonly ServerFixture server;

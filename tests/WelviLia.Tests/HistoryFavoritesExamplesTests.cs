@@ -11,6 +11,7 @@ namespace WelviLia.Tests
     /// shell with scripted actions (see AppStartTests), the data folder kept between starts where
     /// the lists must survive them.
     /// </summary>
+    [Collection("App")]
     public class HistoryFavoritesExamplesTests : IClassFixture<ServerFixture>, IDisposable
     {
         private readonly ServerFixture server;
