@@ -30,6 +30,7 @@ namespace Windows.Phone
         private static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(300), MaxWait = TimeSpan.FromSeconds(15);
         private static bool _exit, _suspended;
         private static int _httpInFlight;
+        private static long _httpLastStop;
 
         /// <summary>The phone's own records (pinned tiles, the terminated marker), beside the app's data.</summary>
         internal static string ShellFolder =>
@@ -110,8 +111,9 @@ namespace Windows.Phone
             Application.Current.CallOnLaunched(new LaunchActivatedEventArgs(previous, arguments, tileId));
         }
 
-        /// <summary>Runs the UI thread until no work has been queued for a moment, no web request is open and no async handler
-        /// is still running, unless it waits for a dialog's answer (at most 15 s).</summary>
+        /// <summary>Runs the UI thread until no work has been queued for a moment, no web request is open (and the UI thread has
+        /// had a turn after the last one ended, or 2 s have passed), no thread-pool work is queued and no async handler is still
+        /// running, unless it waits for a dialog's answer (at most 15 s).</summary>
         private static void Settle()
         {
             var dispatcher = CoreDispatcher.Main;
@@ -120,7 +122,10 @@ namespace Windows.Phone
             {
                 dispatcher.RunUntilEmpty();
                 bool handlersDone = Volatile.Read(ref dispatcher.PendingOperations) == 0 || MessageDialog.Open.Count > 0;
-                if (Volatile.Read(ref _httpInFlight) == 0 && handlersDone && dispatcher.IsEmpty && DateTime.UtcNow - dispatcher.LastActivity >= Quiet) return;
+                var lastStop = new DateTime(Interlocked.Read(ref _httpLastStop), DateTimeKind.Utc);
+                bool answered = dispatcher.LastActivity > lastStop || DateTime.UtcNow - lastStop > TimeSpan.FromSeconds(2);
+                if (Volatile.Read(ref _httpInFlight) == 0 && answered && ThreadPool.PendingWorkItemCount == 0 && handlersDone
+                    && dispatcher.IsEmpty && DateTime.UtcNow - dispatcher.LastActivity >= Quiet) return;
                 dispatcher.WaitForWork(20);
             }
         }
@@ -390,7 +395,11 @@ namespace Windows.Phone
             public void OnNext(KeyValuePair<string, object> e)
             {
                 if (e.Key == "System.Net.Http.HttpRequestOut.Start") Interlocked.Increment(ref _httpInFlight);
-                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop") Interlocked.Decrement(ref _httpInFlight);
+                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                {
+                    Interlocked.Exchange(ref _httpLastStop, DateTime.UtcNow.Ticks);
+                    Interlocked.Decrement(ref _httpInFlight);
+                }
             }
 
             public void OnCompleted() { }
