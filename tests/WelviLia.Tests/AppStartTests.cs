@@ -11,6 +11,7 @@ namespace WelviLia.Tests
     /// environment start.sh gives it and the user's actions on standard input, against the
     /// stand-in server; the assertions read the printed screen.
     /// </summary>
+    [Collection("App")]
     public class AppStartTests : IClassFixture<ServerFixture>
     {
         private readonly ServerFixture server;
@@ -36,11 +37,26 @@ namespace WelviLia.Tests
         /// <summary>Runs the app on its own data folder and gives what it printed.</summary>
         internal static string Run(string serverAddress, string actions, params string[] args)
         {
-            return RunWith(serverAddress, actions, null, null, args);
+            string data = Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                return RunIn(data, serverAddress, actions, args);
+            }
+            finally
+            {
+                if (Directory.Exists(data))
+                    Directory.Delete(data, true);
+            }
         }
 
-        /// <summary>Runs the app on the given data folder (kept) or its own (deleted), with more environment, and gives what it printed.</summary>
-        internal static string RunWith(string serverAddress, string actions, string dataFolder, IDictionary<string, string> environment, params string[] args)
+        /// <summary>Runs the app on the given data folder, which is kept for the next start.</summary>
+        internal static string RunIn(string data, string serverAddress, string actions, params string[] args)
+        {
+            return RunIn(data, (IDictionary<string, string>)null, serverAddress, actions, args);
+        }
+
+        /// <summary>The same, with more environment variables for the phone.</summary>
+        internal static string RunIn(string data, IDictionary<string, string> environment, string serverAddress, string actions, params string[] args)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -57,32 +73,22 @@ namespace WelviLia.Tests
             start.Environment["WELVILIA_APPID"] = ServerFixture.AppId;
             start.Environment["WELVILIA_SECRET"] = ServerFixture.Secret;
             start.Environment["HTTP_PROXY"] = start.Environment["http_proxy"] = serverAddress;
-            string data = dataFolder ?? Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
             start.Environment["WINRT_APPDATA"] = data;
-            if (environment != null)
-                foreach (var variable in environment)
-                    start.Environment[variable.Key] = variable.Value;
-            try
+            foreach (var variable in environment ?? new Dictionary<string, string>())
+                start.Environment[variable.Key] = variable.Value;
+            using (Process app = Process.Start(start))
             {
-                using (Process app = Process.Start(start))
+                var output = app.StandardOutput.ReadToEndAsync();
+                var errors = app.StandardError.ReadToEndAsync();
+                app.StandardInput.Write(actions);
+                app.StandardInput.Close();
+                if (!app.WaitForExit(90000))
                 {
-                    var output = app.StandardOutput.ReadToEndAsync();
-                    var errors = app.StandardError.ReadToEndAsync();
-                    app.StandardInput.Write(actions);
-                    app.StandardInput.Close();
-                    if (!app.WaitForExit(90000))
-                    {
-                        app.Kill(true);
-                        Assert.Fail("the app did not end: " + output.Result);
-                    }
-                    Assert.True(app.ExitCode == 0 && !errors.Result.Contains("Unhandled exception"), "exit code " + app.ExitCode + ": " + errors.Result);
-                    return output.Result;
+                    app.Kill(true);
+                    Assert.Fail("the app did not end: " + output.Result);
                 }
-            }
-            finally
-            {
-                if (dataFolder == null && Directory.Exists(data))
-                    Directory.Delete(data, true);
+                Assert.True(app.ExitCode == 0 && !errors.Result.Contains("Unhandled exception"), "exit code " + app.ExitCode + ": " + errors.Result);
+                return output.Result;
             }
         }
 

@@ -10,20 +10,34 @@ namespace WelviLia.Tests
     /// Pages, phone services and the app's life cycle, through the phone shell with scripted
     /// actions; what the app sent is read from the requests the stand-in server received.
     /// </summary>
-    public class PagesServicesTests : IClassFixture<ServerFixture>
+    [Collection("App")]
+    public class PagesServicesTests : IClassFixture<ServerFixture>, IDisposable
     {
         private const string Query2Plus2 = "type QueryBox 2+2\nkey QueryBox Enter\n";
 
         private readonly ServerFixture server;
+        private readonly string data = Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
 
         public PagesServicesTests(ServerFixture server)
         {
             this.server = server;
         }
 
+        public void Dispose()
+        {
+            if (Directory.Exists(data))
+                Directory.Delete(data, true);
+        }
+
+        /// <summary>Runs the app on this test's data folder (kept between starts).</summary>
         private string Run(string actions, params string[] args)
         {
-            return AppStartTests.Run(server.Address, actions, args);
+            return AppStartTests.RunIn(data, server.Address, actions, args);
+        }
+
+        private string Run(IDictionary<string, string> environment, string actions, params string[] args)
+        {
+            return AppStartTests.RunIn(data, environment, server.Address, actions, args);
         }
 
         /// <summary>Runs the app and gives the requests the server received meanwhile.</summary>
@@ -34,11 +48,6 @@ namespace WelviLia.Tests
             return server.Requests.Skip(before).ToList();
         }
 
-        private static string NewDataFolder()
-        {
-            return Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
-        }
-
         private static void AssertResult(string screen, string input, string result)
         {
             Assert.Contains("QueryResultView", screen);
@@ -47,11 +56,17 @@ namespace WelviLia.Tests
         }
 
         [Fact]
-        public void PinningTheQueryPrintsItsTileAndPinningAgainUnpinsIt()
+        public void PinningPrintsTheTileWhoseArgumentsRunItAndPinningAgainUnpinsIt()
         {
-            string output = Run(Query2Plus2 + "tap pin\ntap pin\n");
+            string output = Run(Query2Plus2 + "tap pin\ntap pin\nback\ntap Mathematics\ntap pin\n");
             Assert.Contains("[tile] pinned \"2+2\" arguments: welvilia:///?i=2%2B2", output);
             Assert.True(output.IndexOf("[tile] unpinned \"2+2\"") > output.IndexOf("[tile] pinned"));
+            const string section = "[tile] pinned \"Mathematics\" arguments: ";
+            int at = output.IndexOf(section) + section.Length;
+            Assert.True(at >= section.Length, output);
+            string arguments = output.Substring(at, output.IndexOf('\n', at) - at);
+            Assert.Equal("welvilia:///?e=Mathematics", arguments);
+            Assert.Contains("TextBlock #Category \"Mathematics\"", AppStartTests.Screen(Run("screen\n", "--tile", arguments), 1));
         }
 
         [Fact]
@@ -106,43 +121,27 @@ namespace WelviLia.Tests
         [Fact]
         public void FeedbackFormComesBackAfterTermination()
         {
-            string data = NewDataFolder();
-            try
-            {
-                AppStartTests.RunWith(server.Address, Query2Plus2 + "tap feedback\ntype CommentsField half written\nterminate\n", data, null);
-                string screen = AppStartTests.Screen(AppStartTests.RunWith(server.Address, "screen\n", data, null), 1);
-                Assert.Contains("FeedbackPage", screen);
-                Assert.Contains("TextBox #CommentsField comments: \"half written\"", screen);
-            }
-            finally
-            {
-                Directory.Delete(data, true);
-            }
+            Run(Query2Plus2 + "tap feedback\ntype CommentsField half written\nterminate\n");
+            string screen = AppStartTests.Screen(Run("screen\n"), 1);
+            Assert.Contains("FeedbackPage", screen);
+            Assert.Contains("TextBox #CommentsField comments: \"half written\"", screen);
         }
 
         [Fact]
         public void SettingsGoIntoTheNextQueryAndAreKept()
         {
-            string data = NewDataFolder();
-            try
-            {
-                string output;
-                var requests = RequestsOf(() => AppStartTests.RunWith(server.Address,
-                    "tap settings\nselect unitsDropdown 1\nset fontSize 1.5\ntoggle keyboardEnabled\nback\n" + Query2Plus2, data, null), out output);
-                string query = requests.First(r => r.StartsWith("GET /v2/query"));
-                Assert.Contains("units=metric", query);
-                // The magnification times the display's scale factor (1.8 on this phone).
-                Assert.Contains("mag=2.7&", query);
+            string output;
+            var requests = RequestsOf(() => Run(
+                "tap settings\nselect unitsDropdown 1\nset fontSize 1.5\ntoggle keyboardEnabled\nback\n" + Query2Plus2), out output);
+            string query = requests.First(r => r.StartsWith("GET /v2/query"));
+            Assert.Contains("units=metric", query);
+            // The magnification times the display's scale factor (1.8 on this phone).
+            Assert.Contains("mag=2.7&", query);
 
-                string screen = AppStartTests.Screen(AppStartTests.RunWith(server.Address, "tap settings\nscreen\n", data, null), 1);
-                Assert.Contains("ComboBox #unitsDropdown Units: \"Metric\"", screen);
-                Assert.Contains("Slider #fontSize Font size: 1.5", screen);
-                Assert.Contains("ToggleSwitch #keyboardEnabled Custom keyboard: Off", screen);
-            }
-            finally
-            {
-                Directory.Delete(data, true);
-            }
+            string screen = AppStartTests.Screen(Run("tap settings\nscreen\n"), 1);
+            Assert.Contains("ComboBox #unitsDropdown Units: \"Metric\"", screen);
+            Assert.Contains("Slider #fontSize Font size: 1.5", screen);
+            Assert.Contains("ToggleSwitch #keyboardEnabled Custom keyboard: Off", screen);
         }
 
         [Fact]
@@ -205,19 +204,11 @@ namespace WelviLia.Tests
         [Fact]
         public void SuspendKeepsThePageAndTerminationRestoresItFromTheSavedFiles()
         {
-            string data = NewDataFolder();
-            try
-            {
-                string output = AppStartTests.RunWith(server.Address, "tap Mathematics\ntap 2+2\nsuspend\nresume\nscreen\nterminate\n", data, null);
-                AssertResult(AppStartTests.Screen(output, 1), "2+2", "4");
-                output = AppStartTests.RunWith(server.Address, "screen\nback\nscreen\n", data, null);
-                AssertResult(AppStartTests.Screen(output, 1), "2+2", "4");
-                Assert.Contains("TextBlock #Category \"Mathematics\"", AppStartTests.Screen(output, 2));
-            }
-            finally
-            {
-                Directory.Delete(data, true);
-            }
+            string output = Run("tap Mathematics\ntap 2+2\nsuspend\nresume\nscreen\nterminate\n");
+            AssertResult(AppStartTests.Screen(output, 1), "2+2", "4");
+            output = Run("screen\nback\nscreen\n");
+            AssertResult(AppStartTests.Screen(output, 1), "2+2", "4");
+            Assert.Contains("TextBlock #Category \"Mathematics\"", AppStartTests.Screen(output, 2));
         }
 
         [Fact]
@@ -225,14 +216,13 @@ namespace WelviLia.Tests
         {
             string output;
             var requests = RequestsOf(() => Run("network off\n" + Query2Plus2 + "screen\nnetwork on\nkey QueryBox Enter\nscreen\n"), out output);
-            File.WriteAllText("/tmp/offline-" + Guid.NewGuid().ToString("N") + ".txt", output + "\n----\n" + string.Join("\n", requests));
             Assert.Contains("HomePageView", AppStartTests.Screen(output, 1));
             AssertResult(AppStartTests.Screen(output, 2), "2+2", "4");
             Assert.Single(requests, r => r.StartsWith("GET /v2/query"));
 
             // Offline at a first start, a link leaves the home page shown.
             var offline = new Dictionary<string, string> { { "WINRT_NETWORK", "off" } };
-            output = AppStartTests.RunWith(server.Address, "screen\n", null, offline, "welvilia:///?i=2%2B2");
+            output = Run(offline, "screen\n", "welvilia:///?i=2%2B2");
             Assert.Contains("HomePageView", AppStartTests.Screen(output, 1));
         }
 
@@ -241,7 +231,7 @@ namespace WelviLia.Tests
         {
             string output;
             var position = new Dictionary<string, string> { { "WINRT_POSITION", "40.1,-88.2" } };
-            var located = RequestsOf(() => AppStartTests.RunWith(server.Address, Query2Plus2, null, position), out output);
+            var located = RequestsOf(() => Run(position, Query2Plus2), out output);
             Assert.Contains("latlong=40.1%2C-88.2", located.First(r => r.StartsWith("GET /v2/query")));
             var unlocated = RequestsOf(() => Run(Query2Plus2), out output);
             Assert.DoesNotContain("latlong", unlocated.First(r => r.StartsWith("GET /v2/query")));
