@@ -86,11 +86,11 @@ namespace ApiServer
                 A("id", "Q" + (a.Input.Aggregate(17, (h, c) => h * 31 + c) & 0xffffff).ToString("X")), A("version", "2.6"), A("input", a.Input),
                 A("related", r.Understood ? a.Base + "/v2/related?" + a.Raw : ""),
                 pods,
-                r.Word == null ? null : new XElement("assumptions", A("count", 1), Clash(r)),
-                r.Warnings.Count == 0 ? null : new XElement("warnings", A("count", r.Warnings.Count), r.Warnings),
+                r.Word == null ? null : new XElement("assumptions", Clash(r)),
+                r.Warnings.Count == 0 ? null : new XElement("warnings", r.Warnings),
                 r.Topic == null ? null : new XElement("generalization", A("topic", r.Topic), A("desc", "General results for:"),
                     A("url", a.Base + "/v2/query?id=G" + Convert.ToHexString(Encoding.UTF8.GetBytes(r.Topic)) + "&s=1")),
-                r.Suggestion == null ? null : new XElement("didyoumeans", A("count", 1),
+                r.Suggestion == null ? null : new XElement("didyoumeans",
                     new XElement("didyoumean", A("score", 0.8), A("level", "medium"), r.Suggestion)),
                 r.FutureTopic == null ? null : new XElement("futuretopic", A("topic", r.FutureTopic),
                     A("msg", "Development of this topic is under investigation...")),
@@ -118,7 +118,7 @@ namespace ApiServer
             string[] items = r.Arithmetic
                 ? new[] { v + " in binary", v + " squared", a.Input + " handwritten style", "mathworld:" + a.Input }
                 : new[] { r.Word + " etymology", "words that rhyme with " + r.Word, r.Text + " in Spanish", "mathworld:" + r.Word };
-            return new XElement("relatedqueries", A("count", items.Length), items.Select(i => new XElement("relatedquery", A("input", i))));
+            return new XElement("relatedqueries", items.Select(i => new XElement("relatedquery", A("input", i))));
         }
 
         static XElement Error(int code, string message)
@@ -197,7 +197,7 @@ namespace ApiServer
         static XElement Clash(Reading r)
         {
             var kinds = Kinds.OrderBy(k => k[0] == r.Kind ? 0 : 1);
-            return new XElement("assumption", A("type", "Clash"), A("word", r.Word), A("current", 1), A("count", Kinds.Length),
+            return new XElement("assumption", A("type", "Clash"), A("word", r.Word), A("current", 1),
                 A("template", "Assuming ${word} is ${desc1}. Use as ${desc2} instead"),
                 kinds.Select(k => new XElement("value", A("name", k[0]), A("desc", k[1]), A("word", r.Word),
                     A("input", System.Net.WebUtility.UrlEncode("*C." + r.Word + "-_*" + k[0] + "-")))));
@@ -209,7 +209,7 @@ namespace ApiServer
             bool more = a.States.LastOrDefault(s => s.StartsWith("Result__")) == "Result__More digits";
             string state = more ? "Fewer digits" : "More digits";
             return Pod(a, "Result", "Result", 200, Number(r.Value, more ? 16 : 6),
-                new XElement("states", A("count", 1), new XElement("state", A("name", state), A("input", "Result__" + state))));
+                new XElement("states", new XElement("state", A("name", state), A("input", "Result__" + state))));
         }
 
         static XElement PropertiesPod(Ask a, Reading r)
