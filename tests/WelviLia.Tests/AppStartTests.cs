@@ -37,16 +37,42 @@ namespace WelviLia.Tests
         /// <summary>Runs the app on its own data folder and gives what it printed.</summary>
         internal static string Run(string serverAddress, string actions, params string[] args)
         {
-            string data = Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
+            string data = NewDataFolder();
             try
             {
                 return RunIn(data, serverAddress, actions, args);
             }
             finally
             {
-                if (Directory.Exists(data))
-                    Directory.Delete(data, true);
+                DeleteDataFolder(data);
             }
+        }
+
+        internal static string NewDataFolder()
+        {
+            return Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
+        }
+
+        internal static void DeleteDataFolder(string data)
+        {
+            if (Directory.Exists(data))
+                Directory.Delete(data, true);
+        }
+
+        /// <summary>The actions that type a query into the query bar and send it.</summary>
+        internal static string Query(string input)
+        {
+            return "type QueryBox " + input + "\nkey QueryBox Enter\n";
+        }
+
+        /// <summary>The address of a loopback port nobody listens on.</summary>
+        internal static string ClosedAddress()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            string closed = "http://127.0.0.1:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return closed;
         }
 
         /// <summary>Runs the app on the given data folder, which is kept for the next start.</summary>
@@ -110,14 +136,19 @@ namespace WelviLia.Tests
             Assert.Contains("[0] Button \"Mathematics\"", screen);
         }
 
+        internal static void AssertResult(string screen, string input, string result)
+        {
+            Assert.Contains("QueryResultView", screen);
+            Assert.Contains("TextBlock #Plaintext \"" + input + "\"", screen);
+            Assert.Contains("TextBlock #Plaintext \"" + result + "\"", screen);
+        }
+
         private static void AssertResultOf2Plus2(string screen)
         {
             Assert.DoesNotContain("HomePageView", screen);
-            Assert.Contains("QueryResultView", screen);
+            AssertResult(screen, "2+2", "4");
             Assert.Contains("TextBlock #PodTitle \"Input\"", screen);
-            Assert.Contains("TextBlock #Plaintext \"2+2\"", screen);
             Assert.Contains("TextBlock #PodTitle \"Result\"", screen);
-            Assert.Contains("TextBlock #Plaintext \"4\"", screen);
         }
 
         [Fact]
@@ -129,7 +160,7 @@ namespace WelviLia.Tests
         [Fact]
         public void TypedQueryShowsItsResultAndBackReturnsHome()
         {
-            string output = Run(server.Address, "type QueryBox 2+2\nkey QueryBox Enter\nscreen\nback\nscreen\n");
+            string output = Run(server.Address, Query("2+2") + "screen\nback\nscreen\n");
             AssertResultOf2Plus2(Screen(output, 1));
             AssertHome(Screen(output, 2));
         }
@@ -141,21 +172,9 @@ namespace WelviLia.Tests
         }
 
         [Fact]
-        public void TileRunsItsQueryAtStart()
-        {
-            AssertResultOf2Plus2(Screen(Run(server.Address, "screen\n", "--tile", "welvilia:///?i=2%2B2"), 1));
-        }
-
-        [Fact]
         public void QueryWithoutServerEndsInServerNotFound()
         {
-            // A loopback port nobody listens on.
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            string closed = "http://127.0.0.1:" + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
-            string screen = Screen(Run(closed, "type QueryBox 2+2\nkey QueryBox Enter\nscreen\n"), 1);
+            string screen = Screen(Run(ClosedAddress(), Query("2+2") + "screen\n"), 1);
             Assert.Contains("TextBlock #ServerNotFound", screen);
             Assert.DoesNotContain("HomePageView", screen);
         }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 using static WelviLia.Tests.AppStartTests;
@@ -15,7 +14,7 @@ namespace WelviLia.Tests
     public class HistoryFavoritesExamplesTests : IClassFixture<ServerFixture>, IDisposable
     {
         private readonly ServerFixture server;
-        private readonly string data = Path.Combine(Path.GetTempPath(), "welvilia-test-" + Guid.NewGuid().ToString("N"));
+        private readonly string data = NewDataFolder();
 
         public HistoryFavoritesExamplesTests(ServerFixture server)
         {
@@ -24,8 +23,7 @@ namespace WelviLia.Tests
 
         public void Dispose()
         {
-            if (Directory.Exists(data))
-                Directory.Delete(data, true);
+            DeleteDataFolder(data);
         }
 
         private static void AssertBefore(string screen, string first, string second)
@@ -38,7 +36,7 @@ namespace WelviLia.Tests
         public void HistoryIsListedByDayRunAgainDeletedAndKept()
         {
             string output = RunIn(data, server.Address,
-                "type QueryBox 2+2\nkey QueryBox Enter\ntype QueryBox 3+5\nkey QueryBox Enter\nback\n" +
+                Query("2+2") + Query("3+5") + "back\n" +
                 "select PivotRoot 2\nscreen\ntap MoreHistory\nscreen\ntap 2+2\nscreen\nback\n" +
                 "hold 3+5\ntap delete\nscreen\n");
             string pivot = Screen(output, 1), page = Screen(output, 2);
@@ -64,8 +62,8 @@ namespace WelviLia.Tests
         public void FavoritesAreAddedRunDeletedAndKept()
         {
             string output = RunIn(data, server.Address,
-                "type QueryBox 2+2\nkey QueryBox Enter\ntap favorite\ntype QueryBox 3+5\nkey QueryBox Enter\ntap favorite\n" +
-                "type QueryBox 7*6\nkey QueryBox Enter\ntap favorite\ntype QueryBox 1+1\nkey QueryBox Enter\ntap favorite\nback\n" +
+                Query("2+2") + "tap favorite\n" + Query("3+5") + "tap favorite\n" +
+                Query("7*6") + "tap favorite\n" + Query("1+1") + "tap favorite\nback\n" +
                 "select PivotRoot 1\nscreen\ntap FavoritesList 3\nscreen\n");
             AssertBefore(Screen(output, 1), "\"1+1\"", "\"2+2\"");
             Assert.Contains("ListView #FavoritesList (4 items)", Screen(output, 1));

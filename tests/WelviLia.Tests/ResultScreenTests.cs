@@ -20,16 +20,17 @@ namespace WelviLia.Tests
             this.server = server;
         }
 
-        private static string Query(string input) => "type QueryBox " + input + "\nkey QueryBox Enter\n";
-
         [Fact]
-        public void ResultPodShowsItsStateButtonAndImages()
+        public void ResultPodShowsItsStateButtonImagesAndRelatedQueries()
         {
             string screen = Screen(Run(server.Address, Query("2+2") + "screen\n"), 1);
             Assert.Contains("TextBlock #PodTitle \"Result\"", screen);
             Assert.Contains("TextBlock #Plaintext \"4\"", screen);
             Assert.Contains("Button #StateButton \"More digits\"", screen);
             Assert.Contains("Image #ImageContent \"ms-appdata:///local/ImageCache/", screen);
+            Assert.Contains("NextStepsView", screen);
+            Assert.Contains("Button #RelatedQuery \"4 in binary\"", screen);
+            Assert.Contains("Button #RelatedQuery \"4 squared\"", screen);
         }
 
         [Fact]
@@ -49,15 +50,6 @@ namespace WelviLia.Tests
             Assert.Contains("TextBlock #Plaintext \"0.3333333333333333\"", screen);
             Assert.Contains("Button #StateButton \"Fewer digits\"", screen);
             Assert.Contains("TextBlock #Plaintext \"1/3\"", screen);
-        }
-
-        [Fact]
-        public void NextStepsListRelatedQueries()
-        {
-            string screen = Screen(Run(server.Address, Query("2+2") + "screen\n"), 1);
-            Assert.Contains("NextStepsView", screen);
-            Assert.Contains("Button #RelatedQuery \"4 in binary\"", screen);
-            Assert.Contains("Button #RelatedQuery \"4 squared\"", screen);
         }
 
         [Fact]

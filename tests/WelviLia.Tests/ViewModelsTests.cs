@@ -178,11 +178,7 @@ namespace WelviLia.Tests
         [Fact]
         public Task UnreachableServerGivesServerNotFound() => Dispatcher.Run(async () =>
         {
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            QueryBuilder.Instance = new QueryBuilder { BaseUrl = "http://127.0.0.1:" + port + "/v2/query" };
+            QueryBuilder.Instance = new QueryBuilder { BaseUrl = AppStartTests.ClosedAddress() + "/v2/query" };
             shown = new QueryResultViewModel();
             await shown.PerformQuery("3+3");
 
