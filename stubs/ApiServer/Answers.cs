@@ -15,7 +15,7 @@ namespace ApiServer
     public sealed class Ask
     {
         public readonly string Input, Units, Country, LatLong, Base, Raw;
-        public readonly List<string> Assumptions, States, Include, Exclude;
+        public readonly List<string> Assumptions, States, Include;
         public readonly bool Banners, Async, Quick;
         public readonly double Mag;
 
@@ -30,7 +30,6 @@ namespace ApiServer
             Assumptions = q["assumption"].ToList();
             States = q["podstate"].SelectMany(s => s.Split(',')).ToList();
             Include = q["includepodid"].Where(s => !string.IsNullOrEmpty(s)).ToList();
-            Exclude = q["excludepodid"].Where(s => !string.IsNullOrEmpty(s)).ToList();
             Banners = q["banners"] == "true";
             Async = q.ContainsKey("async");
             double scan, mag;
@@ -264,8 +263,7 @@ namespace ApiServer
 
         static List<XElement> Filter(Ask a, List<XElement> pods)
         {
-            return pods.Where(p => (a.Include.Count == 0 || a.Include.Contains((string)p.Attribute("id")))
-                && !a.Exclude.Contains((string)p.Attribute("id"))).ToList();
+            return pods.Where(p => a.Include.Count == 0 || a.Include.Contains((string)p.Attribute("id"))).ToList();
         }
 
         static string Number(double v, int digits)
