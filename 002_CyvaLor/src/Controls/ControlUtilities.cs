@@ -9,12 +9,7 @@ namespace CyvaLor.Controls
         /// Finds the element, the child itself or one below it, on which the property is set;
         /// null when none has it. Item containers carry the property on their template's root.
         /// </summary>
-        public static DependencyObject CheckChildForProperty(UIElement child, DependencyProperty dp)
-        {
-            return FindWithProperty(child, dp);
-        }
-
-        private static DependencyObject FindWithProperty(DependencyObject element, DependencyProperty dp)
+        public static DependencyObject CheckChildForProperty(DependencyObject element, DependencyProperty dp)
         {
             if (element == null)
                 return null;
@@ -23,7 +18,7 @@ namespace CyvaLor.Controls
 
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++)
             {
-                var found = FindWithProperty(VisualTreeHelper.GetChild(element, i), dp);
+                var found = CheckChildForProperty(VisualTreeHelper.GetChild(element, i), dp);
                 if (found != null)
                     return found;
             }

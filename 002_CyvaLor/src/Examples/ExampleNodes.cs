@@ -14,8 +14,6 @@ namespace CyvaLor.Examples
 
         [XmlElement("link")]
         public DeserializedSectionLink Link { get; set; }
-
-        public DeserializedSection() { }
     }
 
     /// <summary>
@@ -23,7 +21,6 @@ namespace CyvaLor.Examples
     /// </summary>
     public class Input : TextExample
     {
-        public Input() { }
     }
 
     /// <summary>
@@ -33,8 +30,6 @@ namespace CyvaLor.Examples
     {
         public string Text { get; set; }
         public List<ExampleNode> Nodes { get; set; } = new List<ExampleNode>();
-
-        public Section() { }
     }
 
     /// <summary>
@@ -43,8 +38,6 @@ namespace CyvaLor.Examples
     public class SectionLink : Section
     {
         public string Link { get; set; }
-
-        public SectionLink() { }
     }
 
     /// <summary>
@@ -53,7 +46,5 @@ namespace CyvaLor.Examples
     public class RootSectionLink : SectionLink
     {
         public string ImageSource { get; set; }
-
-        public RootSectionLink() { }
     }
 }

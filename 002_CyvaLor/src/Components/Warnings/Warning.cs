@@ -51,8 +51,7 @@ namespace CyvaLor.Components.Warnings
     }
 
     /// <summary>
-    /// Says the input was read as another language: english is the message in English, other
-    /// the same in that language.
+    /// Says the input was read as another language; english is the message in English.
     /// </summary>
     public class LanguageMessage : TextWarning
     {
@@ -61,15 +60,6 @@ namespace CyvaLor.Components.Warnings
         {
             get { return _text; }
             set { this.SetBackingFieldAndNotify(ref _text, value); }
-        }
-
-        private string _other = "";
-
-        [XmlAttribute(AttributeName = "other")]
-        public string Other
-        {
-            get { return _other; }
-            set { this.SetBackingFieldAndNotify(ref _other, value); }
         }
     }
 
