@@ -76,8 +76,5 @@ namespace CyvaLor.Components.Extras
     {
         [XmlAttribute("category")]
         public string Category { get; set; }
-
-        [XmlAttribute("url")]
-        public string Url { get; set; }
     }
 }
