@@ -354,8 +354,7 @@ namespace Windows.Phone
             }
             if (item is (ItemsControl itemsControl, int index))
             {
-                if (itemsControl is ListViewBase lv && lv.IsItemClickEnabled) lv.RaiseItemClick(itemsControl.Items[index]);
-                else if (itemsControl is Selector selector && !(selector is Pivot || selector is FlipView)) selector.SelectedIndex = index;
+                if (itemsControl is Selector selector && !(selector is Pivot || selector is FlipView)) selector.SelectedIndex = index;
             }
             element.RaisePointerPressed(new PointerRoutedEventArgs());
             element.RaisePointerReleased(new PointerRoutedEventArgs());

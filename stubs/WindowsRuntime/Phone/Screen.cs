@@ -136,8 +136,8 @@ namespace Windows.Phone
                 ContentControl c when c.Content != null && !(c.Content is UIElement) && c.ChildElements.Count() == 0 => Quote(c.Content),
                 _ => null
             };
-            if ((element is ButtonBase b2 && !b2.CanClick) || (element is Control c2 && !c2.IsEnabled)) text = (text == null ? "" : text + " ") + "(disabled)";
-            bool layout = element is Panel || element is Border || element is Popup || element is ItemsPresenter
+            if (element is ButtonBase b2 && !b2.CanClick) text = (text == null ? "" : text + " ") + "(disabled)";
+            bool layout = element is Panel || element is Popup
                 || element.GetType() == typeof(ContentControl) || element.GetType() == typeof(ScrollViewer);
             if (name == null && text == null && layout) return null;
             return element.GetType().Name + (name != null ? " #" + name : "") + (text != null ? " " + text : "");

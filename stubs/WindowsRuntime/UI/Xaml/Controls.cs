@@ -14,12 +14,10 @@ using Windows.UI.Xaml.Media;
 
 namespace Windows.UI.Xaml.Controls
 {
-    public enum Orientation { Vertical = 0, Horizontal = 1 }
     public enum Symbol { Delete = 57607, Favorite = 57619, Pin = 57665, UnPin = 57750, OutlineStar = 57908, SolidStar = 57909 }
 
     public delegate void SelectionChangedEventHandler(object sender, SelectionChangedEventArgs e);
     public delegate void TextChangedEventHandler(object sender, TextChangedEventArgs e);
-    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
     public class SelectionChangedEventArgs : RoutedEventArgs
     {
@@ -30,21 +28,12 @@ namespace Windows.UI.Xaml.Controls
 
     public sealed class TextChangedEventArgs : RoutedEventArgs { }
 
-    public sealed class ItemClickEventArgs : RoutedEventArgs
-    {
-        public object ClickedItem { get; internal set; }
-    }
-
     public class Control : FrameworkElement
     {
-        public static readonly DependencyProperty IsEnabledProperty = DependencyProperty.Register("IsEnabled", typeof(bool), typeof(Control), new PropertyMetadata(true));
-
-        public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty); set => SetValue(IsEnabledProperty, value); }
         public Thickness Padding { get; set; }
         public HorizontalAlignment HorizontalContentAlignment { get; set; }
         public VerticalAlignment VerticalContentAlignment { get; set; }
         public Brush Background { get; set; }
-        public Brush Foreground { get; set; }
         public double FontSize { get; set; } = 15;
         public FocusState FocusState { get; internal set; }
         /// <summary>False keeps a tap from taking the focus (the shell leaves it where it is).</summary>
@@ -190,55 +179,14 @@ namespace Windows.UI.Xaml.Controls
 
         public IList<RowDefinition> RowDefinitions { get; } = new List<RowDefinition>();
         public IList<ColumnDefinition> ColumnDefinitions { get; } = new List<ColumnDefinition>();
-
-        public static int GetRow(FrameworkElement element) => (int)element.GetValue(RowProperty);
-        public static void SetRow(FrameworkElement element, int value) => element.SetValue(RowProperty, value);
-        public static int GetColumn(FrameworkElement element) => (int)element.GetValue(ColumnProperty);
-        public static void SetColumn(FrameworkElement element, int value) => element.SetValue(ColumnProperty, value);
-        public static int GetRowSpan(FrameworkElement element) => (int)element.GetValue(RowSpanProperty);
-        public static void SetRowSpan(FrameworkElement element, int value) => element.SetValue(RowSpanProperty, value);
-        public static int GetColumnSpan(FrameworkElement element) => (int)element.GetValue(ColumnSpanProperty);
-        public static void SetColumnSpan(FrameworkElement element, int value) => element.SetValue(ColumnSpanProperty, value);
     }
 
-    public class StackPanel : Panel
-    {
-        public Orientation Orientation { get; set; }
-    }
+    public class StackPanel : Panel { }
 
     public class Canvas : Panel
     {
         public static readonly DependencyProperty LeftProperty = DependencyProperty.RegisterAttached("Left", typeof(double), typeof(Canvas), new PropertyMetadata(0.0));
         public static readonly DependencyProperty TopProperty = DependencyProperty.RegisterAttached("Top", typeof(double), typeof(Canvas), new PropertyMetadata(0.0));
-
-        public static double GetLeft(UIElement element) => (double)element.GetValue(LeftProperty);
-        public static void SetLeft(UIElement element, double length) => element.SetValue(LeftProperty, length);
-        public static double GetTop(UIElement element) => (double)element.GetValue(TopProperty);
-        public static void SetTop(UIElement element, double length) => element.SetValue(TopProperty, length);
-    }
-
-    [ContentProperty(Name = "Child")]
-    public sealed class Border : FrameworkElement
-    {
-        public static readonly DependencyProperty ChildProperty = DependencyProperty.Register("Child", typeof(UIElement), typeof(Border), new PropertyMetadata(null));
-
-        public UIElement Child { get => (UIElement)GetValue(ChildProperty); set => SetValue(ChildProperty, value); }
-        public Brush Background { get; set; }
-        public Brush BorderBrush { get; set; }
-        public Thickness BorderThickness { get; set; }
-        public Thickness Padding { get; set; }
-
-        internal override IEnumerable<UIElement> ChildElements => Child == null ? Enumerable.Empty<UIElement>() : new[] { Child };
-
-        internal override void OnPropertyChanged(DependencyProperty dp, object oldValue, object newValue)
-        {
-            base.OnPropertyChanged(dp, oldValue, newValue);
-            if (dp == ChildProperty)
-            {
-                Detach(oldValue as UIElement);
-                Attach(newValue as UIElement, this);
-            }
-        }
     }
 
     [ContentProperty(Name = "Text")]
@@ -249,7 +197,6 @@ namespace Windows.UI.Xaml.Controls
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         public TextWrapping TextWrapping { get; set; } = TextWrapping.NoWrap;
         public double FontSize { get; set; } = 15;
-        public Brush Foreground { get; set; }
     }
 
     public sealed class Image : FrameworkElement
@@ -269,7 +216,6 @@ namespace Windows.UI.Xaml.Controls
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         public bool IsReadOnly { get => (bool)GetValue(IsReadOnlyProperty); set => SetValue(IsReadOnlyProperty, value); }
         public object Header { get; set; }
-        public string PlaceholderText { get; set; }
         public bool AcceptsReturn { get; set; }
         public bool IsTextPredictionEnabled { get; set; } = true;
         public TextWrapping TextWrapping { get; set; } = TextWrapping.NoWrap;
@@ -452,26 +398,9 @@ namespace Windows.UI.Xaml.Controls
         public DataTemplate ItemTemplate { get => (DataTemplate)GetValue(ItemTemplateProperty); set => SetValue(ItemTemplateProperty, value); }
         public DataTemplateSelector ItemTemplateSelector { get => (DataTemplateSelector)GetValue(ItemTemplateSelectorProperty); set => SetValue(ItemTemplateSelectorProperty, value); }
 
-        /// <summary>The panel the items are laid out in: shown inside an ItemsPresenter, as the template's panel.</summary>
-        public ItemsPanelTemplate ItemsPanel
-        {
-            get => _itemsPanel;
-            set
-            {
-                _itemsPanel = value;
-                Discard(_presenter);
-                _presenter = value == null ? null : new ItemsPresenter(value.LoadContent() as Panel);
-                Attach(_presenter, this);
-                Regenerate();
-            }
-        }
-
-        private ItemsPanelTemplate _itemsPanel;
-        private ItemsPresenter _presenter;
-
         /// <summary>One shown element per item, in item order.</summary>
         internal IReadOnlyList<UIElement> ItemElements => _itemElements;
-        internal override IEnumerable<UIElement> ChildElements => _presenter != null ? new[] { _presenter } : (IEnumerable<UIElement>)_itemElements;
+        internal override IEnumerable<UIElement> ChildElements => _itemElements;
 
         internal override void OnPropertyChanged(DependencyProperty dp, object oldValue, object newValue)
         {
@@ -496,12 +425,10 @@ namespace Windows.UI.Xaml.Controls
 
         internal void Regenerate()
         {
-            var panel = _presenter?.Panel;
             foreach (var old in _itemElements)
             {
                 old.ItemOwner = null;
-                if (panel != null) panel.Children.Remove(old);
-                else if (old.VisualParent == this) Detach(old);
+                if (old.VisualParent == this) Detach(old);
                 if (_generated.Contains(old)) Discard(old);
             }
             _itemElements.Clear();
@@ -518,8 +445,7 @@ namespace Windows.UI.Xaml.Controls
                 }
                 _itemElements.Add(element);
                 element.ItemOwner = this;
-                if (panel != null) panel.Children.Add(element);
-                else Attach(element, this);
+                Attach(element, this);
             }
             OnItemsChanged();
         }
@@ -527,31 +453,9 @@ namespace Windows.UI.Xaml.Controls
         internal virtual void OnItemsChanged() { }
     }
 
-    public sealed class ItemsPanelTemplate : FrameworkTemplate
-    {
-        internal Panel LoadContent() => Markup == null ? null : XamlLoader.LoadTemplate(this) as Panel;
-    }
+    public sealed class ItemsPresenter : FrameworkElement { }
 
-    /// <summary>Where an items control shows its items panel.</summary>
-    public sealed class ItemsPresenter : FrameworkElement
-    {
-        internal ItemsPresenter(Panel panel)
-        {
-            Panel = panel;
-            Attach(panel, this);
-        }
-
-        internal Panel Panel { get; }
-        internal override IEnumerable<UIElement> ChildElements => Panel == null ? Enumerable.Empty<UIElement>() : new[] { Panel };
-    }
-
-    public class ListViewBase : Selector
-    {
-        public bool IsItemClickEnabled { get; set; }
-        public event ItemClickEventHandler ItemClick;
-
-        internal void RaiseItemClick(object item) => ItemClick?.Invoke(this, new ItemClickEventArgs { ClickedItem = item, OriginalSource = this });
-    }
+    public class ListViewBase : Selector { }
 
     public class ListView : ListViewBase { }
     public class GridView : ListViewBase { }
@@ -582,14 +486,11 @@ namespace Windows.UI.Xaml.Controls
     public class ScrollViewer : ContentControl
     {
         public double HorizontalOffset { get; private set; }
-        public double VerticalOffset { get; private set; }
         public double ViewportWidth => ActualWidth;
-        public double ViewportHeight => ActualHeight;
 
         public bool ChangeView(double? horizontalOffset, double? verticalOffset, float? zoomFactor)
         {
             HorizontalOffset = horizontalOffset ?? HorizontalOffset;
-            VerticalOffset = verticalOffset ?? VerticalOffset;
             return true;
         }
     }
@@ -642,9 +543,6 @@ namespace Windows.UI.Xaml.Controls.Primitives
 
     public sealed class RangeBaseValueChangedEventArgs : RoutedEventArgs
     {
-        internal RangeBaseValueChangedEventArgs(double oldValue, double newValue) { OldValue = oldValue; NewValue = newValue; }
-        public double OldValue { get; }
-        public double NewValue { get; }
     }
 
     public class ButtonBase : ContentControl
@@ -653,7 +551,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
         public object CommandParameter { get; set; }
         public event RoutedEventHandler Click;
 
-        internal bool CanClick => IsEnabled && (Command == null || Command.CanExecute(CommandParameter));
+        internal bool CanClick => Command == null || Command.CanExecute(CommandParameter);
 
         internal void RaiseClick()
         {
@@ -676,7 +574,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
         {
             base.OnPropertyChanged(dp, oldValue, newValue);
             if (dp == ValueProperty)
-                ValueChanged?.Invoke(this, new RangeBaseValueChangedEventArgs((double)oldValue, Convert.ToDouble(newValue)) { OriginalSource = this });
+                ValueChanged?.Invoke(this, new RangeBaseValueChangedEventArgs { OriginalSource = this });
         }
     }
 
@@ -747,9 +645,6 @@ namespace Windows.UI.Xaml.Controls.Primitives
 
         public UIElement Child { get => (UIElement)GetValue(ChildProperty); set => SetValue(ChildProperty, value); }
         public bool IsOpen { get => (bool)GetValue(IsOpenProperty); set => SetValue(IsOpenProperty, value); }
-        public bool IsLightDismissEnabled { get; set; }
-        public double HorizontalOffset { get; set; }
-        public double VerticalOffset { get; set; }
 
         internal override IEnumerable<UIElement> ChildElements => Child == null ? Enumerable.Empty<UIElement>() : new[] { Child };
 
@@ -774,7 +669,6 @@ namespace Windows.UI.Xaml.Controls.Primitives
         internal virtual IEnumerable<UIElement> Elements => Enumerable.Empty<UIElement>();
 
         public static FlyoutBase GetAttachedFlyout(FrameworkElement element) => (FlyoutBase)element.GetValue(AttachedFlyoutProperty);
-        public static void SetAttachedFlyout(FrameworkElement element, FlyoutBase value) => element.SetValue(AttachedFlyoutProperty, value);
         public static void ShowAttachedFlyout(FrameworkElement flyoutOwner) => GetAttachedFlyout(flyoutOwner)?.ShowAt(flyoutOwner);
 
         public void ShowAt(FrameworkElement placementTarget)
