@@ -50,7 +50,6 @@ namespace Windows.ApplicationModel
     {
         internal readonly List<SuspendingDeferral> Deferrals = new List<SuspendingDeferral>();
         internal SuspendingOperation() { }
-        public DateTimeOffset Deadline { get; } = DateTimeOffset.Now.AddSeconds(5);
 
         public SuspendingDeferral GetDeferral()
         {
@@ -70,13 +69,11 @@ namespace Windows.ApplicationModel
 namespace Windows.ApplicationModel.Activation
 {
     public enum ActivationKind { Launch = 0, Search = 1, Protocol = 4, VoiceCommand = 1016 }
-    public enum ApplicationExecutionState { NotRunning = 0, Running = 1, Suspended = 2, Terminated = 3, ClosedByUser = 4 }
+    public enum ApplicationExecutionState { NotRunning = 0, Running = 1, Suspended = 2, Terminated = 3 }
 
     public sealed class SplashScreen
     {
         internal SplashScreen() { }
-        public Rect ImageLocation { get; } = new Rect(0, 0, 400, 640);
-        public event TypedEventHandler<SplashScreen, object> Dismissed;
     }
 
     public interface IActivatedEventArgs

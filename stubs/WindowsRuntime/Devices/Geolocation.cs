@@ -6,9 +6,9 @@ using Windows.Foundation;
 
 namespace Windows.Devices.Geolocation
 {
-    public enum PositionAccuracy { Default = 0, High = 1 }
+    public enum PositionAccuracy { Default = 0 }
 
-    public enum PositionStatus { Ready = 0, Initializing = 1, NoData = 2, Disabled = 3, NotInitialized = 4, NotAvailable = 5 }
+    public enum PositionStatus { Ready = 0, NotAvailable = 5 }
 
     public struct BasicGeoposition
     {

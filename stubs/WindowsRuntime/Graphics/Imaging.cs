@@ -11,7 +11,7 @@ namespace Windows.Graphics.Imaging
 {
     public enum BitmapPixelFormat { Unknown = 0, Rgba8 = 30, Bgra8 = 87 }
 
-    public enum BitmapAlphaMode { Premultiplied = 0, Straight = 1, Ignore = 2 }
+    public enum BitmapAlphaMode { Premultiplied = 0, Straight = 1 }
 
     public sealed class PixelDataProvider
     {

@@ -5,7 +5,7 @@ using Windows.Foundation;
 
 namespace Windows.Networking.Connectivity
 {
-    public enum NetworkConnectivityLevel { None = 0, LocalAccess = 1, ConstrainedInternetAccess = 2, InternetAccess = 3 }
+    public enum NetworkConnectivityLevel { None = 0, ConstrainedInternetAccess = 2, InternetAccess = 3 }
 
     public delegate void NetworkStatusChangedEventHandler(object sender);
 

@@ -5,7 +5,7 @@ using Windows.Storage.Streams;
 
 namespace Windows.Security.Cryptography
 {
-    public enum BinaryStringEncoding { Utf8 = 0, Utf16LE = 1, Utf16BE = 2 }
+    public enum BinaryStringEncoding { Utf8 = 0, Utf16LE = 1 }
 
     public static class CryptographicBuffer
     {

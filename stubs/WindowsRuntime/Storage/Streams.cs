@@ -9,7 +9,6 @@ namespace Windows.Storage.Streams
 {
     public interface IBuffer
     {
-        uint Capacity { get; }
         uint Length { get; set; }
     }
 
@@ -34,7 +33,6 @@ namespace Windows.Storage.Streams
     {
         internal Buffer(byte[] data) { Data = data; Length = (uint)data.Length; }
         internal byte[] Data { get; }
-        public uint Capacity => (uint)Data.Length;
         public uint Length { get; set; }
         internal byte[] ToArray() => Length == Data.Length ? Data : Data.AsSpan(0, (int)Length).ToArray();
     }

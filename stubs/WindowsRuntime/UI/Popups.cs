@@ -8,7 +8,7 @@ using Windows.UI.Core;
 
 namespace Windows.UI.Popups
 {
-    public enum Placement { Default = 0, Above = 1, Below = 2, Left = 3, Right = 4 }
+    public enum Placement { Default = 0, Above = 1 }
 
     public delegate void UICommandInvokedHandler(IUICommand command);
 

@@ -86,7 +86,5 @@ namespace Windows.UI.ViewManagement
             }
             return true;
         }
-
-        public bool TryShow() => true;
     }
 }

@@ -7,7 +7,7 @@ using Windows.Foundation;
 
 namespace Windows.UI.Core
 {
-    public enum CoreDispatcherPriority { Idle = -2, Low = -1, Normal = 0, High = 1 }
+    public enum CoreDispatcherPriority { Normal = 0 }
 
     public delegate void DispatchedHandler();
     public delegate void IdleDispatchedHandler(IdleDispatchedHandlerArgs e);
@@ -15,7 +15,6 @@ namespace Windows.UI.Core
     public sealed class IdleDispatchedHandlerArgs
     {
         internal IdleDispatchedHandlerArgs() { }
-        public bool IsDispatcherIdle => true;
     }
 
     public struct CorePhysicalKeyStatus

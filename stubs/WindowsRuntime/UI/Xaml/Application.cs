@@ -9,16 +9,6 @@ namespace Windows.UI.Xaml
     public delegate void ApplicationInitializationCallback(ApplicationInitializationCallbackParams p);
     public delegate void SuspendingEventHandler(object sender, SuspendingEventArgs e);
 
-    public delegate void UnhandledExceptionEventHandler(object sender, UnhandledExceptionEventArgs e);
-
-    public sealed class UnhandledExceptionEventArgs
-    {
-        internal UnhandledExceptionEventArgs(Exception exception) { Exception = exception; }
-        public Exception Exception { get; }
-        public string Message => Exception.Message;
-        public bool Handled { get; set; }
-    }
-
     public sealed class ApplicationInitializationCallbackParams
     {
         internal ApplicationInitializationCallbackParams() { }
@@ -45,7 +35,6 @@ namespace Windows.UI.Xaml
 
         public event SuspendingEventHandler Suspending;
         public event EventHandler<object> Resuming;
-        public event UnhandledExceptionEventHandler UnhandledException;
 
         /// <summary>Plays the phone: creates the app, activates it from the command line and runs the user's actions from standard input.</summary>
         public static void Start(ApplicationInitializationCallback callback) => Windows.Phone.PhoneShell.Run(callback);
@@ -65,12 +54,8 @@ namespace Windows.UI.Xaml
         internal void RaiseSuspending(SuspendingEventArgs args) => Suspending?.Invoke(this, args);
         internal void RaiseResuming() => Resuming?.Invoke(this, null);
 
-        /// <summary>An exception escaped to the UI thread's loop: the app may handle it, else it is reported.</summary>
-        internal static void ReportUnhandled(Exception exception)
-        {
-            var args = new UnhandledExceptionEventArgs(exception);
-            Current?.UnhandledException?.Invoke(Current, args);
-            if (!args.Handled) Console.Error.WriteLine("Unhandled exception on the UI thread: " + exception);
-        }
+        /// <summary>An exception escaped to the UI thread's loop: it is reported.</summary>
+        internal static void ReportUnhandled(Exception exception) =>
+            Console.Error.WriteLine("Unhandled exception on the UI thread: " + exception);
     }
 }

@@ -17,8 +17,8 @@ namespace Windows.UI.Xaml.Data
         object ConvertBack(object value, Type targetType, object parameter, string language);
     }
 
-    public enum BindingMode { OneWay = 1, OneTime = 2, TwoWay = 3 }
-    public enum RelativeSourceMode { None = 0, TemplatedParent = 1, Self = 2 }
+    public enum BindingMode { OneWay = 1, TwoWay = 3 }
+    public enum RelativeSourceMode { None = 0, Self = 2 }
 
     public class BindingBase : DependencyObject { }
 
@@ -37,14 +37,10 @@ namespace Windows.UI.Xaml.Data
     {
         public PropertyPath Path { get; set; }
         public string ElementName { get; set; }
-        public object Source { get; set; }
         public RelativeSource RelativeSource { get; set; }
         public BindingMode Mode { get; set; } = BindingMode.OneWay;
         public IValueConverter Converter { get; set; }
         public object ConverterParameter { get; set; }
-        public string ConverterLanguage { get; set; }
-        public object FallbackValue { get; set; }
-        public object TargetNullValue { get; set; }
     }
 
     /// <summary>One binding in use: reads the source path into the target, and for two-way bindings the target back into the source.</summary>
@@ -71,7 +67,6 @@ namespace Windows.UI.Xaml.Data
         }
 
         public Binding ParentBinding { get; }
-        public object DataItem { get; private set; }
         internal bool IsUpdatingTarget { get; private set; }
 
         private Type TargetType => _targetProperty?.PropertyType ?? _targetClrProperty.PropertyType;
@@ -107,7 +102,7 @@ namespace Windows.UI.Xaml.Data
         {
             if (!_active || IsUpdatingTarget) return;
             if (dp == FrameworkElement.DataContextProperty && _targetProperty != FrameworkElement.DataContextProperty && sender == _target
-                && ParentBinding.ElementName == null && ParentBinding.Source == null && ParentBinding.RelativeSource == null)
+                && ParentBinding.ElementName == null && ParentBinding.RelativeSource == null)
                 Refresh();
             else if (dp == _targetProperty && ParentBinding.Mode == BindingMode.TwoWay)
                 UpdateSource();
@@ -116,7 +111,6 @@ namespace Windows.UI.Xaml.Data
         private object GetSource()
         {
             var b = ParentBinding;
-            if (b.Source != null) return b.Source;
             if (b.ElementName != null) return _resolveName?.Invoke(b.ElementName);
             if (b.RelativeSource?.Mode == RelativeSourceMode.Self) return _target;
             if (_target is FrameworkElement fe)
@@ -134,16 +128,11 @@ namespace Windows.UI.Xaml.Data
                 return;
             }
             Unsubscribe();
-            var source = GetSource();
-            DataItem = source;
-            bool resolved = Walk(source, out var value);
-            if (ParentBinding.Mode == BindingMode.OneTime) Unsubscribe();
-            if (!resolved) value = ParentBinding.FallbackValue ?? DependencyProperty.UnsetValue;
-            if (value == null && ParentBinding.TargetNullValue != null) value = ParentBinding.TargetNullValue;
+            if (!Walk(GetSource(), out var value)) value = DependencyProperty.UnsetValue;
             try
             {
                 if (ParentBinding.Converter != null && value != DependencyProperty.UnsetValue)
-                    value = ParentBinding.Converter.Convert(value, TargetType, ParentBinding.ConverterParameter, ParentBinding.ConverterLanguage ?? "");
+                    value = ParentBinding.Converter.Convert(value, TargetType, ParentBinding.ConverterParameter, "");
                 if (value == DependencyProperty.UnsetValue)
                     value = _targetProperty != null ? _targetProperty.DefaultValue : null;
                 value = XamlLoader.ConvertValue(value, TargetType, null);
@@ -294,7 +283,7 @@ namespace Windows.UI.Xaml.Data
         private object Back(object value, Type type)
         {
             if (ParentBinding.Converter != null)
-                value = ParentBinding.Converter.ConvertBack(value, type, ParentBinding.ConverterParameter, ParentBinding.ConverterLanguage ?? "");
+                value = ParentBinding.Converter.ConvertBack(value, type, ParentBinding.ConverterParameter, "");
             return XamlLoader.ConvertValue(value, type, null);
         }
     }

@@ -52,8 +52,6 @@ namespace Windows.UI.Xaml
         internal bool IsAttached { get; }
         internal object DefaultValue => _default;
 
-        public PropertyMetadata GetMetadata(Type forType) => Metadata;
-
         public static DependencyProperty Register(string name, Type propertyType, Type ownerType, PropertyMetadata typeMetadata) =>
             Add(new DependencyProperty(name, propertyType, ownerType, typeMetadata, false));
 
@@ -120,13 +118,6 @@ namespace Windows.UI.Xaml
                 binding.Detach();
             }
             SetValueCore(dp, value);
-        }
-
-        public void ClearValue(DependencyProperty dp)
-        {
-            var old = GetValue(dp);
-            _values.Remove(dp);
-            Changed(dp, old, GetValue(dp));
         }
 
         internal void SetValueCore(DependencyProperty dp, object value)

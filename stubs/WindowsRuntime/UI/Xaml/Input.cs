@@ -72,7 +72,7 @@ namespace Windows.UI.Xaml.Input
         }
     }
 
-    public enum InputScopeNameValue { Default = 0, Url = 1, EmailSmtpAddress = 5, Number = 29, Search = 50 }
+    public enum InputScopeNameValue { Default = 0, EmailSmtpAddress = 5, Search = 50 }
 
     public sealed class InputScopeName : DependencyObject
     {
@@ -89,5 +89,5 @@ namespace Windows.UI.Xaml.Input
 
 namespace Windows.Devices.Input
 {
-    public enum PointerDeviceType { Touch = 0, Pen = 1, Mouse = 2 }
+    public enum PointerDeviceType { Touch = 0 }
 }

@@ -44,11 +44,7 @@ namespace Windows.UI.Xaml.Markup
         void SetValue(object instance, object value);
     }
 
-    public struct XmlnsDefinition
-    {
-        public string XmlNamespace { get; set; }
-        public string Namespace { get; set; }
-    }
+    public struct XmlnsDefinition { }
 
     /// <summary>Names the property that takes an element's child content in XAML.</summary>
     [AttributeUsage(AttributeTargets.Class, Inherited = true)]

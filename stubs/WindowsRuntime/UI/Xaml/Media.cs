@@ -80,7 +80,6 @@ namespace Windows.UI.Xaml.Media.Animation
     public class Transition : DependencyObject { }
     public sealed class NavigationThemeTransition : Transition { }
     public sealed class TransitionCollection : Collection<Transition> { }
-    public class NavigationTransitionInfo : DependencyObject { }
 }
 
 namespace Windows.UI.Xaml.Shapes

@@ -8,8 +8,8 @@ using Windows.UI.Xaml.Navigation;
 
 namespace Windows.UI.Xaml.Navigation
 {
-    public enum NavigationMode { New = 0, Back = 1, Forward = 2, Refresh = 3 }
-    public enum NavigationCacheMode { Disabled = 0, Required = 1, Enabled = 2 }
+    public enum NavigationMode { New = 0, Back = 1, Refresh = 3 }
+    public enum NavigationCacheMode { Disabled = 0, Required = 1 }
 
     public delegate void NavigatedEventHandler(object sender, NavigationEventArgs e);
 
@@ -35,7 +35,7 @@ namespace Windows.UI.Xaml.Navigation
 
     public sealed class PageStackEntry
     {
-        public PageStackEntry(Type sourcePageType, object parameter, Windows.UI.Xaml.Media.Animation.NavigationTransitionInfo navigationTransitionInfo)
+        internal PageStackEntry(Type sourcePageType, object parameter)
         {
             SourcePageType = sourcePageType; Parameter = parameter;
         }
@@ -83,29 +83,19 @@ namespace Windows.UI.Xaml.Controls
         private PageStackEntry _current;
 
         public IList<PageStackEntry> BackStack { get; } = new List<PageStackEntry>();
-        public IList<PageStackEntry> ForwardStack { get; } = new List<PageStackEntry>();
-        public int BackStackDepth => BackStack.Count;
         public bool CanGoBack => BackStack.Count > 0;
-        public bool CanGoForward => ForwardStack.Count > 0;
-        public Type CurrentSourcePageType => _current?.SourcePageType;
 
         public event NavigatedEventHandler Navigated;
 
         public bool Navigate(Type sourcePageType) => Navigate(sourcePageType, null);
 
         public bool Navigate(Type sourcePageType, object parameter) =>
-            NavigateTo(new PageStackEntry(sourcePageType, parameter, null), NavigationMode.New);
+            NavigateTo(new PageStackEntry(sourcePageType, parameter), NavigationMode.New);
 
         public void GoBack()
         {
             if (!CanGoBack) throw new InvalidOperationException("The frame has no page to go back to.");
             NavigateTo(BackStack[BackStack.Count - 1], NavigationMode.Back);
-        }
-
-        public void GoForward()
-        {
-            if (!CanGoForward) throw new InvalidOperationException("The frame has no page to go forward to.");
-            NavigateTo(ForwardStack[ForwardStack.Count - 1], NavigationMode.Forward);
         }
 
         private bool NavigateTo(PageStackEntry entry, NavigationMode mode)
@@ -122,15 +112,9 @@ namespace Windows.UI.Xaml.Controls
             {
                 case NavigationMode.New:
                     if (_current != null) BackStack.Add(_current);
-                    ForwardStack.Clear();
                     break;
                 case NavigationMode.Back:
                     BackStack.RemoveAt(BackStack.Count - 1);
-                    if (_current != null) ForwardStack.Add(_current);
-                    break;
-                case NavigationMode.Forward:
-                    ForwardStack.RemoveAt(ForwardStack.Count - 1);
-                    if (_current != null) BackStack.Add(_current);
                     break;
             }
             _current = entry;
@@ -156,7 +140,7 @@ namespace Windows.UI.Xaml.Controls
         {
             var state = new List<List<string[]>>
             {
-                BackStack.Select(Save).ToList(), _current == null ? new List<string[]>() : new List<string[]> { Save(_current) }, ForwardStack.Select(Save).ToList()
+                BackStack.Select(Save).ToList(), _current == null ? new List<string[]>() : new List<string[]> { Save(_current) }
             };
             return JsonSerializer.Serialize(state);
         }
@@ -165,9 +149,7 @@ namespace Windows.UI.Xaml.Controls
         {
             var state = JsonSerializer.Deserialize<List<List<string[]>>>(navigationState);
             BackStack.Clear();
-            ForwardStack.Clear();
             foreach (var e in state[0]) BackStack.Add(Load(e));
-            foreach (var e in state[2]) ForwardStack.Add(Load(e));
             if (state[1].Count > 0) NavigateTo(Load(state[1][0]), NavigationMode.Refresh);
         }
 
@@ -185,7 +167,7 @@ namespace Windows.UI.Xaml.Controls
             object parameter = null;
             if (saved[1] == typeof(Guid).FullName) parameter = Guid.Parse(saved[2]);
             else if (saved[1] != "") parameter = Convert.ChangeType(saved[2], Type.GetType(saved[1]), CultureInfo.InvariantCulture);
-            return new PageStackEntry(Type.GetType(saved[0], true), parameter, null);
+            return new PageStackEntry(Type.GetType(saved[0], true), parameter);
         }
     }
 }

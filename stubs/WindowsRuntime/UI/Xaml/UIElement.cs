@@ -21,9 +21,6 @@ namespace Windows.UI.Xaml
 
     public sealed class SizeChangedEventArgs : RoutedEventArgs
     {
-        internal SizeChangedEventArgs(Size previous, Size now) { PreviousSize = previous; NewSize = now; }
-        public Size NewSize { get; }
-        public Size PreviousSize { get; }
     }
 
     public class UIElement : DependencyObject
@@ -38,7 +35,6 @@ namespace Windows.UI.Xaml
         public Transform RenderTransform { get; set; }
         public RectangleGeometry Clip { get; set; }
         public Size DesiredSize { get; private set; }
-        public Size RenderSize { get; private set; }
 
         public event PointerEventHandler PointerPressed;
         public event PointerEventHandler PointerReleased;
@@ -65,17 +61,13 @@ namespace Windows.UI.Xaml
 
         public void Arrange(Rect finalRect)
         {
-            var size = new Size(finalRect.Width, finalRect.Height);
-            RenderSize = size;
-            ArrangeCore(size);
+            ArrangeCore(new Size(finalRect.Width, finalRect.Height));
         }
 
         internal virtual Size MeasureCore(Size availableSize) => new Size(0, 0);
         internal virtual void ArrangeCore(Size finalSize) { }
 
         public void InvalidateMeasure() { }
-        public void InvalidateArrange() { }
-        public void UpdateLayout() { }
 
         /// <summary>No layout positions are kept: the transform maps every point to itself.</summary>
         public GeneralTransform TransformToVisual(UIElement visual) => new MatrixTransform();
@@ -196,7 +188,6 @@ namespace Windows.UI.Xaml
         public double MinWidth { get; set; }
         public double MinHeight { get; set; }
         public double MaxWidth { get; set; } = double.PositiveInfinity;
-        public double MaxHeight { get; set; } = double.PositiveInfinity;
         public Thickness Margin { get; set; }
         public HorizontalAlignment HorizontalAlignment { get; set; } = HorizontalAlignment.Stretch;
         public VerticalAlignment VerticalAlignment { get; set; } = VerticalAlignment.Stretch;
@@ -213,25 +204,11 @@ namespace Windows.UI.Xaml
 
         internal bool HasResources => _resources != null;
 
-        /// <summary>Names registered by the XAML this element is the root of.</summary>
-        internal Dictionary<string, object> NameScope { get; set; }
-
         public event RoutedEventHandler Loaded;
         public event RoutedEventHandler Unloaded;
         public event SizeChangedEventHandler SizeChanged;
 
-        public object FindName(string name)
-        {
-            for (DependencyObject el = this; el != null; el = (el as UIElement)?.VisualParent)
-                if (el is FrameworkElement fe && fe.NameScope != null && fe.NameScope.TryGetValue(name, out var found))
-                    return found;
-            return null;
-        }
-
         public BindingExpression GetBindingExpression(DependencyProperty dp) => GetBinding(dp);
-
-        public BindingExpression SetBinding(DependencyProperty dp, BindingBase binding) =>
-            BindingExpression.Create(this, dp, null, (Binding)binding, null);
 
         protected virtual Size MeasureOverride(Size availableSize)
         {
@@ -259,7 +236,7 @@ namespace Windows.UI.Xaml
             var size = MeasureOverride(inner);
             double w = double.IsNaN(Width) ? size.Width : Width, h = double.IsNaN(Height) ? size.Height : Height;
             w = Math.Min(Math.Max(w, MinWidth), MaxWidth);
-            h = Math.Min(Math.Max(h, MinHeight), MaxHeight);
+            h = Math.Max(h, MinHeight);
             return new Size(w + Margin.Left + Margin.Right, h + Margin.Top + Margin.Bottom);
         }
 
@@ -274,7 +251,7 @@ namespace Windows.UI.Xaml
             var old = _actualSize;
             _actualSize = size;
             if (_loadedOnce && (old.Width != size.Width || old.Height != size.Height))
-                SizeChanged?.Invoke(this, new SizeChangedEventArgs(old, size) { OriginalSource = this });
+                SizeChanged?.Invoke(this, new SizeChangedEventArgs { OriginalSource = this });
         }
 
         private bool _loadedOnce;
@@ -294,9 +271,8 @@ namespace Windows.UI.Xaml
                 var bounds = Window.Current.Bounds;
                 var size = this is Page || this is Frame ? new Size(bounds.Width, bounds.Height)
                     : new Size(double.IsNaN(Width) ? 0 : Width, double.IsNaN(Height) ? 0 : Height);
-                var old = _actualSize;
                 _actualSize = size;
-                SizeChanged?.Invoke(this, new SizeChangedEventArgs(old, size) { OriginalSource = this });
+                SizeChanged?.Invoke(this, new SizeChangedEventArgs { OriginalSource = this });
             }
         }
 

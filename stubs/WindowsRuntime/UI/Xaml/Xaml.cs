@@ -12,9 +12,9 @@ using Windows.UI.Xaml.Markup;
 namespace Windows.UI.Xaml
 {
     public enum Visibility { Visible = 0, Collapsed = 1 }
-    public enum HorizontalAlignment { Left = 0, Center = 1, Right = 2, Stretch = 3 }
-    public enum VerticalAlignment { Top = 0, Center = 1, Bottom = 2, Stretch = 3 }
-    public enum TextWrapping { NoWrap = 1, Wrap = 2, WrapWholeWords = 3 }
+    public enum HorizontalAlignment { Left = 0, Center = 1, Stretch = 3 }
+    public enum VerticalAlignment { Top = 0, Center = 1, Stretch = 3 }
+    public enum TextWrapping { NoWrap = 1, Wrap = 2 }
     public enum FocusState { Unfocused = 0, Pointer = 1, Keyboard = 2, Programmatic = 3 }
     public enum GridUnitType { Auto = 0, Pixel = 1, Star = 2 }
 
@@ -62,12 +62,10 @@ namespace Windows.UI.Xaml
         public Style() { }
         public Style(Type targetType) { TargetType = targetType; }
         public Type TargetType { get; set; }
-        public Style BasedOn { get; set; }
         public IList<SetterBase> Setters { get; } = new List<SetterBase>();
 
         internal void ApplyTo(FrameworkElement element)
         {
-            BasedOn?.ApplyTo(element);
             foreach (var setter in Setters.OfType<Setter>())
             {
                 if (setter.Property != null)
@@ -83,11 +81,10 @@ namespace Windows.UI.Xaml
         }
     }
 
-    /// <summary>Keyed resources; looked up through its merged dictionaries too.</summary>
+    /// <summary>Keyed resources.</summary>
     public class ResourceDictionary : DependencyObject, IDictionary<object, object>
     {
         private readonly Dictionary<object, object> _items = new Dictionary<object, object>();
-        public IList<ResourceDictionary> MergedDictionaries { get; } = new List<ResourceDictionary>();
 
         public object this[object key]
         {
@@ -95,13 +92,7 @@ namespace Windows.UI.Xaml
             set => _items[key] = value;
         }
 
-        public bool TryGetValue(object key, out object value)
-        {
-            if (_items.TryGetValue(key, out value)) return true;
-            for (int i = MergedDictionaries.Count - 1; i >= 0; i--)
-                if (MergedDictionaries[i].TryGetValue(key, out value)) return true;
-            return false;
-        }
+        public bool TryGetValue(object key, out object value) => _items.TryGetValue(key, out value);
 
         public bool ContainsKey(object key) => TryGetValue(key, out _);
         public ICollection<object> Keys => _items.Keys;
