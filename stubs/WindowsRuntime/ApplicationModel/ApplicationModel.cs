@@ -204,7 +204,7 @@ namespace Windows.ApplicationModel.DataTransfer
             return string.Format(Header, startHtml, endHtml, startFragment, endFragment) + Start + htmlFragment + End;
         }
 
-        public static string GetStaticFragment(string htmlFormat)
+        internal static string GetStaticFragment(string htmlFormat)
         {
             int start = htmlFormat.IndexOf(Start, StringComparison.Ordinal), end = htmlFormat.IndexOf(End, StringComparison.Ordinal);
             return start < 0 || end < start ? htmlFormat : htmlFormat.Substring(start + Start.Length, end - start - Start.Length);

@@ -211,7 +211,7 @@ namespace Windows.Phone
                     Console.WriteLine("[phone] network " + rest);
                     break;
                 case "launch":
-                    Launch(rest, _suspended ? ApplicationExecutionState.Suspended : ApplicationExecutionState.Running);
+                    Launch(rest, State);
                     Resumed();
                     break;
                 case "open":
@@ -239,8 +239,7 @@ namespace Windows.Phone
                 case "resume":
                     if (_suspended)
                     {
-                        _suspended = false;
-                        Application.Current.RaiseResuming();
+                        Resumed();
                         Console.WriteLine("[phone] resumed");
                     }
                     break;
@@ -352,10 +351,7 @@ namespace Windows.Phone
                 if (e.ItemOwner != null)
                     item = (e.ItemOwner, e.ItemOwner.ItemElements.ToList().IndexOf(e));
             }
-            if (item is (ItemsControl itemsControl, int index))
-            {
-                if (itemsControl is Selector selector && !(selector is Pivot || selector is FlipView)) selector.SelectedIndex = index;
-            }
+            if (item is (Selector selector, int index) && !(selector is Pivot || selector is FlipView)) selector.SelectedIndex = index;
             element.RaisePointerPressed(new PointerRoutedEventArgs());
             element.RaisePointerReleased(new PointerRoutedEventArgs());
             element.RaiseTapped(new TappedRoutedEventArgs());

@@ -5,16 +5,12 @@ using Windows.Storage.Streams;
 
 namespace Windows.Security.Cryptography
 {
-    public enum BinaryStringEncoding { Utf8 = 0, Utf16LE = 1 }
+    public enum BinaryStringEncoding { Utf8 = 0 }
 
     public static class CryptographicBuffer
     {
-        public static IBuffer ConvertStringToBinary(string value, BinaryStringEncoding encoding)
-        {
-            Encoding enc = encoding == BinaryStringEncoding.Utf8 ? Encoding.UTF8 :
-                encoding == BinaryStringEncoding.Utf16LE ? (Encoding)Encoding.Unicode : Encoding.BigEndianUnicode;
-            return new Windows.Storage.Streams.Buffer(enc.GetBytes(value));
-        }
+        public static IBuffer ConvertStringToBinary(string value, BinaryStringEncoding encoding) =>
+            new Windows.Storage.Streams.Buffer(Encoding.UTF8.GetBytes(value));
 
         public static string EncodeToHexString(IBuffer buffer) =>
             Convert.ToHexString(((Windows.Storage.Streams.Buffer)buffer).ToArray()).ToLowerInvariant();

@@ -7,7 +7,7 @@ using Windows.Storage.Streams;
 
 namespace Windows.Storage
 {
-    public enum CreationCollisionOption { GenerateUniqueName = 0, ReplaceExisting = 1, FailIfExists = 2, OpenIfExists = 3 }
+    public enum CreationCollisionOption { ReplaceExisting = 1, OpenIfExists = 3 }
 
     public enum FileAccessMode { Read = 0, ReadWrite = 1 }
 
@@ -82,7 +82,7 @@ namespace Windows.Storage
         public IAsyncOperation<StorageFile> CreateFileAsync(string desiredName, CreationCollisionOption options) =>
             AsyncInfo.Run(ct =>
             {
-                string path = UniquePath(global::System.IO.Path.Combine(Path, desiredName), options, File.Exists);
+                string path = global::System.IO.Path.Combine(Path, desiredName);
                 if (!File.Exists(path) || options == CreationCollisionOption.ReplaceExisting)
                 {
                     File.WriteAllBytes(path, Array.Empty<byte>());
@@ -93,38 +93,13 @@ namespace Windows.Storage
         public IAsyncOperation<StorageFolder> CreateFolderAsync(string desiredName, CreationCollisionOption options) =>
             AsyncInfo.Run(ct =>
             {
-                string path = UniquePath(global::System.IO.Path.Combine(Path, desiredName), options, Directory.Exists);
+                string path = global::System.IO.Path.Combine(Path, desiredName);
                 if (options == CreationCollisionOption.ReplaceExisting && Directory.Exists(path))
                 {
                     Directory.Delete(path, true);
                 }
                 return Task.FromResult(Open(path));
             });
-
-        private static string UniquePath(string path, CreationCollisionOption options, Func<string, bool> exists)
-        {
-            if (!exists(path))
-            {
-                return path;
-            }
-            if (options == CreationCollisionOption.FailIfExists)
-            {
-                throw new IOException("Cannot create a file when that file already exists.");
-            }
-            if (options != CreationCollisionOption.GenerateUniqueName)
-            {
-                return path;
-            }
-            string dir = global::System.IO.Path.GetDirectoryName(path), name = global::System.IO.Path.GetFileNameWithoutExtension(path), ext = global::System.IO.Path.GetExtension(path);
-            for (int i = 2; ; i++)
-            {
-                string candidate = global::System.IO.Path.Combine(dir, name + " (" + i + ")" + ext);
-                if (!exists(candidate))
-                {
-                    return candidate;
-                }
-            }
-        }
     }
 
     public sealed class StorageFile : IStorageFile

@@ -61,17 +61,14 @@ namespace Windows.UI.Core
             SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(this));
         }
 
-        public IAsyncAction RunAsync(CoreDispatcherPriority priority, DispatchedHandler agileCallback)
-        {
-            var done = new TaskCompletionSource<object>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Enqueue(_queue, () => { try { agileCallback(); } finally { done.TrySetResult(null); } });
-            return AsyncInfo.Run(ct => (Task)done.Task);
-        }
+        public IAsyncAction RunAsync(CoreDispatcherPriority priority, DispatchedHandler agileCallback) => RunOn(_queue, () => agileCallback());
 
-        public IAsyncAction RunIdleAsync(IdleDispatchedHandler agileCallback)
+        public IAsyncAction RunIdleAsync(IdleDispatchedHandler agileCallback) => RunOn(_idle, () => agileCallback(new IdleDispatchedHandlerArgs()));
+
+        private IAsyncAction RunOn(Queue<Action> queue, Action work)
         {
             var done = new TaskCompletionSource<object>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Enqueue(_idle, () => { try { agileCallback(new IdleDispatchedHandlerArgs()); } finally { done.TrySetResult(null); } });
+            Enqueue(queue, () => { try { work(); } finally { done.TrySetResult(null); } });
             return AsyncInfo.Run(ct => (Task)done.Task);
         }
 
