@@ -47,8 +47,6 @@ namespace Windows.UI.Xaml
 
     public sealed class Setter : SetterBase
     {
-        public Setter() { }
-        public Setter(DependencyProperty targetProperty, object value) { Property = targetProperty; Value = value; }
         public DependencyProperty Property { get; set; }
         public object Value { get; set; }
         /// <summary>The property as named in XAML, for properties the stand-in keeps without a dependency property.</summary>
@@ -59,8 +57,6 @@ namespace Windows.UI.Xaml
     [ContentProperty(Name = "Setters")]
     public sealed class Style : DependencyObject
     {
-        public Style() { }
-        public Style(Type targetType) { TargetType = targetType; }
         public Type TargetType { get; set; }
         public IList<SetterBase> Setters { get; } = new List<SetterBase>();
 
@@ -110,15 +106,11 @@ namespace Windows.UI.Xaml
         IEnumerator IEnumerable.GetEnumerator() => _items.GetEnumerator();
     }
 
-    public class FrameworkTemplate : DependencyObject
+    /// <summary>A template keeps its markup; each use builds a fresh tree from it.</summary>
+    public class DataTemplate : DependencyObject
     {
         internal XElement Markup { get; set; }
         internal XamlLoader.Context Context { get; set; }
-    }
-
-    /// <summary>A template keeps its markup; each use builds a fresh tree from it.</summary>
-    public class DataTemplate : FrameworkTemplate
-    {
         public DependencyObject LoadContent() => Markup == null ? null : XamlLoader.LoadTemplate(this);
     }
 
@@ -138,7 +130,6 @@ namespace Windows.UI.Xaml
         public Rect Bounds => new Rect(0, 0, 400, 640);
         public CoreWindow CoreWindow { get; } = new CoreWindow();
         public CoreDispatcher Dispatcher => CoreDispatcher.Main;
-        internal bool Activated { get; private set; }
 
         public UIElement Content
         {
@@ -154,6 +145,6 @@ namespace Windows.UI.Xaml
 
         public event WindowSizeChangedEventHandler SizeChanged;
 
-        public void Activate() => Activated = true;
+        public void Activate() { }
     }
 }
