@@ -9,7 +9,7 @@ using Windows.Storage.Streams;
 
 namespace Windows.Graphics.Imaging
 {
-    public enum BitmapPixelFormat { Unknown = 0, Rgba8 = 30, Bgra8 = 87 }
+    public enum BitmapPixelFormat { Unknown = 0, Rgba8 = 30 }
 
     public enum BitmapAlphaMode { Premultiplied = 0, Straight = 1 }
 
@@ -78,17 +78,10 @@ namespace Windows.Graphics.Imaging
             return AsyncInfo.FromResult(new BitmapEncoder(((RandomAccessStream)stream).Stream));
         }
 
-        /// <summary>Keeps RGBA8 pixels (BGRA8 is swapped) for FlushAsync; the DPI values are not stored.</summary>
+        /// <summary>Keeps the RGBA8 pixels (the only format the decoder gives) for FlushAsync; the DPI values are not stored.</summary>
         public void SetPixelData(BitmapPixelFormat pixelFormat, BitmapAlphaMode alphaMode, uint width, uint height, double dpiX, double dpiY, byte[] pixels)
         {
             _pixels = (byte[])pixels.Clone();
-            if (pixelFormat == BitmapPixelFormat.Bgra8)
-            {
-                for (int i = 0; i + 3 < _pixels.Length; i += 4)
-                {
-                    (_pixels[i], _pixels[i + 2]) = (_pixels[i + 2], _pixels[i]);
-                }
-            }
             _width = (int)width;
             _height = (int)height;
         }

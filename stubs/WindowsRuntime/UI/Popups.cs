@@ -21,10 +21,8 @@ namespace Windows.UI.Popups
 
     public sealed class UICommand : IUICommand
     {
-        public UICommand() { }
         public UICommand(string label) { Label = label; }
         public UICommand(string label, UICommandInvokedHandler action) { Label = label; Invoked = action; }
-        public UICommand(string label, UICommandInvokedHandler action, object commandId) { Label = label; Invoked = action; Id = commandId; }
         public object Id { get; set; }
         public UICommandInvokedHandler Invoked { get; set; }
         public string Label { get; set; }

@@ -200,20 +200,10 @@ namespace Windows.UI.Xaml.Data
                 value = indexer.GetValue(obj, new[] { arg });
                 return true;
             }
-            var property = FindProperty(obj.GetType(), step);
+            var property = XamlLoader.FindProperty(obj.GetType(), step);
             if (property == null) return false;
             value = property.GetValue(obj);
             return true;
-        }
-
-        private static PropertyInfo FindProperty(Type type, string name)
-        {
-            for (var t = type; t != null; t = t.BaseType)
-            {
-                var p = t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (p != null && p.GetIndexParameters().Length == 0) return p;
-            }
-            return null;
         }
 
         private void Subscribe(object obj, string step)
@@ -268,7 +258,7 @@ namespace Windows.UI.Xaml.Data
                 }
                 else
                 {
-                    var property = FindProperty(_leaf.GetType(), _leafStep);
+                    var property = XamlLoader.FindProperty(_leaf.GetType(), _leafStep);
                     if (property?.SetMethod != null && property.SetMethod.IsPublic)
                         property.SetValue(_leaf, Back(value, property.PropertyType));
                 }

@@ -75,8 +75,6 @@ namespace Windows.UI.Xaml
                     global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                     if (field.GetValue(null) is DependencyProperty dp) return dp;
                 }
-                var prop = t.GetProperty(name + "Property", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (prop != null && prop.PropertyType == typeof(DependencyProperty) && prop.GetValue(null) is DependencyProperty pdp) return pdp;
                 lock (Registered)
                     if (Registered.TryGetValue((t, name), out var r)) return r;
             }
