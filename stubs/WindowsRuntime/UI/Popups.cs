@@ -8,7 +8,7 @@ using Windows.UI.Core;
 
 namespace Windows.UI.Popups
 {
-    public enum Placement { Default = 0, Above = 1, Below = 2, Left = 3, Right = 4 }
+    public enum Placement { Default = 0, Above = 1 }
 
     public delegate void UICommandInvokedHandler(IUICommand command);
 
@@ -21,10 +21,8 @@ namespace Windows.UI.Popups
 
     public sealed class UICommand : IUICommand
     {
-        public UICommand() { }
         public UICommand(string label) { Label = label; }
         public UICommand(string label, UICommandInvokedHandler action) { Label = label; Invoked = action; }
-        public UICommand(string label, UICommandInvokedHandler action, object commandId) { Label = label; Invoked = action; Id = commandId; }
         public object Id { get; set; }
         public UICommandInvokedHandler Invoked { get; set; }
         public string Label { get; set; }

@@ -7,7 +7,7 @@ using Windows.Foundation;
 
 namespace Windows.UI.Core
 {
-    public enum CoreDispatcherPriority { Idle = -2, Low = -1, Normal = 0, High = 1 }
+    public enum CoreDispatcherPriority { Normal = 0 }
 
     public delegate void DispatchedHandler();
     public delegate void IdleDispatchedHandler(IdleDispatchedHandlerArgs e);
@@ -15,7 +15,6 @@ namespace Windows.UI.Core
     public sealed class IdleDispatchedHandlerArgs
     {
         internal IdleDispatchedHandlerArgs() { }
-        public bool IsDispatcherIdle => true;
     }
 
     public struct CorePhysicalKeyStatus
@@ -62,17 +61,14 @@ namespace Windows.UI.Core
             SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext(this));
         }
 
-        public IAsyncAction RunAsync(CoreDispatcherPriority priority, DispatchedHandler agileCallback)
-        {
-            var done = new TaskCompletionSource<object>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Enqueue(_queue, () => { try { agileCallback(); } finally { done.TrySetResult(null); } });
-            return AsyncInfo.Run(ct => (Task)done.Task);
-        }
+        public IAsyncAction RunAsync(CoreDispatcherPriority priority, DispatchedHandler agileCallback) => RunOn(_queue, () => agileCallback());
 
-        public IAsyncAction RunIdleAsync(IdleDispatchedHandler agileCallback)
+        public IAsyncAction RunIdleAsync(IdleDispatchedHandler agileCallback) => RunOn(_idle, () => agileCallback(new IdleDispatchedHandlerArgs()));
+
+        private IAsyncAction RunOn(Queue<Action> queue, Action work)
         {
             var done = new TaskCompletionSource<object>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Enqueue(_idle, () => { try { agileCallback(new IdleDispatchedHandlerArgs()); } finally { done.TrySetResult(null); } });
+            Enqueue(queue, () => { try { work(); } finally { done.TrySetResult(null); } });
             return AsyncInfo.Run(ct => (Task)done.Task);
         }
 

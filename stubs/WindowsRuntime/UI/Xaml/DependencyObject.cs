@@ -52,8 +52,6 @@ namespace Windows.UI.Xaml
         internal bool IsAttached { get; }
         internal object DefaultValue => _default;
 
-        public PropertyMetadata GetMetadata(Type forType) => Metadata;
-
         public static DependencyProperty Register(string name, Type propertyType, Type ownerType, PropertyMetadata typeMetadata) =>
             Add(new DependencyProperty(name, propertyType, ownerType, typeMetadata, false));
 
@@ -77,8 +75,6 @@ namespace Windows.UI.Xaml
                     global::System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                     if (field.GetValue(null) is DependencyProperty dp) return dp;
                 }
-                var prop = t.GetProperty(name + "Property", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (prop != null && prop.PropertyType == typeof(DependencyProperty) && prop.GetValue(null) is DependencyProperty pdp) return pdp;
                 lock (Registered)
                     if (Registered.TryGetValue((t, name), out var r)) return r;
             }
@@ -120,13 +116,6 @@ namespace Windows.UI.Xaml
                 binding.Detach();
             }
             SetValueCore(dp, value);
-        }
-
-        public void ClearValue(DependencyProperty dp)
-        {
-            var old = GetValue(dp);
-            _values.Remove(dp);
-            Changed(dp, old, GetValue(dp));
         }
 
         internal void SetValueCore(DependencyProperty dp, object value)
