@@ -6,72 +6,40 @@ using System.Threading.Tasks;
 namespace Windows.Foundation
 {
     public delegate void TypedEventHandler<TSender, TResult>(TSender sender, TResult args);
-    public delegate void AsyncActionCompletedHandler(IAsyncAction asyncInfo, AsyncStatus asyncStatus);
-    public delegate void AsyncOperationCompletedHandler<TResult>(IAsyncOperation<TResult> asyncInfo, AsyncStatus asyncStatus);
-    public delegate void AsyncOperationWithProgressCompletedHandler<TResult, TProgress>(IAsyncOperationWithProgress<TResult, TProgress> asyncInfo, AsyncStatus asyncStatus);
-    public delegate void AsyncOperationProgressHandler<TResult, TProgress>(IAsyncOperationWithProgress<TResult, TProgress> asyncInfo, TProgress progressInfo);
 
-    public enum AsyncStatus { Started = 0, Completed = 1, Canceled = 2, Error = 3 }
-
-    public interface IAsyncInfo
-    {
-        AsyncStatus Status { get; }
-        Exception ErrorCode { get; }
-        void Cancel();
-        void Close();
-    }
+    public interface IAsyncInfo { }
 
     public interface IAsyncAction : IAsyncInfo
     {
-        AsyncActionCompletedHandler Completed { get; set; }
         void GetResults();
     }
 
     public interface IAsyncOperation<TResult> : IAsyncInfo
     {
-        AsyncOperationCompletedHandler<TResult> Completed { get; set; }
         TResult GetResults();
     }
 
     public interface IAsyncOperationWithProgress<TResult, TProgress> : IAsyncInfo
     {
-        AsyncOperationWithProgressCompletedHandler<TResult, TProgress> Completed { get; set; }
-        AsyncOperationProgressHandler<TResult, TProgress> Progress { get; set; }
         TResult GetResults();
     }
 
-    /// <summary>One Task-backed object for all the async interfaces.</summary>
     public interface ITaskBacked { Task UntypedTask { get; } }
     public interface ITaskBacked<TResult> : ITaskBacked { Task<TResult> Task { get; } }
 
+    /// <summary>One Task-backed object for all the async interfaces.</summary>
     public sealed class TaskAsync<TResult, TProgress> : ITaskBacked<TResult>, IAsyncAction, IAsyncOperation<TResult>, IAsyncOperationWithProgress<TResult, TProgress>
     {
-        private readonly CancellationTokenSource _cts = new CancellationTokenSource();
         public Task<TResult> Task { get; }
 
         public TaskAsync(Func<CancellationToken, Task<TResult>> start)
         {
-            Task = start(_cts.Token);
+            Task = start(CancellationToken.None);
         }
 
-        public CancellationToken Token => _cts.Token;
         public Task UntypedTask => Task;
-
-        public AsyncStatus Status =>
-            !Task.IsCompleted ? AsyncStatus.Started :
-            Task.IsCanceled ? AsyncStatus.Canceled :
-            Task.IsFaulted ? AsyncStatus.Error : AsyncStatus.Completed;
-
-        public Exception ErrorCode => Task.Exception?.InnerException;
-        public void Cancel() => _cts.Cancel();
-        public void Close() { }
         public TResult GetResults() => Task.GetAwaiter().GetResult();
         void IAsyncAction.GetResults() => Task.GetAwaiter().GetResult();
-
-        AsyncActionCompletedHandler IAsyncAction.Completed { get; set; }
-        AsyncOperationCompletedHandler<TResult> IAsyncOperation<TResult>.Completed { get; set; }
-        AsyncOperationWithProgressCompletedHandler<TResult, TProgress> IAsyncOperationWithProgress<TResult, TProgress>.Completed { get; set; }
-        public AsyncOperationProgressHandler<TResult, TProgress> Progress { get; set; }
     }
 
     /// <summary>Helpers the stand-in uses to hand out async objects.</summary>
@@ -157,11 +125,8 @@ namespace System
         private static Task<T> ToTask<T>(IAsyncInfo info) => ((ITaskBacked<T>)info).Task;
 
         public static Task AsTask(this IAsyncAction source) => ((ITaskBacked)source).UntypedTask;
-        public static Task AsTask(this IAsyncAction source, CancellationToken token) { token.Register(source.Cancel); return source.AsTask(); }
         public static Task<T> AsTask<T>(this IAsyncOperation<T> source) => ToTask<T>(source);
-        public static Task<T> AsTask<T>(this IAsyncOperation<T> source, CancellationToken token) { token.Register(source.Cancel); return ToTask<T>(source); }
         public static Task<T> AsTask<T, P>(this IAsyncOperationWithProgress<T, P> source) => ToTask<T>(source);
-        public static Task<T> AsTask<T, P>(this IAsyncOperationWithProgress<T, P> source, CancellationToken token) { token.Register(source.Cancel); return ToTask<T>(source); }
         public static TaskAwaiter GetAwaiter(this IAsyncAction source) => source.AsTask().GetAwaiter();
         public static TaskAwaiter<T> GetAwaiter<T>(this IAsyncOperation<T> source) => ToTask<T>(source).GetAwaiter();
         public static TaskAwaiter<T> GetAwaiter<T, P>(this IAsyncOperationWithProgress<T, P> source) => ToTask<T>(source).GetAwaiter();
