@@ -87,6 +87,18 @@ namespace WelviLia.Tests
         }
 
         [Fact]
+        public void QueryBarStarAddsAFavoriteAndTheHomePivotComesBackWhereItWas()
+        {
+            string output = RunIn(data, server.Address, Query("7-1") + "tap FavoritesButton\nback\n" +
+                "select PivotRoot 1\nscreen\ntap FavoritesList 0\nback\nscreen\ntap MoreFavorites\nscreen\nback\nterminate\n");
+            Assert.Contains("ListView #FavoritesList (1 items)", Screen(output, 1));
+            Assert.Contains("TextBlock \"7-1\"", Screen(output, 1));
+            Assert.Contains("Pivot #PivotRoot (item 1 of 3)", Screen(output, 2));
+            Assert.Contains("#ItemsTextBlock \"7-1\"", Screen(output, 3));
+            Assert.Contains("Pivot #PivotRoot (item 1 of 3)", Screen(RunIn(data, server.Address, "screen\n"), 1));
+        }
+
+        [Fact]
         public void ExampleSectionsOpenWithBreadcrumbsAndRunTheirInputs()
         {
             string output = Run(server.Address,

@@ -34,6 +34,14 @@ namespace WelviLia.Tests
         }
 
         [Fact]
+        public void InfoButtonShowsTheQueryInformationInItsPopup()
+        {
+            string screen = Screen(Run(server.Address, Query("hellllo world") + "tap InfoButton\nscreen\n"), 1);
+            int popup = screen.IndexOf("Popup #InfoPopup"), page = screen.IndexOf("ContentControl #CurrentContentControl");
+            Assert.Contains("TextBlock \"Interpreting \\\"hellllo\\\" as \\\"hello\\\"\"", screen.Substring(popup, page - popup));
+        }
+
+        [Fact]
         public void AnotherAssumptionValueShowsTheNewInterpretation()
         {
             string output = Run(server.Address, Query("paris") + "screen\nselect AssumptionValues 2\nscreen\n");

@@ -621,17 +621,18 @@ namespace Windows.UI.Xaml.Controls.Primitives
                     newItem == null ? new List<object>() : new List<object> { newItem }) { OriginalSource = this });
         }
 
+        /// <summary>An index set before its item was there selects that item once it comes; the selector's own choice keeps a binding.</summary>
         internal override void OnItemsChanged()
         {
             var item = SelectedItem;
-            int index = item == null ? -1 : Items.IndexOf(item);
-            if (index != SelectedIndex)
+            int index = item == null ? (SelectedIndex < Items.Count ? SelectedIndex : -1) : Items.IndexOf(item);
+            if (index != SelectedIndex || item == null && index >= 0)
             {
                 _syncing = true;
-                try { SetValueCore(SelectedIndexProperty, index); if (index < 0) SetValueCore(SelectedItemProperty, null); }
+                try { SetValueCore(SelectedIndexProperty, index); SetValueCore(SelectedItemProperty, index < 0 ? null : Items[index]); }
                 finally { _syncing = false; }
             }
-            if (SelectedIndex < 0 && SelectsFirstItem && Items.Count > 0) SelectedIndex = 0;
+            if (SelectedIndex < 0 && SelectsFirstItem && Items.Count > 0) SetValueCore(SelectedIndexProperty, 0);
         }
     }
 
