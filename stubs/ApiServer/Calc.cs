@@ -73,8 +73,14 @@ namespace ApiServer
         {
             double v = Unary(s, ref p);
             while (p < s.Length && (s[p] == '*' || s[p] == '/'))
-                v = s[p++] == '*' ? v * Unary(s, ref p) : v / Unary(s, ref p);
+                v = s[p++] == '*' ? v * Unary(s, ref p) : v / Divisor(Unary(s, ref p));
             return v;
+        }
+
+        /// <summary>Division by zero is an error of the evaluator, not a value.</summary>
+        static double Divisor(double d)
+        {
+            return d == 0 ? throw new DivideByZeroException() : d;
         }
 
         static double Unary(string s, ref int p)

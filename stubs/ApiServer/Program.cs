@@ -7,6 +7,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
+using System.Xml;
 using System.Xml.Linq;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -22,15 +23,16 @@ namespace ApiServer
             Build(args).Run();
         }
 
-        /// <summary>The app id and secret it checks come from WELVILIA_APPID / WELVILIA_SECRET (environment or --KEY=value).</summary>
+        /// <summary>The app id and secret it checks come from WELVILIA_APPID / WELVILIA_SECRET, the client addresses it blocks from WELVILIA_BLOCKED (comma-separated) (environment or --KEY=value).</summary>
         public static WebApplication Build(string[] args)
         {
             var builder = WebApplication.CreateBuilder(args);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             var app = builder.Build();
             string appId = app.Configuration["WELVILIA_APPID"], secret = app.Configuration["WELVILIA_SECRET"];
+            string[] blocked = (app.Configuration["WELVILIA_BLOCKED"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
 
-            app.MapGet("/v2/query", c => Xml(c, Answers.Query(new Ask(c.Request), Check(c.Request, appId, secret))));
+            app.MapGet("/v2/query", c => Query(c, appId, secret, blocked));
             app.MapGet("/v2/recalculate", c => Xml(c, Answers.Recalculate(new Ask(c.Request))));
             app.MapGet("/v2/async", c => Xml(c, Answers.AsyncPod(new Ask(c.Request))));
             app.MapGet("/v2/related", c => Xml(c, Answers.Related(new Ask(c.Request))));
@@ -40,10 +42,28 @@ namespace ApiServer
             return app;
         }
 
+        /// <summary>A blocked client gets error 3000; an input the service cannot answer, an HTTP status (Answers.Status).</summary>
+        static Task Query(HttpContext c, string appId, string secret, string[] blocked)
+        {
+            var a = new Ask(c.Request);
+            string address = c.Connection.RemoteIpAddress?.ToString(), error = Check(c.Request, appId, secret);
+            if (blocked.Contains(address))
+                return Xml(c, Answers.Error(3000, "Queries from " + address + " are blocked"));
+            int status = error == null ? Answers.Status(a) : 0;
+            if (status == 0)
+                return Xml(c, Answers.Query(a, error));
+            c.Response.StatusCode = status;
+            return Task.CompletedTask;
+        }
+
+        /// <summary>Characters are written as they come, so a control character of the input leaves the answer unreadable.</summary>
         static Task Xml(HttpContext c, XElement answer)
         {
             c.Response.ContentType = "text/xml";
-            return c.Response.WriteAsync(answer.ToString(SaveOptions.DisableFormatting));
+            var text = new StringBuilder();
+            using (var writer = XmlWriter.Create(text, new XmlWriterSettings { CheckCharacters = false, OmitXmlDeclaration = true }))
+                answer.WriteTo(writer);
+            return c.Response.WriteAsync(text.ToString());
         }
 
         /// <summary>Null when appid and sig are right, else the error message.</summary>

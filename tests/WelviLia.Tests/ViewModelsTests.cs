@@ -156,7 +156,7 @@ namespace WelviLia.Tests
             var saved = await SerializeReaderWriter.Read<QueryResultViewModel>("ViewModelsTests.xml", false);
 
             Assert.Equal(shown.Pods.Select(p => p.ID), saved.Pods.Select(p => p.ID));
-            Assert.IsType<ClashAssumptionViewModel>(saved.Assumptions.Single());
+            Assert.Equal(new[] { typeof(ClashAssumptionViewModel), typeof(SubCategoryAssumptionViewModel) }, saved.Assumptions.Select(a => a.GetType()));
             Assert.IsType<WeatherBannerViewModel>(saved.Banners.Single());
             Assert.Equal(QueryResultViewModel.RequestExpirationStatus.Valid, saved.GetExpirationStatus());
             saved.QueryTime = DateTime.Now.AddMinutes(-SettingsConstants.MaxQueryAgeInMinutes - 1);

@@ -1,5 +1,7 @@
 using System.Collections.ObjectModel;
+using System.Windows.Input;
 using CyvaLor.Core;
+using CyvaLor.Core.Events;
 
 namespace CyvaLor.ViewModels
 {
@@ -13,6 +15,30 @@ namespace CyvaLor.ViewModels
         {
             get { return _rects; }
             set { SetBackingFieldAndNotify(ref _rects, value); }
+        }
+
+        public event StringParameterEvent.StringParameterEventHandler RectSelected;
+
+        private RelayCommand<string> _rectCommand;
+        /// <summary>
+        /// Tapping a region raises RectSelected with its query.
+        /// </summary>
+        public ICommand RectCommand
+        {
+            get
+            {
+                if (_rectCommand == null)
+                {
+                    _rectCommand = new RelayCommand<string>((query) =>
+                    {
+                        if (RectSelected != null)
+                        {
+                            RectSelected(this, new StringParameterEvent.StringParameterEventArgs(query));
+                        }
+                    });
+                }
+                return _rectCommand;
+            }
         }
     }
 }

@@ -19,6 +19,11 @@ namespace CyvaLor.ViewModels
     {
         public event UpdateStateEvent.StateUpdatedEventHandler StateUpdated;
 
+        /// <summary>
+        /// A region of a subpod's image map was tapped; the value is its query.
+        /// </summary>
+        public event StringParameterEvent.StringParameterEventHandler InputSelected;
+
         #region Properties
 
         private ObservableCollection<SubPodViewModel> _subPods = new ObservableCollection<SubPodViewModel>();
@@ -130,6 +135,10 @@ namespace CyvaLor.ViewModels
                 states.StateSelected += States_StateSelected;
                 states.BindEvents();
             }
+            foreach (var map in ImageMaps())
+            {
+                map.RectSelected += ImageMap_RectSelected;
+            }
             IsBound = true;
         }
 
@@ -140,6 +149,10 @@ namespace CyvaLor.ViewModels
             {
                 states.StateSelected -= States_StateSelected;
                 states.UnbindEvents();
+            }
+            foreach (var map in ImageMaps())
+            {
+                map.RectSelected -= ImageMap_RectSelected;
             }
             IsBound = false;
         }
@@ -155,6 +168,16 @@ namespace CyvaLor.ViewModels
         private void States_StateSelected(object sender, StatesViewModel.StateSelectedEventArgs e)
         {
             StateQuery(e.State);
+        }
+
+        private ImageMapViewModel[] ImageMaps()
+        {
+            return SubPods.Select(sp => sp.ImageMap).Where(m => m != null).ToArray();
+        }
+
+        private void ImageMap_RectSelected(object sender, StringParameterEvent.StringParameterEventArgs e)
+        {
+            if (InputSelected != null) { InputSelected(this, e); }
         }
 
         #endregion

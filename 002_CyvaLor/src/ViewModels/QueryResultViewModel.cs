@@ -504,8 +504,8 @@ namespace CyvaLor.ViewModels
 
         private void BindPod(PodViewModel pod, bool bind)
         {
-            if (bind) { pod.StateUpdated += Child_StateUpdated; pod.BindEvents(); }
-            else { pod.StateUpdated -= Child_StateUpdated; pod.UnbindEvents(); }
+            if (bind) { pod.StateUpdated += Child_StateUpdated; pod.InputSelected += Input_Selected; pod.BindEvents(); }
+            else { pod.StateUpdated -= Child_StateUpdated; pod.InputSelected -= Input_Selected; pod.UnbindEvents(); }
         }
 
         /// <summary>

@@ -172,8 +172,15 @@ namespace Windows.Phone
                     Target(rest, out _).RaiseHolding(new HoldingRoutedEventArgs());
                     break;
                 case "select":
-                    Find<Selector>(First()).SelectedIndex = Index(Second());
+                {
+                    // "NAME INDEX [NTH]": NTH picks one of several selectors of that name.
+                    string[] at = Second().Split(' ');
+                    var selectors = Screen.FindAll(First()).OfType<Selector>().ToList();
+                    int nth = at.Length > 1 ? Index(at[1]) : 0;
+                    if (nth < 0 || nth >= selectors.Count) throw new ShellException("no Selector " + nth + " named '" + First() + "' is shown");
+                    selectors[nth].SelectedIndex = Index(at[0]);
                     break;
+                }
                 case "toggle":
                 {
                     var toggle = Find<ToggleSwitch>(First());

@@ -154,7 +154,7 @@ namespace CyvaLor.Components.Assumptions
 
     public class FormulaVariableAssumption : DescriptionAssumption { }
 
-    public class AttributeAssumption : Assumption { }
+    public class AttributeAssumption : DescriptionAssumption { }
 
     /// <summary>
     /// A diagram for formula assumptions: the image URL and its size.

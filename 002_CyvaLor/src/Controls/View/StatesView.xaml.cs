@@ -1,3 +1,5 @@
+using System.Linq;
+using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 
 using CyvaLor.Components.Pods.States;
@@ -9,6 +11,17 @@ namespace CyvaLor.Controls.View
         public StatesView()
         {
             this.InitializeComponent();
+        }
+
+        /// <summary>
+        /// The list shows the state it is in once its entries are there.
+        /// </summary>
+        private void StateList_Loaded(object sender, RoutedEventArgs e)
+        {
+            var combo = (ComboBox)sender;
+            var list = combo.DataContext as StateList;
+            if (list != null)
+                combo.SelectedItem = list.States.FirstOrDefault(s => s.Value == list.Value);
         }
 
         /// <summary>

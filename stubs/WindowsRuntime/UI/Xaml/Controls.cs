@@ -274,6 +274,13 @@ namespace Windows.UI.Xaml.Controls
     public class HyperlinkButton : ButtonBase
     {
         public Uri NavigateUri { get; set; }
+
+        /// <summary>A set NavigateUri is opened through the launcher after the click.</summary>
+        internal override void RaiseClick()
+        {
+            base.RaiseClick();
+            if (NavigateUri != null) Windows.System.Launcher.LaunchUriAsync(NavigateUri);
+        }
     }
 
     public interface ICommandBarElement { }
@@ -520,7 +527,7 @@ namespace Windows.UI.Xaml.Controls
         public object CommandParameter { get; set; }
         public event RoutedEventHandler Click;
 
-        internal void RaiseClick()
+        internal virtual void RaiseClick()
         {
             Click?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
             if (Command != null && Command.CanExecute(CommandParameter)) Command.Execute(CommandParameter);
@@ -553,7 +560,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
 
         internal bool CanClick => Command == null || Command.CanExecute(CommandParameter);
 
-        internal void RaiseClick()
+        internal virtual void RaiseClick()
         {
             Click?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
             if (Command != null && Command.CanExecute(CommandParameter)) Command.Execute(CommandParameter);
