@@ -86,7 +86,7 @@ namespace Windows.UI.Xaml.Controls
             {
                 var template = ContentTemplate ?? ContentTemplateSelector?.SelectTemplate(content, this);
                 now = template?.LoadContent() as UIElement;
-                if (now is FrameworkElement fe) fe.DataContext = content;
+                if (now is FrameworkElement fe) fe.SetTemplateData(content);
             }
             var old = _presented;
             if (old == now) return;
@@ -440,7 +440,7 @@ namespace Windows.UI.Xaml.Controls
                 {
                     var template = ItemTemplate ?? ItemTemplateSelector?.SelectTemplate(item, new ContentControl { DataContext = item, Content = item });
                     element = template?.LoadContent() as UIElement ?? new TextBlock { Text = item?.ToString() ?? "" };
-                    ((FrameworkElement)element).DataContext = item;
+                    ((FrameworkElement)element).SetTemplateData(item);
                     _generated.Add(element);
                 }
                 _itemElements.Add(element);

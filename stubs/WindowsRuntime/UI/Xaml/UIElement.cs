@@ -179,6 +179,7 @@ namespace Windows.UI.Xaml
 
         private ResourceDictionary _resources;
         private Size _actualSize;
+        private object _templateData;
 
         public object DataContext { get => GetValue(DataContextProperty); set => SetValue(DataContextProperty, value); }
         public object Tag { get => GetValue(TagProperty); set => SetValue(TagProperty, value); }
@@ -276,8 +277,24 @@ namespace Windows.UI.Xaml
             }
         }
 
+        /// <summary>A template's root shows its data as DataContext; a root that binds its own DataContext reads that binding
+        /// from the data, as the presenter's DataContext it would inherit.</summary>
+        internal void SetTemplateData(object data)
+        {
+            var binding = GetBinding(DataContextProperty);
+            if (binding == null)
+            {
+                DataContext = data;
+                return;
+            }
+            _templateData = data;
+            binding.Refresh();
+        }
+
         internal override object GetDefaultValue(DependencyProperty dp)
         {
+            if (dp == DataContextProperty && _templateData != null)
+                return _templateData;
             if (dp == DataContextProperty)
                 for (var p = VisualParent; p != null; p = p.VisualParent)
                     if (p is FrameworkElement fe) return fe.DataContext;
