@@ -64,6 +64,8 @@ namespace ApiServer
                 return Error(1, error);
             if (a.Input.Length == 0)
                 return Error(2, "No input given");
+            if (Formula.Matches(a.Input))
+                return Formula.Query(a, clock);
             Reading r = Read(a);
             double parse = clock.Elapsed.TotalSeconds;
             var pods = new List<XElement>();
@@ -82,7 +84,7 @@ namespace ApiServer
                 A("datatypes", r.Arithmetic ? "Math" : r.Place != null ? "Weather" : "Word"), A("timedout", recalc ? "Simple" : ""), A("timedoutpods", ""),
                 A("timing", clock.Elapsed.TotalSeconds), A("parsetiming", parse), A("parsetimedout", false),
                 A("recalculate", recalc ? a.Base + "/v2/recalculate?" + a.Raw : ""),
-                A("id", "Q" + (a.Input.Aggregate(17, (h, c) => h * 31 + c) & 0xffffff).ToString("X")), A("version", "2.6"), A("input", a.Input),
+                A("id", Id(a)), A("version", "2.6"), A("input", a.Input),
                 A("related", r.Understood ? a.Base + "/v2/related?" + a.Raw : ""),
                 pods,
                 r.Word == null ? null : new XElement("assumptions", Clash(r)),
@@ -118,6 +120,11 @@ namespace ApiServer
                 ? new[] { v + " in binary", v + " squared", a.Input + " handwritten style", "mathworld:" + a.Input }
                 : new[] { r.Word + " etymology", "words that rhyme with " + r.Word, r.Text + " in Spanish", "mathworld:" + r.Word };
             return new XElement("relatedqueries", items.Select(i => new XElement("relatedquery", A("input", i))));
+        }
+
+        internal static string Id(Ask a)
+        {
+            return "Q" + (a.Input.Aggregate(17, (h, c) => h * 31 + c) & 0xffffff).ToString("X");
         }
 
         static XElement Error(int code, string message)
@@ -247,7 +254,7 @@ namespace ApiServer
                 new XElement("states", WeatherStates.Select(s => new XElement("state", A("name", s), A("input", "WeatherBanner__" + s)))));
         }
 
-        static XElement Pod(Ask a, string id, string title, int position, string text, XElement states = null)
+        internal static XElement Pod(Ask a, string id, string title, int position, string text, XElement states = null)
         {
             return new XElement("pod", A("title", title), A("scanner", "Simple"), A("id", id), A("position", position),
                 A("error", false), A("numsubpods", 1),
@@ -261,17 +268,17 @@ namespace ApiServer
                 A("width", w), A("height", h));
         }
 
-        static List<XElement> Filter(Ask a, List<XElement> pods)
+        internal static List<XElement> Filter(Ask a, List<XElement> pods)
         {
             return pods.Where(p => a.Include.Count == 0 || a.Include.Contains((string)p.Attribute("id"))).ToList();
         }
 
-        static string Number(double v, int digits)
+        internal static string Number(double v, int digits)
         {
             return v.ToString("G" + digits, CultureInfo.InvariantCulture);
         }
 
-        static XAttribute A(string name, object value)
+        internal static XAttribute A(string name, object value)
         {
             return new XAttribute(name, value);
         }
