@@ -52,6 +52,26 @@ namespace WelviLia.Tests
         }
 
         [Fact]
+        public void FormulaAssumptionsShowEachPartAndAskAgainOnAChoiceOrAnEditedVariable()
+        {
+            string output = Run(server.Address, Query("a = b*c; d = a + 1; b = 2; c = 3") + "screen\nselect AssumptionValues 1\nscreen\n"
+                + "type InputBoxAssumption 12\nkey InputBoxAssumption Enter\nscreen\n");
+            string screen = Screen(output, 1);
+            Assert.Contains("TextBlock #Plaintext \"a = 6\"", screen);
+            Assert.Contains("TextBlock \"Calculate \"", screen);
+            Assert.Contains("TextBlock \"Use d = a + 1\"", screen);
+            Assert.Contains("TextBox #InputBoxAssumption \"3\"", screen);
+            Assert.Contains("TextBlock \"Show it in scientific notation\"", screen);
+            Assert.Contains("TextBlock \"Optional term + k.\"", screen);
+            Assert.Matches("ContentControl #Diagram\\s+ImageView #ControlRoot\\s+Image #ImageContent \"ms-appdata:///local/ImageCache/", screen);
+            // Calculating b instead makes a a variable, computed from the given b and c.
+            screen = Screen(output, 2);
+            Assert.Contains("TextBlock #Plaintext \"b = 2\"", screen);
+            Assert.Contains("TextBox #InputBoxAssumption \"6\"", screen);
+            Assert.Contains("TextBlock #Plaintext \"b = 4\"", Screen(output, 3));
+        }
+
+        [Fact]
         public void PodStateChangesThatPod()
         {
             string screen = Screen(Run(server.Address, Query("1/3") + "tap StateButton\nscreen\n"), 1);
