@@ -95,7 +95,9 @@ namespace WelviLia.Tests
             Assert.Contains("TextBlock \"7-1\"", Screen(output, 1));
             Assert.Contains("Pivot #PivotRoot (item 1 of 3)", Screen(output, 2));
             Assert.Contains("#ItemsTextBlock \"7-1\"", Screen(output, 3));
-            Assert.Contains("Pivot #PivotRoot (item 1 of 3)", Screen(RunIn(data, server.Address, "screen\n"), 1));
+            string restarted = Screen(RunIn(data, server.Address, "screen\n"), 1);
+            Assert.Contains("Pivot #PivotRoot (item 1 of 3)", restarted);
+            Assert.Contains("ListView #FavoritesList (1 items)", restarted);
         }
 
         [Fact]

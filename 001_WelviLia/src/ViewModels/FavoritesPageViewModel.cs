@@ -476,7 +476,7 @@ namespace WelviLia.ViewModels
         [XmlIgnore]
         public ICommand AddFavoriteCommand
         {
-            get { return _addFavoriteCommand ?? (_addFavoriteCommand = new RelayCommand<string>((string param) => { AddItem(param); })); }
+            get { return _addFavoriteCommand ?? (_addFavoriteCommand = new RelayCommand<string>((string param) => { AddItem(param, true); })); }
         }
 
         [XmlIgnore]
