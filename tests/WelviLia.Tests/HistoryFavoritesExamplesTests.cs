@@ -97,7 +97,7 @@ namespace WelviLia.Tests
             Assert.Contains("#ItemsTextBlock \"7-1\"", Screen(output, 3));
             string restarted = Screen(RunIn(data, server.Address, "screen\n"), 1);
             Assert.Contains("Pivot #PivotRoot (item 1 of 3)", restarted);
-            Assert.Contains("ListView #FavoritesList (1 items)", restarted);
+            Assert.Matches(new Regex("ListView #FavoritesList \\(1 items\\)\\s+\\[0\\]\\s+TextBlock \"7-1\""), restarted);
         }
 
         [Fact]
