@@ -144,14 +144,14 @@ namespace WelviLia
                     //User is pressing a tile on the shell, let's run the query.
                     if (e.Arguments != "")
                     {
-                        // Assumes the root content is a Frame, which holds once the splash screen
-                        // has navigated on.
+                        // The root content is a Frame once the splash screen has navigated on;
+                        // while the splash screen shows, there is no frame to unwind.
                         Frame rootFrame = Window.Current.Content as Frame;
                         //Clearing the back page stack so the user can go back to the main page.
                         MainPageViewModel.PageStack.Clear();
                         // Unwinding the frame together with the page stack keeps both in step, so
                         // back returns to the main page.
-                        while (rootFrame.CanGoBack)
+                        while (rootFrame != null && rootFrame.CanGoBack)
                         {
                             rootFrame.GoBack();
                         }

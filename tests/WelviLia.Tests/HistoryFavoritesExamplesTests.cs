@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 using static WelviLia.Tests.AppStartTests;
@@ -56,6 +57,14 @@ namespace WelviLia.Tests
             Assert.Contains("ListView #HistoryList (2 items)", Screen(output, 2));
             Assert.Contains("ListView #HistoryList (0 items)", Screen(output, 3));
             Assert.Contains("ListView #HistoryList (0 items)", Screen(RunIn(data, server.Address, "select PivotRoot 2\nscreen\n"), 1));
+
+            // Two entries made at the same moment: only one of them has a row in the flat list.
+            File.WriteAllText(Path.Combine(data, "Roaming", "history.xml"), "<history>" +
+                "<item><Query>5*5</Query><DateTime>2026-12-01T10:00:00Z</DateTime></item>" +
+                "<item><Query>6*6</Query><DateTime>2026-12-01T10:00:00Z</DateTime></item></history>");
+            page = Screen(RunIn(data, server.Address, "select PivotRoot 2\ntap MoreHistory\nhold 5*5\ntap delete\nhold 6*6\ntap delete\nscreen\n"), 1);
+            Assert.Contains("HistoryPageView", page);
+            Assert.DoesNotContain("#ItemsTextBlock", page);
         }
 
         [Fact]

@@ -199,6 +199,10 @@ namespace WelviLia.Tests
             output = Run("screen\nback\nscreen\n");
             AssertResult(Screen(output, 1), "2+2", "4");
             Assert.Contains("TextBlock #Category \"Mathematics\"", Screen(output, 2));
+
+            // An example page on top when terminated runs its inputs after the restore.
+            Run("tap Mathematics\nterminate\n");
+            AssertResult(Screen(Run("tap ExampleInput 1\nscreen\n"), 1), "125/5", "25");
         }
 
         [Fact]

@@ -40,8 +40,9 @@ namespace WelviLia.Pages
 
         private void App_Resuming(Object sender, Object e)
         {
-            // Resuming re-adds the BackPressed handler without removing it first, so the handler
-            // can be registered more than once.
+            // Taken off first: suspension may have removed it already, and this keeps it to one
+            // subscription either way.
+            Windows.Phone.UI.Input.HardwareButtons.BackPressed -= AboutPage_BackPressed;
             Windows.Phone.UI.Input.HardwareButtons.BackPressed += AboutPage_BackPressed;
         }
 

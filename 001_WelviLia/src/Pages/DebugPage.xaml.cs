@@ -71,8 +71,9 @@ namespace WelviLia.Pages
 
         private void App_Resuming(Object sender, Object e)
         {
-            // Adds the back handler again on resume; each resume adds one more subscription, and
-            // OnNavigatedFrom removes only one.
+            // Taken off first: suspension may have removed it already, and this keeps it to one
+            // subscription either way.
+            HardwareButtons.BackPressed -= DebugPage_BackPressed;
             HardwareButtons.BackPressed += DebugPage_BackPressed;
         }
 

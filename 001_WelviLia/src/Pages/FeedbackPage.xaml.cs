@@ -89,8 +89,9 @@ namespace WelviLia.Pages
 
         void App_Resuming(object sender, object e)
         {
-            // Resuming re-adds the back handler. OnNavigatedFrom removes it only on navigation, so
-            // a repeated add can make the handler run more than once.
+            // Taken off first: suspension may have removed it already, and this keeps it to one
+            // subscription either way.
+            Windows.Phone.UI.Input.HardwareButtons.BackPressed -= FeedbackPage_BackPressed;
             Windows.Phone.UI.Input.HardwareButtons.BackPressed += FeedbackPage_BackPressed;
         }
 

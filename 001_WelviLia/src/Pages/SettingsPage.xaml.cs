@@ -67,7 +67,8 @@ namespace WelviLia.Pages
 
         private void App_Resuming(object sender, object e)
         {
-            // Re-adds the back handler after the app resumes while this page is loaded.
+            // Re-adds the back handler after the app resumes while this page is loaded, once.
+            HardwareButtons.BackPressed -= SettingsPage_BackPressed;
             HardwareButtons.BackPressed += SettingsPage_BackPressed;
         }
 

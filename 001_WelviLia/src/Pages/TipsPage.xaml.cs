@@ -48,7 +48,9 @@ namespace WelviLia.Pages
 
         private void App_Resuming(Object sender, Object e)
         {
-            // Each resume adds one more back subscription, and leaving the page removes only one.
+            // Taken off first: suspension may have removed it already, and this keeps it to one
+            // subscription either way.
+            HardwareButtons.BackPressed -= TipsPage_BackPressed;
             HardwareButtons.BackPressed += TipsPage_BackPressed;
         }
 

@@ -104,7 +104,7 @@ namespace WelviLia.ViewModels
         /// </summary>
         protected async void _SubmitForm()
         {
-            Uri Submit = CyvaLor.WebCore.WebUtility.BuildFeedbackFormLink(Input, Assumptions, Name, Email, Country, Occupation, Comments);
+            Uri Submit = CyvaLor.WebCore.WebUtility.BuildFeedbackFormLink(Input, Assumptions, Name, Email, Country, Occupation, Organization, Comments);
             // Each raise is null-checked because the event may have no subscribers; no state is
             // raised when none listen.
             if(FeedbackSubmissionStateChanged != null)

@@ -519,14 +519,14 @@ namespace WelviLia.ViewModels
             var dayKey = new DateTime(dayVM.Year, dayVM.Month, dayVM.Day);
 
             // Before removing a row that carries its day's label, the label moves to the next row
-            // if that row has a blank label, so the day keeps a heading. The lookup assumes the
-            // query is present in AllItems; if it is not, pos_all equals AllItems.Count and the
-            // indexer throws.
-            if (!string.IsNullOrEmpty(AllItems[pos_all].date) && AllItems.Count > pos_all + 1 && string.IsNullOrEmpty(AllItems[pos_all + 1].date))
+            // if that row has a blank label, so the day keeps a heading. A query that shares its
+            // time with another has no row of its own (pos_all equals AllItems.Count then).
+            if (pos_all < AllItems.Count && !string.IsNullOrEmpty(AllItems[pos_all].date) && AllItems.Count > pos_all + 1 && string.IsNullOrEmpty(AllItems[pos_all + 1].date))
             {
                 AllItems[pos_all + 1].date = AllItems[pos_all].date;
             }
-            AllItems.RemoveAt(pos_all);
+            if (pos_all < AllItems.Count)
+                AllItems.RemoveAt(pos_all);
 
 
             if (DayLookup.ContainsKey(dayKey))
@@ -687,15 +687,14 @@ namespace WelviLia.ViewModels
             float redInc = (float)Math.Round((Math.Max(redStart, redEnd) - Math.Min(redStart, redEnd)) / Math.Min(maxLimit - 1, HistoryItems.Items.Count == 1 ? 1 : HistoryItems.Items.Count - 1), 6);
             float greenInc = (float)Math.Round((Math.Max(greenStart, greenEnd) - Math.Min(greenStart, greenEnd)) / Math.Min(maxLimit - 1, HistoryItems.Items.Count == 1 ? 1 : HistoryItems.Items.Count - 1), 6);
             float blueInc = (float)Math.Round((Math.Max(blueStart, blueEnd) - Math.Min(blueStart, blueEnd)) / Math.Min(maxLimit - 1, HistoryItems.Items.Count == 1 ? 1 : HistoryItems.Items.Count - 1), 6);
-            foreach (var monthItem in MonthLookup.Values)
+            foreach (var monthItem in MonthlyItems)
             {
                 foreach (var day in monthItem.DailyItems)
                 {
                     foreach (var item in day.Items)
                     {
-                        // Stops after fourteen items. The walk follows MonthLookup's enumeration
-                        // order, which is the order months were added rather than a sorted date
-                        // order.
+                        // Stops after fourteen items. The walk follows MonthlyItems, which keeps
+                        // the months newest first.
                         if (pos == maxLimit)
                         {
                             TopHistory = _thist;

@@ -1045,6 +1045,8 @@ namespace WelviLia.ViewModels
             if (PageStack.Count >= 1)
             {
                 CurrentPage = TranslateLastPageItem();
+                if (CurrentPage is ExamplePageViewModel)
+                    BindExamplePageEvents(CurrentPage as ExamplePageViewModel);
             }
             else
             {
@@ -1085,11 +1087,11 @@ namespace WelviLia.ViewModels
 
                 await SerializeReaderWriter.Write<QueryBuilder>(QueryBuilder.Instance, QueryBuilderSaveFileName);
                 SystemLog.Instance.Write("Finished serializing QueryResultViewModel...");
+                QueryResultIsUpdated = false;
             }
             catch (Exception exp)
             {
-                // This value is overwritten by the finally block, so a failed save ends with
-                // QueryResultIsUpdated false as well.
+                // A failed save leaves the result marked as updated, so the next call writes it.
                 QueryResultIsUpdated = true;
                 SystemLog.Instance.Write("=============================================================================================================================");
                 SystemLog.Instance.Write("An exception was thrown while serializing QueryResultViewModel...");
@@ -1105,7 +1107,6 @@ namespace WelviLia.ViewModels
             }
             finally
             {
-                QueryResultIsUpdated = false;
                 IsSavingQueryResult = false;
             }
 
@@ -1144,6 +1145,9 @@ namespace WelviLia.ViewModels
             if (qrvm == null || qrvm.GetExpirationStatus() == QueryResultViewModel.RequestExpirationStatus.Expired)
             {
                 QueryResult.Reset();
+                // LoadState binds the result it restores, so this one, bound in Initialize, is
+                // unbound first.
+                UnbindQueryResultEvents(QueryResult);
                 // Do not clear the query input. It messes up query suggestions during restore.
                 if (qrvm != null)
                     QueryResult.Input = qrvm.Input;
@@ -1209,7 +1213,7 @@ namespace WelviLia.ViewModels
 
             request.Data.SetText("WelviLia: " + QueryBuilder.Instance.Input + "\n" + sourceUri.AbsoluteUri);
 
-            string htmlFormat = "<p><b>WelviLia – " + QueryBuilder.Instance.Input + "</b></br>";
+            string htmlFormat = "<p><b>WelviLia – " + System.Net.WebUtility.HtmlEncode(QueryBuilder.Instance.Input) + "</b></br>";
             htmlFormat += "<a href=\"" + shareUri.AbsoluteUri + "\">Open in the WelviLia app</a></br>";
             htmlFormat += "Or click the following link to go to the web version:</br>";
             htmlFormat += "<a href=\"" + sourceUri.AbsoluteUri + "\">" + sourceUri.AbsoluteUri + "</a></p>";

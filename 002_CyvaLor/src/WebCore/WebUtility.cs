@@ -87,10 +87,11 @@ namespace CyvaLor.WebCore
         /// <param name="email">The email of the person filling out the feedback form.</param>
         /// <param name="country">The country of the person filling out the feedback form.</param>
         /// <param name="occupation">The occupation of the person filling out the feedback form.</param>
+        /// <param name="organization">The organization of the person filling out the feedback form.</param>
         /// <param name="comments">The feedback comments.</param>
         /// <returns>A Uri to access the feedback form</returns>
         public static Uri BuildFeedbackFormLink(string input, string assumptions, string name, string email, string country, string occupation,
-            string comments)
+            string organization, string comments)
         {
             // Only input is required; other null fields still add their parameter name with an
             // empty value, e.g. "&Name=&Email=...".
@@ -124,6 +125,11 @@ namespace CyvaLor.WebCore
             uri += "&Occupation=";
             if (occupation != null)
                 uri += EncodeString(occupation);
+
+            // Organization
+            uri += "&Organization=";
+            if (organization != null)
+                uri += EncodeString(organization);
 
             // Comments
             uri += "&Message=";

@@ -50,6 +50,8 @@ namespace WelviLia.Controls.Keyboards
             _asciiReplacements.Add("\uF4A2", "xnor");
             _asciiReplacements.Add("\uF523", "=>");
 
+            // Each keyboard gets its own list; the property's default one is shared by all.
+            KeyboardPanels = new ObservableCollection<KeyboardViewModel>();
             KeyboardPanels.Add(new KeyboardViewModel(firstKeyboard));
             KeyboardPanels.Add(new KeyboardViewModel(secondKeyboard));
             KeyboardPanels.Add(new KeyboardViewModel(thirdKeyboard));
