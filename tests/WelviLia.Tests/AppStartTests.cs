@@ -163,6 +163,12 @@ namespace WelviLia.Tests
             string output = Run(server.Address, Query("2+2") + "screen\nback\nscreen\n");
             AssertResultOf2Plus2(Screen(output, 1));
             AssertHome(Screen(output, 2));
+
+            // A phone language without a region sends no country.
+            string data = NewDataFolder();
+            var neutral = new Dictionary<string, string> { { "LANG", "fr" }, { "LC_ALL", "fr" } };
+            AssertResultOf2Plus2(Screen(RunIn(data, neutral, server.Address, Query("2+2") + "screen\n"), 1));
+            DeleteDataFolder(data);
         }
 
         [Fact]

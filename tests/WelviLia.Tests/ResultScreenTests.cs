@@ -87,9 +87,11 @@ namespace WelviLia.Tests
         [Fact]
         public void WeatherBannerStateChangesTheBanner()
         {
+            int before = server.Requests.Count;
             string output = Run(server.Address, Query("weather in Paris") + "screen\ntap StateButton 1\nscreen\n");
             Assert.Contains("TextBlock #WeatherTitle \"Weather in Paris (now)", Screen(output, 1));
             Assert.Contains("TextBlock #WeatherTitle \"Weather in Paris (tomorrow)", Screen(output, 2));
+            Assert.Single(server.Requests.Skip(before), r => r.Contains("podstate="));
         }
 
         [Fact]

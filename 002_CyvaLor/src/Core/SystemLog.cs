@@ -102,8 +102,7 @@ namespace CyvaLor.Core
 			}
 			if (Active)
 			{
-				// Only the Add is locked; Save reads and clears the buffer without taking this
-				// lock.
+				// Save reads and removes the entries it writes under the same lock.
 				lock (LockObject)
 				{
 					LogBuffer.Add(l);
@@ -133,8 +132,15 @@ namespace CyvaLor.Core
 			{
 				IsSaving = true;
 				var outputname = String.IsNullOrEmpty(tmpfilename) ? FileName : tmpfilename;
-				// A trailing separator is added so the next save starts on its own entry.
-				var logbufferstring = String.Join(EntrySeparator, LogBuffer) + EntrySeparator;
+				// A trailing separator is added so the next save starts on its own entry. Entries
+				// written while the file is being saved stay for the next Save.
+				string logbufferstring;
+				int savedCount;
+				lock (LockObject)
+				{
+					savedCount = LogBuffer.Count;
+					logbufferstring = String.Join(EntrySeparator, LogBuffer) + EntrySeparator;
+				}
 
 				try
 				{
@@ -160,9 +166,12 @@ namespace CyvaLor.Core
 							}
 						}
 						await transaction.CommitAsync();
-						// The buffer is cleared only after a successful commit; on failure the
-						// entries stay buffered for the next Save.
-						LogBuffer.Clear();
+						// The saved entries are removed only after a successful commit; on failure
+						// they stay buffered for the next Save.
+						lock (LockObject)
+						{
+							LogBuffer.RemoveRange(0, savedCount);
+						}
 					}
 					finally
 					{

@@ -276,18 +276,22 @@ namespace CyvaLor.Core
             StringBuilder output = new StringBuilder();
             int count = 0;
             byte[] buffer = new byte[8192];
+            // One decoder for all chunks keeps a multi-byte UTF-8 character that is split across
+            // two reads whole.
+            Decoder decoder = UTF8Encoding.UTF8.GetDecoder();
             do
             {
-                // Decoding each 8192-byte chunk separately can split a multi-byte UTF-8 character
-                // across two reads.
                 count = stream.Read(buffer, 0, buffer.Length);
                 if (count != 0)
                 {
-                    output.Append(UTF8Encoding.UTF8.GetString(buffer, 0, count));
+                    char[] chars = new char[decoder.GetCharCount(buffer, 0, count)];
+                    decoder.GetChars(buffer, 0, count, chars, 0);
+                    output.Append(chars);
                 }
             } while (count > 0 && stream.CanRead);
-            // Rewinds the stream for later readers; a stream that cannot seek throws here.
-            stream.Seek(0, SeekOrigin.Begin);
+            // Rewinds the stream for later readers, where it can seek.
+            if (stream.CanSeek)
+                stream.Seek(0, SeekOrigin.Begin);
 
             return output.ToString();
         }

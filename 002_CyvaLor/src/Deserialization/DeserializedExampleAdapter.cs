@@ -103,6 +103,7 @@ namespace CyvaLor.Deserialization
                 if (s != null)
                 {
                     processed.Add(s);
+                    currentSection = s;
                 }
             }
             ret.Examples = processed;

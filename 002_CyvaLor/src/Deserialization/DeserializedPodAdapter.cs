@@ -67,10 +67,14 @@ namespace CyvaLor.Deserialization
 
 							foreach (var lnk in linksinfo.Links)
 							{
-								// Building the Uri throws on a null or relative Url, including on
-								// links that failed the check above.
-								var uri = new Uri(lnk.Url);
-								if (uri.Host == "maps.google.com")
+								// A link without an absolute Url, such as one that failed the check
+								// above, cannot be opened and is removed.
+								Uri uri;
+								if (!Uri.TryCreate(lnk.Url, UriKind.Absolute, out uri))
+								{
+									linksToRemove.Add(lnk);
+								}
+								else if (uri.Host == "maps.google.com")
 								{
 									//Example:
 									/*

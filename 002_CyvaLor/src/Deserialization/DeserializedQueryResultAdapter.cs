@@ -288,7 +288,7 @@ namespace CyvaLor.Deserialization {
             // Replacing the API placeholders first makes DescriptionCount known before the
             // multi-description branch below.
             string tempString = Regex.Replace(template, APITemplatePattern, templateMatchReplacement);
-            if (DescriptionCount > 1) {
+            if (DescriptionCount > 1 && TrackingAssumption.Values.Count > 0) {
                 // Multi descriptionset
                 AssumptionValue val = TrackingAssumption.Values.First();
                 // With several descriptions, {0} is filled with the first value's Description.
@@ -300,11 +300,12 @@ namespace CyvaLor.Deserialization {
 
             TrackingAssumption.Template = tempString;
 
-            // The template is split around the first {0}. PostTemplate is assigned only when text
-            // follows the placeholder; otherwise it keeps whatever value it already had.
+            // The template is split around the first {0}; a template without one is all
+            // PreTemplate. PostTemplate is assigned only when text follows the placeholder;
+            // otherwise it keeps whatever value it already had.
             int tindex = tempString.IndexOf("{0}");
-            TrackingAssumption.PreTemplate = tempString.Substring(0, tindex);
-            if ((tindex + 3) < tempString.Length) {
+            TrackingAssumption.PreTemplate = tindex < 0 ? tempString : tempString.Substring(0, tindex);
+            if (tindex >= 0 && (tindex + 3) < tempString.Length) {
                 TrackingAssumption.PostTemplate = tempString.Substring(tindex + 3);
             }
         }

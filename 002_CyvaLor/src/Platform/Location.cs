@@ -159,7 +159,8 @@ namespace CyvaLor.Platform
             if (args.Status == PositionStatus.Ready && ContinousUpdating)
             {
                 // PositionChanged is attached only once the locator reports Ready. Removing it
-                // first would keep repeated Ready reports from stacking handlers.
+                // first keeps repeated Ready reports from stacking handlers.
+                locator.PositionChanged -= locator_PositionChanged;
                 locator.PositionChanged += locator_PositionChanged;//the event should be
                 return;//added on ,ready
             }

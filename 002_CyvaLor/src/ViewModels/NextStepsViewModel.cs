@@ -76,8 +76,11 @@ namespace CyvaLor.ViewModels
                     else if (result != null) {
                         RelatedQueries = result;
                         // Only a newly assigned instance needs the forwarding handler, since
-                        // nothing has subscribed to it yet.
-                        BindRelatedQueriesEvents();
+                        // nothing has subscribed to it yet; while unbound, BindEvents adds it.
+                        if (IsBound)
+                        {
+                            BindRelatedQueriesEvents();
+                        }
                     }
 
                     // Raised whenever the request completes, even if the factory returned null.

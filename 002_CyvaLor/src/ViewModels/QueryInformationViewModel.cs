@@ -84,13 +84,16 @@ namespace CyvaLor.ViewModels
         public QueryInformationViewModel()
         {
             this.PropertyChanged += QueryInformationViewModel_PropertyChanged;
+            Warnings.CollectionChanged += CollectionChanged;
+            Tips.CollectionChanged += CollectionChanged;
+            DidYouMeans.CollectionChanged += CollectionChanged;
         }
 
         private void QueryInformationViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Only a collection assigned after construction gets a CollectionChanged handler here;
-            // the handler is attached to whatever instance the property holds when the
-            // notification arrives.
+            // A collection assigned after construction gets its CollectionChanged handler here
+            // (the constructor attaches it to the first ones); the handler is attached to
+            // whatever instance the property holds when the notification arrives.
             if(e.PropertyName == nameof(Warnings))
             {
                 Warnings.CollectionChanged += CollectionChanged;

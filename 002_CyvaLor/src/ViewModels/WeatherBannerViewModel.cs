@@ -44,13 +44,13 @@ namespace CyvaLor.ViewModels
         protected StatesViewModel _states = new StatesViewModel();
         public StatesViewModel States {
             get { return _states; }
-            // Unbind from the old States before the swap and bind to the new one after. Otherwise
-            // the old instance keeps calling StateQuery, or the new one never does. This
-            // subscribes even when IsBound is false.
+            // Unbind from the old States before the swap and bind to the new one after, when this
+            // view model is bound. Otherwise the old instance keeps calling StateQuery, or the new
+            // one never does; an unbound one is subscribed by BindEvents.
             set {
                 UnbindStateEvents();
                 SetBackingFieldAndNotify(ref _states, value);
-                BindStateEvents();
+                if (IsBound) { BindStateEvents(); }
             }
         }
 

@@ -69,7 +69,7 @@ namespace CyvaLor.WebCore
                 SystemLog.Instance.Write("Starting request for pod @ " + Url.AbsoluteUri, null);
                 using (var response = await WebRequester.makeRequestAsync(this.Url, "__DEFAULT__"))
                 {
-                    response.RequestMessage.Dispose();
+                    response?.RequestMessage.Dispose();
                     SystemLog.Instance.Write("Finished request for pod @ " + Url.AbsoluteUri, null);
                     if (response == null || !response.IsSuccessStatusCode)
                         return podResult;

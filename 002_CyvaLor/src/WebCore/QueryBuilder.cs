@@ -382,6 +382,7 @@ namespace CyvaLor.WebCore {
             int? originalServer = Server;
             Input = null;
             Banners = null;
+            GeneralizationID = null;
 
             // parse out genid and farm number (if present)
             var genUri = new Uri(genUrl);
@@ -684,7 +685,7 @@ namespace CyvaLor.WebCore {
                     Convert.ToString(AsyncTimeout, CultureInfo.InvariantCulture));
             } else {
                 return new KeyValuePair<string, string>(AsyncVariable,
-                    Convert.ToString(Async, CultureInfo.InvariantCulture));
+                    Convert.ToString(Async, CultureInfo.InvariantCulture).ToLower());
             }
         }
 
@@ -771,10 +772,14 @@ namespace CyvaLor.WebCore {
                 Convert.ToString(SidebarLinks, CultureInfo.InvariantCulture).ToLower());
         }
 
-        // countrycode query parameter string
+        // countrycode query parameter string, left out for a culture without a region
         private KeyValuePair<string, string>? GetCountryCodeQueryParameter() {
+            string[] culture = CultureInfo.CurrentCulture.Name.Split('-');
+            if (culture.Length < 2) {
+                return null;
+            }
             return new KeyValuePair<string, string>(CountryCodeVariable,
-                CultureInfo.CurrentCulture.Name.Split('-')[1].ToLower());
+                culture[1].ToLower());
         }
 
         // languagecode query parameter string

@@ -49,7 +49,7 @@ namespace CyvaLor.WebCore {
         public async Task<QueryResult.ErrorReasons> performQueryPing() {
             SystemLog.Instance.Write("Pinging WelviLia");
             using (HttpResponseMessage response = await WebRequester.makeRequestAsync(new Uri("http://www.welvilia.com/api/v2/ping.jsp"), this.CancellationToken)) {
-                response.RequestMessage.Dispose();
+                response?.RequestMessage.Dispose();
                 SystemLog.Instance.Write("Finished ping on WelviLia");
                 if (response == null || response.StatusCode == System.Net.HttpStatusCode.ServiceUnavailable) {
                     return QueryResult.ErrorReasons.ServerNotFound;
@@ -76,8 +76,8 @@ namespace CyvaLor.WebCore {
                 // Make the request
                 SystemLog.Instance.Write("Starting request for " + this.Url.AbsoluteUri, "QueryResultRequester::performQuery");
                 using (HttpResponseMessage response = await WebRequester.makeRequestAsync(this.Url, this.CancellationToken)) { // <- Partial URL will get put into a new full URL
-                    response.RequestMessage.Dispose();
-                    SystemLog.Instance.Write("HttpResponseMessage internal url " + response.RequestMessage.RequestUri.AbsoluteUri, "QueryResultRequester::performQuery");
+                    response?.RequestMessage.Dispose();
+                    SystemLog.Instance.Write("HttpResponseMessage internal url " + response?.RequestMessage.RequestUri.AbsoluteUri, "QueryResultRequester::performQuery");
                     SystemLog.Instance.Write("Finished request for " + this.Url.AbsoluteUri, "QueryResultRequester::performQuery");
                     // 503 is treated as the server being unreachable. Unlike the ping, 404 falls
                     // through to UnknownError here.

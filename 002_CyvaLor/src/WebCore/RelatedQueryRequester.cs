@@ -26,8 +26,7 @@ namespace CyvaLor.WebCore
         public RelatedQueryRequester(CancellationToken token)
             : base()
         {
-            // The token is stored on the base, but the request in performQuery uses the shared
-            // default token.
+            // The token is stored on the base and the request in performQuery uses it.
             this.CancellationToken = token;
         }
 
@@ -45,8 +44,8 @@ namespace CyvaLor.WebCore
             try
             {
                 SystemLog.Instance.Write("Starting Related Queries request for " + this.Url.AbsoluteUri);
-                /// Initiate the request, cancelled using the default cancellation token.
-                using (HttpResponseMessage response = await WebRequester.makeRequestAsync(this.Url))
+                /// Initiate the request, cancelled using this requester's cancellation token.
+                using (HttpResponseMessage response = await WebRequester.makeRequestAsync(this.Url, this.CancellationToken))
                 {
                     /// Check for errors.
                     if (response == null || ! response.IsSuccessStatusCode)
@@ -105,6 +104,8 @@ namespace CyvaLor.WebCore
                                         }
                                     }
                                     // End temp hack.
+                                    if (toReturn.Count == 0)
+                                        toReturn = null;
                                 }
                             }
                         }

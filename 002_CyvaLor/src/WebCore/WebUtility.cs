@@ -226,8 +226,10 @@ namespace CyvaLor.WebCore
             var options = new LauncherOptions();
             options.PreferredApplicationDisplayName = "WelviLia";
             options.PreferredApplicationPackageFamilyName = "YOUR_PACKAGE_FAMILY_NAME";
-            // BuildAppLink returns null for null or empty input.
-            Windows.System.Launcher.LaunchUriAsync(WebUtility.BuildAppLink(AppLinkStyle.Input, input), options).AsTask();
+            // BuildAppLink returns null for null or empty input, which has nothing to open.
+            Uri link = WebUtility.BuildAppLink(AppLinkStyle.Input, input);
+            if (link != null)
+                Windows.System.Launcher.LaunchUriAsync(link, options).AsTask();
         }
 
         /// <summary>
@@ -251,10 +253,9 @@ namespace CyvaLor.WebCore
             {
                 string[] kvp = pair.Split('=');
 
-                // Keys are lowercased, so a repeated key in any case throws ArgumentException from
-                // Add.
+                // Keys are lowercased; a key repeated in any case keeps its last value.
                 if (kvp.Length == 2)                
-                    toReturn.Add(DecodeString(kvp[0]).ToLower(), DecodeString(kvp[1]));                
+                    toReturn[DecodeString(kvp[0]).ToLower()] = DecodeString(kvp[1]);                
             }
 
             return toReturn;

@@ -19,13 +19,14 @@ namespace CyvaLor.Components.Pods
         }
 
         /// <summary>
-        /// Title and Image go through their setters, so HasTitle is refreshed and the image is
-        /// appended to the empty list.
+        /// Title and Image go through their setters, so HasTitle is refreshed and the image, if
+        /// any, is appended to the empty list.
         /// </summary>
         public SubPod(string title, Image image = null) : this()
         {
             Title = title;
-            Image = image;
+            if (image != null)
+                Image = image;
         }
 
 

@@ -76,10 +76,10 @@ namespace CyvaLor.Controls.Layout
             // items of 40 and 40, the first leaves 50, the second leaves 0.
             double remainingHeight = finalSize.Height;
             var drawnItems = new List<UIElement>();
+            // Each arrange decides afresh whether something is cut off.
+            HasMoreItems = false;
             foreach (UIElement child in Children)
             {
-                // HasMoreItems is only ever set to true here, never reset to false, so once set it
-                // stays set on later arranges.
                 if (remainingHeight - child.DesiredSize.Height < 0)
                 {
                     HasMoreItems = true;

@@ -20,19 +20,20 @@ namespace CyvaLor.Controls.Layout
             foreach (var child in Children)
             {
                 child.Measure (availableSize);
-                lineSize = Math.Max (child.DesiredSize.Height, lineSize);
-                // The comparison uses >=, so a child ending exactly at the edge also wraps.
-                if (lineOffset.X + child.DesiredSize.Width >= availableSize.Width)
+                // The comparison uses >=, so a child ending exactly at the edge also wraps; as in
+                // ArrangeOverride, the first child of a line stays on it.
+                if (lineOffset.X > 0 && lineOffset.X + child.DesiredSize.Width >= availableSize.Width)
                 {
                     lineOffset.X = 0;
                     lineOffset.Y += lineSize;
-                    lineSize = child.DesiredSize.Height;
+                    lineSize = 0;
                 }
+                lineSize = Math.Max (child.DesiredSize.Height, lineSize);
                 lineOffset.X += child.DesiredSize.Width;
             }
-            // Reports the full available width; height is the sum of completed lines plus the
-            // current line's tallest child.
-            return new Size (availableSize.Width, lineOffset.Y + lineSize);
+            // Reports the full available width (the one line's width when it is unbounded);
+            // height is the sum of completed lines plus the current line's tallest child.
+            return new Size (double.IsInfinity (availableSize.Width) ? lineOffset.X : availableSize.Width, lineOffset.Y + lineSize);
         }
 
         protected override Size ArrangeOverride (Size finalSize)

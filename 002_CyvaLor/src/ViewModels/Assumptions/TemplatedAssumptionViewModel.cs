@@ -153,10 +153,10 @@ namespace CyvaLor.ViewModels.Assumptions
 		   	    if (!String.IsNullOrEmpty(PreTemplate))
 				{
 					String preTemplateText = PreTemplate;
-					// Assumes the pre template has a period followed by one separator character.
-					// Example: "Assuming x. Use y" gives "Use y".
+					// The text after the first period and its separator character. Example:
+					// "Assuming x. Use y" gives "Use y"; without a period it is the whole text.
 					int pos = preTemplateText.IndexOf('.');
-					PreItemTemplate = preTemplateText.Substring(pos + 2).Trim();
+					PreItemTemplate = preTemplateText.Substring(pos < 0 ? 0 : Math.Min(pos + 2, preTemplateText.Length)).Trim();
 				}
 		        if (!String.IsNullOrEmpty(PostTemplate))
 		        {
@@ -180,9 +180,9 @@ namespace CyvaLor.ViewModels.Assumptions
 							continue;
 						}
 
-		                // Skips descriptions already prefixed, so rebuilding repeatedly does not
+		                // Skips descriptions already templated, so rebuilding repeatedly does not
 		                // stack the templates.
-		                if (!av.Description.StartsWith(preItemTemplate))
+		                if (!av.Description.StartsWith(preItemTemplate) || !av.Description.EndsWith(postItemTemplate))
 					    {
 						    av.Description = preItemTemplate + av.Description.Trim() + postItemTemplate;
 					    }
