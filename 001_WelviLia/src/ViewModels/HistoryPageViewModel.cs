@@ -521,12 +521,14 @@ namespace WelviLia.ViewModels
             // Before removing a row that carries its day's label, the label moves to the next row
             // if that row has a blank label, so the day keeps a heading. A query that shares its
             // time with another has no row of its own (pos_all equals AllItems.Count then).
-            if (pos_all < AllItems.Count && !string.IsNullOrEmpty(AllItems[pos_all].date) && AllItems.Count > pos_all + 1 && string.IsNullOrEmpty(AllItems[pos_all + 1].date))
-            {
-                AllItems[pos_all + 1].date = AllItems[pos_all].date;
-            }
             if (pos_all < AllItems.Count)
+            {
+                if (!string.IsNullOrEmpty(AllItems[pos_all].date) && AllItems.Count > pos_all + 1 && string.IsNullOrEmpty(AllItems[pos_all + 1].date))
+                {
+                    AllItems[pos_all + 1].date = AllItems[pos_all].date;
+                }
                 AllItems.RemoveAt(pos_all);
+            }
 
 
             if (DayLookup.ContainsKey(dayKey))
