@@ -344,11 +344,11 @@ namespace WelviLia
 
                 // if there's nothing to translate return
                 var origrect = control.GetElementRect();
-                Rect trans = occRec;
-                trans.Intersect(origrect);
+                Rect overlap = occRec;
+                overlap.Intersect(origrect);
                 // Rect.Intersect leaves an empty rect when the two do not overlap, meaning the
                 // control is already visible and no shift is applied.
-                if (trans.IsEmpty)
+                if (overlap.IsEmpty)
                 {
                     return;
                 }
@@ -487,9 +487,9 @@ namespace WelviLia
         /// </param>
         private void MainPage_SizeChanged(object sender, Windows.UI.Xaml.SizeChangedEventArgs e)
         {
-            double maxwidth = Windows.UI.Xaml.Window.Current.Bounds.Width;
+            double windowWidth = Windows.UI.Xaml.Window.Current.Bounds.Width;
             // Only landscape forces the app bar visible; portrait leaves its current state.
-            if (maxwidth > Window.Current.Bounds.Height)
+            if (windowWidth > Window.Current.Bounds.Height)
             {
                 this.BottomAppBar.Visibility = Windows.UI.Xaml.Visibility.Visible;
             }

@@ -177,7 +177,7 @@ namespace WelviLia.Controls
         /// </summary>
         /// <param name="sender">The event sender.</param>
         /// <param name="e">The arguments of the associated event.</param>
-        private void QueryBar_KeyDown(object sender, KeyRoutedEventArgs e)
+        private void QueryBox_KeyDown(object sender, KeyRoutedEventArgs e)
         {
             // A held Enter key produces repeats with a RepeatCount above zero; only the first
             // press runs the query, so holding the key does not submit it again and again.

@@ -34,20 +34,20 @@ namespace WelviLia.Pages
                 HardwareButtons.BackPressed += FeedbackPage_BackPressed;
                 var localSettings = ApplicationData.Current.LocalSettings;
                 // With Existing, no container is created; a missing one is not restored.
-                var c = localSettings.CreateContainer(SettingsContainerName, ApplicationDataCreateDisposition.Existing);
-                if (e.NavigationMode != NavigationMode.New && c != null)
+                var container = localSettings.CreateContainer(SettingsContainerName, ApplicationDataCreateDisposition.Existing);
+                if (e.NavigationMode != NavigationMode.New && container != null)
                 {
                     // Restores only when coming back to an existing page instance (not a fresh
                     // navigation) and a saved container exists. Missing keys yield null through
                     // the "as string" casts.
-                    this.ViewModel.Input = c.Values["input"] as string;
-                    this.ViewModel.Assumptions = c.Values["assumptions"] as string;
-                    this.ViewModel.Comments = c.Values["comments"] as string;
-                    this.ViewModel.Email = c.Values["email"] as string;
-                    this.ViewModel.Name = c.Values["name"] as string;
-                    this.ViewModel.Occupation = c.Values["occupation"] as string;
-                    this.ViewModel.Organization = c.Values["organization"] as string;
-                    this.ViewModel.Country = c.Values["country"] as string;
+                    this.ViewModel.Input = container.Values["input"] as string;
+                    this.ViewModel.Assumptions = container.Values["assumptions"] as string;
+                    this.ViewModel.Comments = container.Values["comments"] as string;
+                    this.ViewModel.Email = container.Values["email"] as string;
+                    this.ViewModel.Name = container.Values["name"] as string;
+                    this.ViewModel.Occupation = container.Values["occupation"] as string;
+                    this.ViewModel.Organization = container.Values["organization"] as string;
+                    this.ViewModel.Country = container.Values["country"] as string;
                     // The container is removed once read, so a later restore never reapplies stale
                     // text.
                     localSettings.DeleteContainer(SettingsContainerName);
@@ -74,17 +74,17 @@ namespace WelviLia.Pages
             var localSettings = ApplicationData.Current.LocalSettings;
             // Always creates the container if needed, and the keys written here must match those
             // read in OnNavigatedTo.
-            var c = localSettings.CreateContainer(SettingsContainerName, ApplicationDataCreateDisposition.Always);
-            c.Values["input"] = this.ViewModel.Input;
-            c.Values["assumptions"] = this.ViewModel.Assumptions;
+            var container = localSettings.CreateContainer(SettingsContainerName, ApplicationDataCreateDisposition.Always);
+            container.Values["input"] = this.ViewModel.Input;
+            container.Values["assumptions"] = this.ViewModel.Assumptions;
             // Form text is read from the fields themselves, not the view model, so text typed but
             // not yet pushed through the TwoWay bindings is also saved.
-            c.Values["comments"] = CommentsField.Text;
-            c.Values["email"] = EmailField.Text;
-            c.Values["name"] = NameField.Text;
-            c.Values["occupation"] = OccupationField.Text;
-            c.Values["organization"] = OrganizationField.Text;
-            c.Values["country"] = CountryField.Text;
+            container.Values["comments"] = CommentsField.Text;
+            container.Values["email"] = EmailField.Text;
+            container.Values["name"] = NameField.Text;
+            container.Values["occupation"] = OccupationField.Text;
+            container.Values["organization"] = OrganizationField.Text;
+            container.Values["country"] = CountryField.Text;
         }
 
         void App_Resuming(object sender, object e)

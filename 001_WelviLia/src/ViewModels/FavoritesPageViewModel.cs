@@ -164,17 +164,17 @@ namespace WelviLia.ViewModels
             hi.Color = Windows.UI.Color.FromArgb(255, 0, 202, 82);
             // Rebuilds through a plain list because ObservableCollection cannot sort itself; the
             // collection is then cleared and refilled in the new order.
-            var z = new HistoryItems();
+            var sorted = new HistoryItems();
             foreach (var item in Favorites)
             {
-                z.Items.Add(item);
+                sorted.Items.Add(item);
             }
-            z.Items.Add(hi);
-            z.Items.Sort();
-            z.Items.Reverse();
+            sorted.Items.Add(hi);
+            sorted.Items.Sort();
+            sorted.Items.Reverse();
 
             Favorites.Clear();
-            foreach (var item in z.Items)
+            foreach (var item in sorted.Items)
             {             
                 Favorites.Add(item);
             }
@@ -319,7 +319,7 @@ namespace WelviLia.ViewModels
         public void GetTopFavorites()
         {
             // Any list made here is replaced below, either by null when Favorites is null or
-            // empty, or by the new list l.
+            // empty, or by the new list topFavorites.
             if (TopFavorites == null)
                 TopFavorites = new List<HistoryItem>();
             if (Favorites == null || Favorites.Count == 0)
@@ -328,16 +328,16 @@ namespace WelviLia.ViewModels
                 return;
             }
 
-            var l = new List<HistoryItem>();
-            int number = 20;
+            var topFavorites = new List<HistoryItem>();
+            int maxTopFavorites = 20;
             int count = 0;
             foreach (var item in Favorites)
             {
                 // Stops once 20 items are copied, so TopFavorites holds at most 20; MoreFavorites
                 // is true only when Favorites has more than that.
-                if(count == number)
+                if(count == maxTopFavorites)
                 {
-                    TopFavorites = l;
+                    TopFavorites = topFavorites;
                     if(Favorites.Count > count)
                     {
                         MoreFavorites = true;
@@ -348,12 +348,12 @@ namespace WelviLia.ViewModels
                     }
                     return;
                 }
-                l.Add(item);
+                topFavorites.Add(item);
                 count++;
             }
             // Reached when the list has 20 items or fewer, so nothing is left over and
             // MoreFavorites stays false.
-            TopFavorites = l;
+            TopFavorites = topFavorites;
             MoreFavorites = false;
         }
 
@@ -457,9 +457,9 @@ namespace WelviLia.ViewModels
         /// <summary>
         /// The casts assume the list's items are HistoryItem; any other item type throws here.
         /// </summary>
-        void ExecuteSelectionChangedCommand(object sender)
+        void ExecuteSelectionChangedCommand(object args)
         {
-            var e = sender as SelectionChangedEventArgs;
+            var e = args as SelectionChangedEventArgs;
             foreach (var added in e.AddedItems)
             {
                 ((HistoryItem)added).IsSelected = true;                

@@ -102,9 +102,9 @@ namespace WelviLia.ViewModels
         /// while the request runs are not sent. Being async void, a thrown exception is not
         /// returned to the command.
         /// </summary>
-        protected async void _SubmitForm()
+        protected async void SubmitForm()
         {
-            Uri Submit = CyvaLor.WebCore.WebUtility.BuildFeedbackFormLink(Input, Assumptions, Name, Email, Country, Occupation, Organization, Comments);
+            Uri feedbackLink = CyvaLor.WebCore.WebUtility.BuildFeedbackFormLink(Input, Assumptions, Name, Email, Country, Occupation, Organization, Comments);
             // Each raise is null-checked because the event may have no subscribers; no state is
             // raised when none listen.
             if(FeedbackSubmissionStateChanged != null)
@@ -113,7 +113,7 @@ namespace WelviLia.ViewModels
             }
             // Exactly one of Sent or Failed follows Pending, chosen by the boolean result of the
             // request.
-            if(await CyvaLor.WebCore.WebUtility.SubmitFormRequest(Submit, AppEnvironment.GetAppUserAgent()))
+            if(await CyvaLor.WebCore.WebUtility.SubmitFormRequest(feedbackLink, AppEnvironment.GetAppUserAgent()))
             {
                 if(FeedbackSubmissionStateChanged != null)
                 {
@@ -137,7 +137,7 @@ namespace WelviLia.ViewModels
             {
                 // Created once on first read, so later reads return the same command instance.
                 return _submitFeedback ??
-                    (_submitFeedback = new RelayCommand(() => { _SubmitForm(); }));
+                    (_submitFeedback = new RelayCommand(() => { SubmitForm(); }));
             }
         }
     }

@@ -678,7 +678,7 @@ namespace WelviLia.ViewModels
                 TopHistory = null;
                 return;
             }
-            List<HistoryItem> _thist = new List<HistoryItem>();
+            List<HistoryItem> topHistory = new List<HistoryItem>();
             int pos = 0;
             int maxLimit = 14;
             float redStart = 243, greenStart = 124, blueStart = 32, redEnd = 216, greenEnd = 52, blueEnd = 33;
@@ -699,7 +699,7 @@ namespace WelviLia.ViewModels
                         // the months newest first.
                         if (pos == maxLimit)
                         {
-                            TopHistory = _thist;
+                            TopHistory = topHistory;
                             return;
                         }
                         ++pos;
@@ -710,11 +710,11 @@ namespace WelviLia.ViewModels
                         redPos = redStart < redEnd ? redPos + redInc > 255 ? 255 : redPos + redInc : redPos - redInc < 0 ? 0 : redPos - redInc;
                         greenPos = greenStart < greenEnd ? greenPos + greenInc > 255 ? 255 : greenPos + greenInc : greenPos - greenInc < 0 ? 0 : greenPos - greenInc;
                         bluePos = blueStart < blueEnd ? bluePos + blueInc > 255 ? 255 : bluePos + blueInc : bluePos - blueInc < 0 ? 0 : bluePos - blueInc;
-                        _thist.Add(h);
+                        topHistory.Add(h);
                     }
                 }
             }
-            TopHistory = _thist;
+            TopHistory = topHistory;
         }
     }
 }

@@ -309,10 +309,10 @@ namespace WelviLia.ViewModels
             public string Category { get; set; }
             public List<string> BreadcrumbTrail { get; set; }
             public ExamplesPageWrapper() { }
-            public ExamplesPageWrapper(string cat, List<string> bc = null)
+            public ExamplesPageWrapper(string category, List<string> breadcrumbTrail = null)
             {
-                Category = cat;
-                BreadcrumbTrail = bc;
+                Category = category;
+                BreadcrumbTrail = breadcrumbTrail;
             }
         }
 
@@ -475,10 +475,10 @@ namespace WelviLia.ViewModels
               async () =>
               {
                   bool isConnected = false;
-                  ConnectionProfile internetConectionProfile = NetworkInformation.GetInternetConnectionProfile();
+                  ConnectionProfile internetConnectionProfile = NetworkInformation.GetInternetConnectionProfile();
                   // The cheap synchronous check on the internet profile is tried first.
                   // Constrained access also counts as online.
-                  if (internetConectionProfile != null && internetConectionProfile.GetNetworkConnectivityLevel() >= NetworkConnectivityLevel.ConstrainedInternetAccess)
+                  if (internetConnectionProfile != null && internetConnectionProfile.GetNetworkConnectivityLevel() >= NetworkConnectivityLevel.ConstrainedInternetAccess)
                   {
                       IsConnected = true;
                       return;
@@ -623,8 +623,8 @@ namespace WelviLia.ViewModels
             //Reset selections for new page
             if (CurrentPage is FavoritesPageViewModel)
             {
-                FavoritesPageViewModel page2 = CurrentPage as FavoritesPageViewModel;
-                page2.ResetSelections();
+                FavoritesPageViewModel favoritesPage = CurrentPage as FavoritesPageViewModel;
+                favoritesPage.ResetSelections();
             }
         }
 

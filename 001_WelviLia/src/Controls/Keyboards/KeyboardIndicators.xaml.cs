@@ -109,11 +109,11 @@ namespace WelviLia.Controls.Keyboards
             // this handler.
             if (e.Pointer.PointerDeviceType != PointerDeviceType.Touch)
             {
-                FrameworkElement panel = sender as FrameworkElement;
+                FrameworkElement light = sender as FrameworkElement;
                 // The tapped light's Grid column is its page index, so each light must sit in the
                 // column that matches its page; a sender that is not a FrameworkElement would
                 // throw here.
-                this.SelectedIndex = (int)panel.GetValue(Grid.ColumnProperty);
+                this.SelectedIndex = (int)light.GetValue(Grid.ColumnProperty);
             }
         }
     }
