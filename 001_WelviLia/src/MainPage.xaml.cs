@@ -437,7 +437,7 @@ namespace WelviLia
 
             if (input != null)
             {
-                await this.ViewModel.AddRemoveQueryPin(button.Tag as String, (sender as FrameworkElement).GetElementRect(), Placement.Above);
+                await this.ViewModel.AddRemoveQueryPin(input, (sender as FrameworkElement).GetElementRect(), Placement.Above);
             }
         }
 
@@ -465,7 +465,7 @@ namespace WelviLia
             if (input != null)
             {
                 // pin it!
-                await this.ViewModel.AddRemoveQueryPin(button.Tag as String, (sender as FrameworkElement).GetElementRect(), Placement.Above);
+                await this.ViewModel.AddRemoveQueryPin(input, (sender as FrameworkElement).GetElementRect(), Placement.Above);
 
                 // The same reset on InputText also rewrites QueryText through
                 // ViewModel_PropertyChanged, and the pin and favorite buttons take QueryText as

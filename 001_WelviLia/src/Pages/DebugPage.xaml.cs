@@ -52,13 +52,13 @@ namespace WelviLia.Pages
             // Resuming is hooked while the page is loaded and unhooked when it is unloaded.
             Application.Current.Resuming += new EventHandler<object>(App_Resuming);
 
-            if (ApplicationData.Current.LocalSettings.Values.ContainsKey("LogData") == true)
+            if (ApplicationData.Current.LocalSettings.Values.ContainsKey(SettingsConstants.LogDataKey) == true)
             {
-                LogToggle.IsOn = (Boolean)ApplicationData.Current.LocalSettings.Values["LogData"];
+                LogToggle.IsOn = (Boolean)ApplicationData.Current.LocalSettings.Values[SettingsConstants.LogDataKey];
             }
-            if (ApplicationData.Current.LocalSettings.Values.ContainsKey("SingleLogMode") == true)
+            if (ApplicationData.Current.LocalSettings.Values.ContainsKey(SettingsConstants.SingleLogModeKey) == true)
             {
-                LogSingleQueryToggle.IsOn = (Boolean)ApplicationData.Current.LocalSettings.Values["SingleLogMode"];
+                LogSingleQueryToggle.IsOn = (Boolean)ApplicationData.Current.LocalSettings.Values[SettingsConstants.SingleLogModeKey];
             }
 
             _hasLoaded = true;
@@ -154,7 +154,7 @@ namespace WelviLia.Pages
             }
 
             bool value = LogToggle.IsOn;
-            ApplicationData.Current.LocalSettings.Values["LogData"] = value;
+            ApplicationData.Current.LocalSettings.Values[SettingsConstants.LogDataKey] = value;
             SystemLog.Instance.Active = value;
         }
 
@@ -169,7 +169,7 @@ namespace WelviLia.Pages
             }
 
             bool value = LogSingleQueryToggle.IsOn;
-            ApplicationData.Current.LocalSettings.Values["SingleLogMode"] = value;
+            ApplicationData.Current.LocalSettings.Values[SettingsConstants.SingleLogModeKey] = value;
             SystemLog.Instance.SingleMode = value;
         }
 

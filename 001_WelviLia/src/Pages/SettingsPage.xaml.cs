@@ -115,10 +115,9 @@ namespace WelviLia.Pages
             var slider = sender as Slider;
             if (slider != null && this.hasLoaded)
             {
-                var builder = QueryBuilder.Instance;
                 double size = slider.Value;
                 AppEnvironment.FontSize = size;
-                builder.Magnification = size;
+                QueryBuilder.Instance.Magnification = size;
                 AppEnvironment.SaveDataToPreferences();
             }
         }

@@ -367,8 +367,7 @@ namespace WelviLia.ViewModels
                 {
                     if (t is HistoryItem)
                     {
-                        var h = t as HistoryItem;
-                        if (h.IsSelected) return true;
+                        if (t.IsSelected) return true;
                     }
                 }
                 return false;

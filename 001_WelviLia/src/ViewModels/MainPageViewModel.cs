@@ -816,7 +816,7 @@ namespace WelviLia.ViewModels
         protected void PerformQuery(string input)
         {
             // debug code
-            if (input == "com.welvilia.debug")
+            if (input == SettingsConstants.DebugInputString)
             {
                 AppEnvironment.ShowDebugMenu();
 

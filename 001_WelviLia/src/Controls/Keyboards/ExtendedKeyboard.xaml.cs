@@ -113,8 +113,7 @@ namespace WelviLia.Controls.Keyboards
 
         private void ControlRoot_Loaded(object sender, RoutedEventArgs e)
         {
-            var window = Window.Current;
-            window.SizeChanged += Window_SizeChanged;
+            Window.Current.SizeChanged += Window_SizeChanged;
 
             // A null argument means the initial height comes from Window.Current.Bounds, because
             // no resize event has fired yet.
