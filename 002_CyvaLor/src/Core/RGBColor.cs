@@ -96,10 +96,10 @@ namespace CyvaLor.Core
             float bluef = constrain(rgbcolor.blue / 255.0f);
 
             // sRGB gamma expansion: linear below this threshold, power 2.4 above it.
-            float sixTwelthPointFive = 0.04045f; //a little bit better than Wikipedia.
-            redf = redf <= sixTwelthPointFive ? redf / 12.92f : (float)Math.Pow((redf + 0.055) / 1.055, 2.4);
-            greenf = greenf <= sixTwelthPointFive ? greenf / 12.92f : (float)Math.Pow((greenf + 0.055) / 1.055, 2.4);
-            bluef = bluef <= sixTwelthPointFive ? bluef / 12.92f : (float)Math.Pow((bluef + 0.055) / 1.055, 2.4);
+            float linearThreshold = 0.04045f; //a little bit better than Wikipedia.
+            redf = redf <= linearThreshold ? redf / 12.92f : (float)Math.Pow((redf + 0.055) / 1.055, 2.4);
+            greenf = greenf <= linearThreshold ? greenf / 12.92f : (float)Math.Pow((greenf + 0.055) / 1.055, 2.4);
+            bluef = bluef <= linearThreshold ? bluef / 12.92f : (float)Math.Pow((bluef + 0.055) / 1.055, 2.4);
 
             // sRGB to XYZ relative to the D50 white, which the divisions below normalise. White
             // gives x, y and z of 1.

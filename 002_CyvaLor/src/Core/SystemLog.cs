@@ -86,7 +86,7 @@ namespace CyvaLor.Core
 				return;
 			}
 			// The sortable 's' pattern gives an ISO-like stamp such as 2014-05-01T13:45:30.
-			string l = DateTime.Now.GetDateTimeFormats('s')[0].ToString();
+			string l = DateTime.Now.GetDateTimeFormats('s')[0];
 			if (String.IsNullOrEmpty(header))
 			{
 				l = l + ": ";

@@ -208,7 +208,7 @@ namespace CyvaLor.Core
                         var result = FindItemsPanel<T>(child);
                         if (result != null)
                         {
-                            return (T)(object)result;
+                            return result;
                         }
                     }
                 }

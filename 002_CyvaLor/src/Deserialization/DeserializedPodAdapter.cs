@@ -37,24 +37,24 @@ namespace CyvaLor.Deserialization
 					}
 					else if (deserialinfo.Links != null && deserialinfo.Links.Count > 0)
 					{
-						bool epicnessdetected = false;
+						bool hasUsableLink = false;
 						//Check to see if links are legit
-						foreach (var deserla in deserialinfo.Links)
+						foreach (var link in deserialinfo.Links)
 						{
 							// A link with no title borrows its text, so that a text-only link can
 							// still count as usable.
-							if (String.IsNullOrEmpty(deserla.Title) && !String.IsNullOrEmpty(deserla.Text))
+							if (String.IsNullOrEmpty(link.Title) && !String.IsNullOrEmpty(link.Text))
 							{
-								deserla.Title = deserla.Text;
+								link.Title = link.Text;
 							}
-							if (!String.IsNullOrEmpty(deserla.Title) && !String.IsNullOrEmpty(deserla.Url))
+							if (!String.IsNullOrEmpty(link.Title) && !String.IsNullOrEmpty(link.Url))
 							{
-								epicnessdetected = true;
+								hasUsableLink = true;
 							}
 						}
 
 						// The info is kept only if at least one link has both a title and a URL.
-						if (epicnessdetected)
+						if (hasUsableLink)
 						{
 							var linksinfo = new LinksInfo();
 							linksinfo.Links = deserialinfo.Links;

@@ -84,8 +84,8 @@ namespace CyvaLor.Deserialization {
                 return;
             }
 
-            foreach (Assumption ass in assumptions) {
-                DeserializedAssumption assume = ass as DeserializedAssumption;
+            foreach (Assumption assumption in assumptions) {
+                DeserializedAssumption assume = assumption as DeserializedAssumption;
                 if (assume != null) {
                     // This must run before the typed assumption is built. It may drop the first
                     // entry of Values, and it sets PreTemplate and PostTemplate, which are copied
@@ -195,12 +195,12 @@ namespace CyvaLor.Deserialization {
 
             // Only DeserializedBanner entries with a known Type survive. Anything else is left out
             // of the new list.
-            foreach (Banner b1 in banners) {
-                DeserializedBanner b = b1 as DeserializedBanner;
+            foreach (Banner banner in banners) {
+                DeserializedBanner b = banner as DeserializedBanner;
                 Banner generic = null;
 
                 if (b != null) {
-                    switch (b1.Type) {
+                    switch (banner.Type) {
                         case BannerTypeAd:
                             generic = new AdBanner { Site = b.Site, Text = b.Text, Url = b.Url, Thumbnail = b.ThumbnailSource };
                             break;
@@ -244,11 +244,11 @@ namespace CyvaLor.Deserialization {
                 // Reinterpret warnings are rebuilt as typed objects. Every other warning passes
                 // through unchanged and keeps its position.
                 if (w is DeserializedReinterpret) {
-                    DeserializedReinterpret w1 = w as DeserializedReinterpret;
+                    DeserializedReinterpret deserializedReinterpret = w as DeserializedReinterpret;
                     Reinterpret reinterpret = new Reinterpret();
-                    reinterpret.Text = w1.Text;
-                    reinterpret.NewInterpretation = w1.NewInterpretation;
-                    reinterpret.Alternatives.AddRange(w1.Alternatives);
+                    reinterpret.Text = deserializedReinterpret.Text;
+                    reinterpret.NewInterpretation = deserializedReinterpret.NewInterpretation;
+                    reinterpret.Alternatives.AddRange(deserializedReinterpret.Alternatives);
                     newWarnings.Add(reinterpret);
                     continue;
                 }
@@ -317,7 +317,6 @@ namespace CyvaLor.Deserialization {
         /// <param name="match">The Regex Match</param>
         /// <returns>Replacement String</returns>
         private string templateMatchReplacement(Match match) {
-            match.ToString();
             Group part1 = match.Groups[1];
             Group part2 = match.Groups[2];
 

@@ -28,9 +28,9 @@ namespace CyvaLor.Platform
         protected Geolocator locator;
 
         /// <summary>
-        /// _continousUpdating- backs the state if we are updating our position or not
+        /// _continuousUpdating- backs the state if we are updating our position or not
         /// </summary>
-        private bool continousUpdating_;
+        private bool _continuousUpdating;
         /// <summary>
         /// True while a position query is running
         /// </summary>
@@ -38,21 +38,21 @@ namespace CyvaLor.Platform
         /// <summary>
         /// True if the location should be updated frequently, false otherwise
         /// </summary>
-        public bool ContinousUpdating
+        public bool ContinuousUpdating
         {
             get
             {
-                return continousUpdating_;
+                return _continuousUpdating;
             }
             set
             {
                 // Assigning the value already held returns here, so a repeated true never adds a
                 // second StatusChanged handler.
-                if (continousUpdating_ == value)
+                if (_continuousUpdating == value)
                 {
                     return;
                 }
-                continousUpdating_ = value;
+                _continuousUpdating = value;
                 if (value)
                 {
                     locator.StatusChanged += locator_StatusChanged;
@@ -90,11 +90,11 @@ namespace CyvaLor.Platform
         public Location()
         {
             locator = new Geolocator();
-            locator.ReportInterval = (uint)((5 * 60) * 1000);//5 minutes is nice and large
+            locator.ReportInterval = (5 * 60) * 1000;//5 minutes is nice and large
             locator.DesiredAccuracy = PositionAccuracy.Default;
             // The field already starts false, so this assignment hits the early return and
             // subscribes nothing.
-            ContinousUpdating = false;//initalize our continous updating variable
+            ContinuousUpdating = false;//initalize our continous updating variable
             //initalize our cache so that we are not using invalid information
             CurrentLocation = null;
         }
@@ -108,7 +108,7 @@ namespace CyvaLor.Platform
             // The cached value is returned while updating is continuous, because PositionChanged
             // keeps it fresh. It is also returned for five minutes after the last set. Because
             // _lastSet starts at DateTime.MinValue, the first call always queries.
-            if (_queryInProgress || ContinousUpdating
+            if (_queryInProgress || ContinuousUpdating
             || (DateTime.Now - _lastSet).TotalMinutes < 5)
             {
                 //The information that we are using should not be overwritten and we
@@ -156,7 +156,7 @@ namespace CyvaLor.Platform
         /// </summary>
         private void locator_StatusChanged(Geolocator sender, StatusChangedEventArgs args)
         {
-            if (args.Status == PositionStatus.Ready && ContinousUpdating)
+            if (args.Status == PositionStatus.Ready && ContinuousUpdating)
             {
                 // PositionChanged is attached only once the locator reports Ready. Removing it
                 // first keeps repeated Ready reports from stacking handlers.
@@ -165,7 +165,7 @@ namespace CyvaLor.Platform
                 return;//added on ,ready
             }
             //if the position is no longer available
-            if (!ContinousUpdating || args.Status == PositionStatus.NotAvailable)
+            if (!ContinuousUpdating || args.Status == PositionStatus.NotAvailable)
             {
                 // Removing a handler that is not attached does nothing, so this is harmless when
                 // Ready was never reached.

@@ -31,9 +31,7 @@ namespace CyvaLor.Platform
             // query usable as a tile id.
             var alg = HashAlgorithmProvider.OpenAlgorithm(HashAlgorithmNames.Sha1);
             IBuffer hashed = alg.HashData(buff);
-            string result = CryptographicBuffer.EncodeToBase64String(hashed);
-            // Only the hex string is returned; the Base64 result above goes nowhere. Hex of a
-            // 20-byte SHA-1 is 40 characters.
+            // Hex of a 20-byte SHA-1 is 40 characters.
             return CryptographicBuffer.EncodeToHexString(hashed);
         }
 

@@ -41,9 +41,9 @@ namespace CyvaLor.Platform
                 // anchor for popups.
                 return new Windows.Foundation.Rect(0, 0, 1, 1);
             }
-            Windows.UI.Xaml.Media.GeneralTransform buttonTransform =
+            Windows.UI.Xaml.Media.GeneralTransform transform =
             element.TransformToVisual(null);
-            Windows.Foundation.Point point = buttonTransform.TransformPoint(
+            Windows.Foundation.Point point = transform.TransformPoint(
                 new Windows.Foundation.Point());
             
             return new Windows.Foundation.Rect(point,

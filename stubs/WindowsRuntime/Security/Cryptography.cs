@@ -1,4 +1,4 @@
-// Stand-in for Windows.Security.Cryptography(.Core): buffers, hex/Base64 and hashing over System.Security.Cryptography.
+// Stand-in for Windows.Security.Cryptography(.Core): buffers, hex and hashing over System.Security.Cryptography.
 using System;
 using System.Text;
 using Windows.Storage.Streams;
@@ -14,9 +14,6 @@ namespace Windows.Security.Cryptography
 
         public static string EncodeToHexString(IBuffer buffer) =>
             Convert.ToHexString(((Windows.Storage.Streams.Buffer)buffer).ToArray()).ToLowerInvariant();
-
-        public static string EncodeToBase64String(IBuffer buffer) =>
-            Convert.ToBase64String(((Windows.Storage.Streams.Buffer)buffer).ToArray());
     }
 }
 
