@@ -106,21 +106,21 @@ namespace CyvaLor.ViewModels
             }
 
             // Setting ShowDidNotUnderstand raises PropertyChanged itself, so skipping it keeps
-            // RebuildItems from re-entering through its own notification.
+            // UpdateShowDidNotUnderstand from re-entering through its own notification.
             if(e.PropertyName != nameof(ShowDidNotUnderstand))
-                RebuildItems();
+                UpdateShowDidNotUnderstand();
         }
 
         private void CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            RebuildItems();
+            UpdateShowDidNotUnderstand();
         }
 
         /// <summary>
         /// Warnings are not considered; only a non-empty DidYouMeans or Tips list sets the flag.
         /// Nothing here sets it back to false, so it stays true once raised.
         /// </summary>
-        private void RebuildItems()
+        private void UpdateShowDidNotUnderstand()
         {
             if ((DidYouMeans != null && DidYouMeans.Count > 0) || (Tips != null && Tips.Count > 0))
             {

@@ -86,11 +86,11 @@ namespace CyvaLor.ViewModels
                     // throws if Warnings is null, and the count checks below need Tips and
                     // DidYouMeans to be set on the new QueryInformationViewModel even when the
                     // result gives none.
-                    var wnngs = new List<Warning>();
+                    var warnings = new List<Warning>();
                     if (result.LanguageMessage != null)
-                    { wnngs.Add(result.LanguageMessage); }
-                    wnngs.AddRange(result.Warnings);
-                    qi.Warnings = new System.Collections.ObjectModel.ObservableCollection<Warning>(wnngs);    
+                    { warnings.Add(result.LanguageMessage); }
+                    warnings.AddRange(result.Warnings);
+                    qi.Warnings = new System.Collections.ObjectModel.ObservableCollection<Warning>(warnings);    
                 }
 
                 if (result.Tips != null)
@@ -127,58 +127,58 @@ namespace CyvaLor.ViewModels
                 return null;
             }
             var list = new System.Collections.ObjectModel.ObservableCollection<CyvaLor.ViewModels.Assumptions.AssumptionViewModelBase>();
-            var clashThing = new ViewModels.Assumptions.ClashAssumptionViewModel();
-            var formulaThing = new ViewModels.Assumptions.FormulaAssumptionViewModel();
-            var descThing = new ViewModels.Assumptions.DescriptionAssumptionViewModel();
-            var subCat = new ViewModels.Assumptions.SubCategoryAssumptionViewModel();
-            clashThing.Assumptions = new System.Collections.ObjectModel.ObservableCollection<ViewModels.Assumptions.AssumptionViewModelBase>();
-            formulaThing.Assumptions = new System.Collections.ObjectModel.ObservableCollection<ViewModels.Assumptions.AssumptionViewModelBase>();
-            descThing.Assumptions = new System.Collections.ObjectModel.ObservableCollection<ViewModels.Assumptions.AssumptionViewModelBase>();
-            subCat.Assumptions = new System.Collections.ObjectModel.ObservableCollection<ViewModels.Assumptions.AssumptionViewModelBase>();
+            var clashSection = new ViewModels.Assumptions.ClashAssumptionViewModel();
+            var formulaSection = new ViewModels.Assumptions.FormulaAssumptionViewModel();
+            var descriptionSection = new ViewModels.Assumptions.DescriptionAssumptionViewModel();
+            var subCategorySection = new ViewModels.Assumptions.SubCategoryAssumptionViewModel();
+            clashSection.Assumptions = new System.Collections.ObjectModel.ObservableCollection<ViewModels.Assumptions.AssumptionViewModelBase>();
+            formulaSection.Assumptions = new System.Collections.ObjectModel.ObservableCollection<ViewModels.Assumptions.AssumptionViewModelBase>();
+            descriptionSection.Assumptions = new System.Collections.ObjectModel.ObservableCollection<ViewModels.Assumptions.AssumptionViewModelBase>();
+            subCategorySection.Assumptions = new System.Collections.ObjectModel.ObservableCollection<ViewModels.Assumptions.AssumptionViewModelBase>();
 
             foreach (var a in assumptions)
             {
                 var vma = CreateViewModel(a);
                 if (a is FormulaSelectAssumption || a is FormulaSolveAssumption || a is FormulaVariableAssumption || a is FormulaVariableIncludeAssumption || a is FormulaVariableOptionAssumption)
                 {
-                    formulaThing.Assumptions.Add(vma);
+                    formulaSection.Assumptions.Add(vma);
                 }
                 else if (a is ClashAssumption)
                 {
-                    clashThing.Assumptions.Add(vma);
+                    clashSection.Assumptions.Add(vma);
                 }
                 else if (a is DescriptionAssumption)
                 {
-                    descThing.Assumptions.Add(vma);
+                    descriptionSection.Assumptions.Add(vma);
                 }
                 else if (a is SubCategoryAssumption)
                 {
-                    subCat.Assumptions.Add(vma);   
+                    subCategorySection.Assumptions.Add(vma);   
                 }
                 else if (a is DiagramAssumption)
                 {
                     // The diagram is attached to the formula section rather than listed. With
                     // several diagrams the last wins, and if no formula assumption exists the
                     // formula section is not added, so the diagram is not shown.
-                    formulaThing.Diagram = vma as ViewModels.Assumptions.FormulaDiagramViewModel;
+                    formulaSection.Diagram = vma as ViewModels.Assumptions.FormulaDiagramViewModel;
                 }
             }
 
-            if (clashThing.Assumptions.Count > 0)
+            if (clashSection.Assumptions.Count > 0)
             {
-                list.Add(clashThing);
+                list.Add(clashSection);
             }
-            if (subCat.Assumptions.Count > 0)
+            if (subCategorySection.Assumptions.Count > 0)
             {
-                list.Add(subCat);
+                list.Add(subCategorySection);
             }
-            if (descThing.Assumptions.Count > 0)
+            if (descriptionSection.Assumptions.Count > 0)
             {
-                list.Add(descThing);
+                list.Add(descriptionSection);
             }
-            if (formulaThing.Assumptions.Count > 0)
+            if (formulaSection.Assumptions.Count > 0)
             {
-                list.Add(formulaThing);
+                list.Add(formulaSection);
             }
             
             return list;
@@ -536,14 +536,14 @@ namespace CyvaLor.ViewModels
             {
                 return null;
             }
-            var reMods = new System.Collections.ObjectModel.ObservableCollection<RelatedExampleViewModel>();
+            var revms = new System.Collections.ObjectModel.ObservableCollection<RelatedExampleViewModel>();
             foreach (var re in examples)
             {
                 var vm = new RelatedExampleViewModel();
                 CopyPropertiesUsingReflection(re, vm);
-                reMods.Add(vm);
+                revms.Add(vm);
             }
-            return reMods;
+            return revms;
         }
 
         public static FutureTopicViewModel CreateViewModel(FutureTopic ft)
@@ -684,7 +684,7 @@ namespace CyvaLor.ViewModels
             if (IVM != null)
                 coll.Add(IVM);
             if (SVM != null)
-                coll.Add((SVM as ExtrasViewModel));
+                coll.Add(SVM);
             return coll;
         }
         

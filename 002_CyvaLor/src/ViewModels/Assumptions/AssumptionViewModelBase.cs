@@ -21,9 +21,9 @@ namespace CyvaLor.ViewModels.Assumptions
 			/// <summary>
 			/// By default a selection reruns the query and keeps the other assumptions.
 			/// </summary>
-			public AssumptionSelectedEventArgs(String a, bool shouldPerformQuery = true, bool shouldClearOtherAssumptions = false)
+			public AssumptionSelectedEventArgs(String assumptionValue, bool shouldPerformQuery = true, bool shouldClearOtherAssumptions = false)
 			{
-				AssumptionValue = a;
+				AssumptionValue = assumptionValue;
 				ShouldPerformQuery = shouldPerformQuery;
 				ShouldClearOtherAssumptions = shouldClearOtherAssumptions;
 			}

@@ -22,46 +22,46 @@ namespace CyvaLor.ViewModels.Assumptions
 	/// </summary>
 	public class FormulaAssumptionViewModel : AssumptionContainerViewModel
 	{
-		private UpdateStateEvent.StateUpdatedEventHandler cb;
+		private UpdateStateEvent.StateUpdatedEventHandler _stateUpdated;
 
 		/// <summary>
 		/// Raised when the state of this component has been updated.
 		/// </summary>
-		public new event UpdateStateEvent.StateUpdatedEventHandler StateUpdated
+		public event UpdateStateEvent.StateUpdatedEventHandler StateUpdated
 		{
-			// Lock-free add: if another thread changes cb between the read and the swap,
+			// Lock-free add: if another thread changes _stateUpdated between the read and the swap,
 			// CompareExchange returns the newer delegate and the loop retries with it.
 			add
 			{
-				UpdateStateEvent.StateUpdatedEventHandler handler = cb;
+				UpdateStateEvent.StateUpdatedEventHandler handler = _stateUpdated;
 				UpdateStateEvent.StateUpdatedEventHandler prevHandler;
 				UpdateStateEvent.StateUpdatedEventHandler newHandler;
 				do
 				{
 					prevHandler = handler;
 					newHandler = (UpdateStateEvent.StateUpdatedEventHandler)System.Delegate.Combine(prevHandler, value);
-					handler = System.Threading.Interlocked.CompareExchange(ref cb, newHandler, prevHandler);
+					handler = System.Threading.Interlocked.CompareExchange(ref _stateUpdated, newHandler, prevHandler);
 				} while (handler != prevHandler);
 			}
 			remove
 			{
-				UpdateStateEvent.StateUpdatedEventHandler handler = cb;
+				UpdateStateEvent.StateUpdatedEventHandler handler = _stateUpdated;
 				UpdateStateEvent.StateUpdatedEventHandler prevHandler;
 				UpdateStateEvent.StateUpdatedEventHandler newHandler;
 				do
 				{
 					prevHandler = handler;
 					newHandler = (UpdateStateEvent.StateUpdatedEventHandler)System.Delegate.Remove(prevHandler, value);
-					handler = System.Threading.Interlocked.CompareExchange(ref cb, newHandler, prevHandler);
+					handler = System.Threading.Interlocked.CompareExchange(ref _stateUpdated, newHandler, prevHandler);
 				} while (handler != prevHandler);
 			}
 		}
 
 		protected void RaiseStateUpdated()
 		{
-			if (cb != null)
+			if (_stateUpdated != null)
 			{
-				cb(this);
+				_stateUpdated(this);
 			}
 		}
 		protected RelayCommand _assumptionInputCommand;
@@ -256,24 +256,24 @@ namespace CyvaLor.ViewModels.Assumptions
 		private void ProcessVariableAssumptions()
 		{
 			//Make sure that atleast one thing has been taken out of default
-			bool atleastOneNotDefault = false;
+			bool atLeastOneNotDefault = false;
 			List<FormulaVariableInputViewModel> fvivms = new List<FormulaVariableInputViewModel>();
 			foreach (AssumptionViewModelBase a in this.Assumptions)
 			{
 				if (a is FormulaVariableInputViewModel)
 				{
 					FormulaVariableInputViewModel fvivm = a as FormulaVariableInputViewModel;
-					if (fvivm.InputValue != fvivm.DefaultValue) { atleastOneNotDefault = true; }
+					if (fvivm.InputValue != fvivm.DefaultValue) { atLeastOneNotDefault = true; }
 					fvivms.Add(fvivm);
 				}
 			}
 			
 			// If every input still equals its default, nothing is sent and the existing "*F."
 			// assumptions stay in place.
-			if (!atleastOneNotDefault) { return; }
+			if (!atLeastOneNotDefault) { return; }
 
 			//Get the default values for the inputs, put them in the querybuilder and then perform the query
-			CyvaLor.WebCore.QueryBuilder.Instance.RemoveAssumptionsWithPrefix("*F.");
+			CyvaLor.WebCore.QueryBuilder.Instance.RemoveAssumptionsWithPrefix(QueryBuilder.FormulaInputPrefix);
 			for (int i = 0; i < fvivms.Count; i++)
 			{
 				// Inputs are raised in collection order, and true is passed as the second argument

@@ -30,7 +30,7 @@ namespace CyvaLor.ViewModels.Assumptions
 
 		public override bool HasCompletedLoadingContent()
 		{
-			return ((Image != null) && (Image.HasCompletedLoadingContent())); ;
+			return ((Image != null) && (Image.HasCompletedLoadingContent()));
 		}
 
 		public override void Download()

@@ -131,7 +131,7 @@ namespace CyvaLor.ViewModels.Examples
                         {
                             // Breadcrumb clicks go the same route as section links, raising
                             // SectionSelected or loading the named page.
-                            LinkSelected(this, new StringParameterEvent.StringParameterEventArgs(param));
+                            LinkSelectedHandler(this, new StringParameterEvent.StringParameterEventArgs(param));
                         }
                     );
                 }
@@ -146,14 +146,14 @@ namespace CyvaLor.ViewModels.Examples
         /// </summary>
         public async void LoadRootPage()
         {
-            ExamplePageViewModel eDataModel = await _loader.getExamplePage("Examples");
-            UpdateViewModel(eDataModel);
+            ExamplePageViewModel page = await _loader.getExamplePage(ExamplesLoader.RootPageName);
+            UpdateViewModel(page);
         }
 
         public async void LoadPage(string name)
         {
-            ExamplePageViewModel eDataModel = await _loader.getExamplePage(name);
-            UpdateViewModel(eDataModel);
+            ExamplePageViewModel page = await _loader.getExamplePage(name);
+            UpdateViewModel(page);
         }
 
         protected void UpdateViewModel(ExamplePageViewModel viewModel)
@@ -183,7 +183,7 @@ namespace CyvaLor.ViewModels.Examples
             if (vm is SectionLinkViewModel)
             {
                 var slvm = vm as SectionLinkViewModel;
-                slvm.LinkSelected += LinkSelected;
+                slvm.LinkSelected += LinkSelectedHandler;
                 slvm.InputSelected += InputSelectedHandler;
             }
             else if (vm is SectionViewModel)
@@ -208,7 +208,7 @@ namespace CyvaLor.ViewModels.Examples
             if (vm is SectionLinkViewModel)
             {
                 var slvm = vm as SectionLinkViewModel;
-                slvm.LinkSelected -= LinkSelected;
+                slvm.LinkSelected -= LinkSelectedHandler;
                 slvm.InputSelected -= InputSelectedHandler;
             }
             else if (vm is SectionViewModel)
@@ -261,7 +261,7 @@ namespace CyvaLor.ViewModels.Examples
         }
 
         #region Event Handlers
-        protected void LinkSelected(object sender, StringParameterEvent.StringParameterEventArgs e)
+        protected void LinkSelectedHandler(object sender, StringParameterEvent.StringParameterEventArgs e)
         {
             var str = e.Value;
             if (!CheckAndRaiseSection(str))

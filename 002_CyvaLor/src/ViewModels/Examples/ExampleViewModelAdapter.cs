@@ -19,41 +19,41 @@ namespace CyvaLor.ViewModels.Examples
 			TextExampleViewModel te;
 			// Node types with no view model come back as null and are dropped, so the page can
 			// hold fewer nodes than the source.
-			foreach (ExampleNode vm in page.Examples)
+			foreach (ExampleNode node in page.Examples)
 			{
-				te = Adapt(vm);
+				te = Adapt(node);
 				if (te != null)
 					epvm.Nodes.Add(te);
 			}
 
 			// examples that follow a section are moved into that section;
 			// examples before any section stay at the top level
-			SectionViewModel auto_sec = null;
-			ObservableCollection<TextExampleViewModel> _nodes = new ObservableCollection<TextExampleViewModel>();
+			SectionViewModel currentSection = null;
+			ObservableCollection<TextExampleViewModel> nodes = new ObservableCollection<TextExampleViewModel>();
 			foreach (TextExampleViewModel vm in epvm.Nodes)
 			{
 				if (vm is SectionViewModel)
 				{
 					// A new section closes the previous one. Sections never nest here, so a
 					// section that follows another section is added beside it, not inside it.
-					if (auto_sec != null)
-						_nodes.Add(auto_sec);
+					if (currentSection != null)
+						nodes.Add(currentSection);
 
-					auto_sec = vm as SectionViewModel;
+					currentSection = vm as SectionViewModel;
 				}
 				else
 				{
-					if (null != auto_sec)
-						auto_sec.Nodes.Add(vm);
+					if (null != currentSection)
+						currentSection.Nodes.Add(vm);
 					else
-						_nodes.Add(vm);
+						nodes.Add(vm);
 				}
 			}
 			// The last open section is only added after the loop, because entries may still follow
 			// it up to the end.
-			if (auto_sec != null)
-				_nodes.Add(auto_sec);
-			epvm.Nodes = _nodes;
+			if (currentSection != null)
+				nodes.Add(currentSection);
+			epvm.Nodes = nodes;
 
 			return epvm;
 		}
@@ -68,7 +68,7 @@ namespace CyvaLor.ViewModels.Examples
 			TextExampleViewModel te;
 			foreach (TextExample e in examples)
 			{
-				te = Adapt((ExampleNode)e);
+				te = Adapt(e);
 				if (te != null)
 					vms.Add(te);
 			}
@@ -83,9 +83,9 @@ namespace CyvaLor.ViewModels.Examples
 			rsvm.ImageSource = link.ImageSource;
 
 			TextExampleViewModel te;
-			foreach (ExampleNode vm in link.Nodes)
+			foreach (ExampleNode node in link.Nodes)
 			{
-				te = Adapt(vm);
+				te = Adapt(node);
 				if (te != null)
 					rsvm.Nodes.Add(te);
 			}
@@ -100,9 +100,9 @@ namespace CyvaLor.ViewModels.Examples
 			slvm.Link = link.Link;
 
 			TextExampleViewModel te;
-			foreach (ExampleNode vm in link.Nodes)
+			foreach (ExampleNode node in link.Nodes)
 			{
-				te = Adapt(vm);
+				te = Adapt(node);
 				if (te != null)
 					slvm.Nodes.Add(te);
 			}
@@ -116,9 +116,9 @@ namespace CyvaLor.ViewModels.Examples
 			svm.Text = section.Text;
 
 			TextExampleViewModel te;
-			foreach (ExampleNode vm in section.Nodes)
+			foreach (ExampleNode node in section.Nodes)
 			{
-				te = Adapt(vm);
+				te = Adapt(node);
 				if (te != null)
 					svm.Nodes.Add(te);
 			}
