@@ -10,11 +10,11 @@ namespace CyvaLor.Controls
     {
         public string HeaderText 
         {
-            get { return (string)GetValue(HeaderProperty); }
-            set { SetValue(HeaderProperty, value); }
+            get { return (string)GetValue(HeaderTextProperty); }
+            set { SetValue(HeaderTextProperty, value); }
         }
 
-        static DependencyProperty HeaderProperty =
+        static DependencyProperty HeaderTextProperty =
             DependencyProperty.Register("HeaderText", typeof(string), typeof(MorePanelControl), new PropertyMetadata(null));
 
         public IEnumerable ItemsSource

@@ -91,28 +91,28 @@ namespace CyvaLor.WebCore
                                 stream.Seek(0);
                                 var decoder = await BitmapDecoder.CreateAsync(stream);
 
-                                var sciFrame = await decoder.GetFrameAsync(0);
+                                var frame = await decoder.GetFrameAsync(0);
 
-                                var provider = await sciFrame.GetPixelDataAsync();
+                                var provider = await frame.GetPixelDataAsync();
                                 var pixels = provider.DetachPixelData();
 
-                                var folder = await ApplicationData.Current.LocalFolder.CreateFolderAsync("ImageCache", CreationCollisionOption.OpenIfExists);
+                                var folder = await ApplicationData.Current.LocalFolder.CreateFolderAsync(ViewModels.ImageViewModel.CacheFolderName, CreationCollisionOption.OpenIfExists);
                                 StorageFile file = await folder.CreateFileAsync(filename, CreationCollisionOption.ReplaceExisting);
 
                                 using (IRandomAccessStream wstream = await file.OpenAsync(FileAccessMode.ReadWrite))
                                 {
                                     BitmapEncoder encoder = await BitmapEncoder.CreateAsync(BitmapEncoder.PngEncoderId, wstream);
                                     encoder.SetPixelData(
-                                    sciFrame.BitmapPixelFormat,
-                                    sciFrame.BitmapAlphaMode,
-                                    sciFrame.PixelWidth,
-                                    sciFrame.PixelHeight,
+                                    frame.BitmapPixelFormat,
+                                    frame.BitmapAlphaMode,
+                                    frame.PixelWidth,
+                                    frame.PixelHeight,
                                     96.0, 96.0,
                                     pixels);
                                     await encoder.FlushAsync();
                                     // Called only after FlushAsync, so the PNG is written before
                                     // the caller hears of it.
-                                    if (complete != null) complete(sciFrame.PixelWidth, sciFrame.PixelHeight);
+                                    if (complete != null) complete(frame.PixelWidth, frame.PixelHeight);
                                 }
                             }
                         }

@@ -29,8 +29,7 @@ namespace CyvaLor.WebCore
 
             try
             {
-                var result = (await query.performQuery(true));
-                QueryResult queryResult = result;
+                QueryResult queryResult = await query.performQuery(true);
                 // A single pod is returned regardless of its ID; with several, only an exact ID
                 // match is returned, otherwise null.
                 if (queryResult.PodCount == 1)
@@ -67,15 +66,14 @@ namespace CyvaLor.WebCore
             try
             {
                 SystemLog.Instance.Write("Starting request for pod @ " + Url.AbsoluteUri, null);
-                using (var response = await WebRequester.makeRequestAsync(this.Url, "__DEFAULT__"))
+                using (var response = await WebRequester.makeRequestAsync(this.Url, WebRequester.DefaultCancelTokenName))
                 {
                     response?.RequestMessage.Dispose();
                     SystemLog.Instance.Write("Finished request for pod @ " + Url.AbsoluteUri, null);
                     if (response == null || !response.IsSuccessStatusCode)
                         return podResult;
 
-                    var responseStream = await response.Content.ReadAsStreamAsync();
-                    using (var stream = responseStream)
+                    using (var stream = await response.Content.ReadAsStreamAsync())
                     {
                         SystemLog.Instance.Write(stream, "PodResultRequester::performPodAsync");
                         // Only XML content is deserialized; any other content type leaves the

@@ -149,12 +149,12 @@ namespace CyvaLor.WebCore {
             TranslateQuery = true;
             ReinterpretQuery = 0.5f;
             Banners = true;
-            ParseTimeout = 5.00f;
-            ScanTimeout = 0.5f;
+            ParseTimeout = SettingsConstants.DefaultParseTimeout;
+            ScanTimeout = SettingsConstants.DefaultScanTimeout;
             FormatTimeout = null;
             PodTimeout = null;
             Async = true;
-            AsyncTimeout = 0.25f;
+            AsyncTimeout = SettingsConstants.DefaultAsyncTimeout;
             SidebarLinks = true;
             RelatedQueries = true;
             LatLong = null;
@@ -285,7 +285,7 @@ namespace CyvaLor.WebCore {
             ScanTimeout *= scale;
             // A null PodTimeout is given 9.0 instead of staying null, so the scaled request always
             // sends podtimeout.
-            PodTimeout = PodTimeout != null ? PodTimeout*scale : 9.0f;
+            PodTimeout = PodTimeout != null ? PodTimeout*scale : SettingsConstants.DefaultPodTimeout;
             FormatTimeout *= scale;
             ParseTimeout *= scale;
             AsyncTimeout *= scale;

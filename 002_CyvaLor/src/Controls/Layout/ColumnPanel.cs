@@ -100,7 +100,7 @@ namespace CyvaLor.Controls.Layout {
 		}
 
 		/// <summary>
-		/// Unboxed as int by the provider. The shown code does not check or clamp the range.
+		/// Unboxed as int by the provider. The panel does not check or clamp the range.
 		/// </summary>
 		public int ColumnCount {
 			get { return (int)GetValue( ColumnCountProperty ); }
